@@ -1,0 +1,27 @@
+using System;
+using ProtoBuf;
+namespace com.talneria.game.logic.messages.MissionMessage
+{
+  /// <summary>
+  /// Client request to claim the activity-point reward at the given activeNum tier.
+  /// </summary>
+  [global::System.Serializable, ProtoContract(Name=@"CmReceiveActiveNumReward")]
+  public class CmReceiveActiveNumReward : global::ProtoBuf.IExtensible
+  {
+    private int _activeNum;
+    private global::ProtoBuf.IExtension extensionObject;
+    
+    /// <summary>
+    /// Required, so a zero tier is still sent.
+    /// </summary>
+    [ProtoMember(1, IsRequired = true, Name=@"activeNum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int activeNum
+    {
+      get { return _activeNum; }
+      set { _activeNum = value; }
+    }
+
+      global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+  }
+}

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ProtoBuf;
 using com.game.module;
-using com.net.MsgType;
 
 public class BattleCountPanel : BasePanel {
     public static BattleCountPanel instance;

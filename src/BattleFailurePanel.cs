@@ -1,8 +1,6 @@
 using UnityEngine;
 using ProtoBuf;
 using com.game.module;
-using com.net.MsgType;
-using com.game.vo;
 
 public class BattleFailurePanel : BasePanel
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ProtoBuf;
 using com.game.module;
-using com.net.MsgType;
 using System;
 
 public class BattleResultPanel : BasePanel {

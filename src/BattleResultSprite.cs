@@ -1,7 +1,5 @@
 using UnityEngine;
-using com.game.vo;
 using ProtoBuf;
-using com.game.Public.Message;
 
 public class BattleResultSprite : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using System;
-using com.gallafen.mg.manage.mine;
 using UnityEngine;
 
 /// <summary>

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.talneria.game.constant;
-using com.talneria.game.logic.messages.CopyMessage;
-using com.talneria.game.logic.record;
 using DG.Tweening;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using com.talneria.game.logic.messages.Structs;
 using com.talneria.game.logic.messages.CompetitiveMessage;
 using com.talneria.game.logic.messages.BattleFieldMessage;
 using com.talneria.game.logic.messages;

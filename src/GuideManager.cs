@@ -6,8 +6,6 @@ using System;
 using DG.Tweening;
 using com.talneria.game.logic.messages;
 using ProtoBuf;
-using com.u3d.bases.display.character;
-using com.u3d.bases.loader;
 
 /// <summary>
 /// Drives the tutorial from config tables: currentStep indexes guideTemplate, and guideDic maps

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.SceneManagement;
-using com.game.vo;
-using com.game.data;
 
 public class LoginPanel : MonoBehaviour
 {

@@ -3,8 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using RenbeZo;
-using LuaInterface;
 
 /// <summary>
 /// Main hub panel. Components are looked up once in InitComponent. Click and message handlers are

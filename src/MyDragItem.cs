@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public enum DragItemType
-{
-    DragIcon,
-    PlaceModel,
-}
 /// <summary>
 /// Drag slot with two roles: a DragIcon shows a hidden copy that only appears while dragged, and a
 /// PlaceModel holds a placed copy and remembers the icon slot it came from in historyParent.

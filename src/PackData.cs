@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using com.talneria.game.logic.messages.ItemMessage;
-using com.talneria.game.logic.data;
 using System;
-using com.talneria.game.logic.messages.RoleMessage;
 
 
 /// <summary>

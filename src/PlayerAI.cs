@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.talneria.game.logic.messages.Entity;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using com.talneria.game.logic.messages;
 using System.Collections.Generic;
 using ProtoBuf;
 using System.Linq;
-using com.talneria.game.logic.configData;
 using com.talneria.game.logic.messages.ItemMessage;
 public class QiangHuaZFPanel : MonoBehaviour
 {

@@ -2,11 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using com.talneria.game.logic.messages.RankingMessage;
 using com.talneria.game.logic.messages.CompetitiveMessage;
-public enum RankPanelType
-{
-	CommonRankPanel=1, 
-	PKRankPanel=2,
-}
 public class RankPanel : BasePanel
 {
 	//刷新CD

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Spine.Unity;
 
 public class AnimationConst {
 	//跑

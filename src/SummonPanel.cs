@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using com.talneria.game.logic.messages.ActivityNoMessage;
-using com.talneria.game.logic.messages.ResMessages;
-using com.talneria.game.logic.messages.item;
 using System;
 using DG.Tweening;
 

@@ -1,8 +1,6 @@
 using com.talneria.game.logic.messages;
 using System.Collections.Generic;
 using UnityEngine;
-using ligh111111111;
-using logic;
 
 /// <summary>
 /// Shows the boss and the sweep drops of one checkpoint, and lets the player either sweep the

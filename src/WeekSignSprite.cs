@@ -1,20 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.manager;
-using com.net.MsgType;
-using com.game.Public.Message;
-using com.game.protocol;
-using com.game.vo;
 using com.game;
 using ProtoBuf;
-using com.game.module.bag;
-using com.game.data;
-using com.game.utils;
-using com.game.module.core;
-using com.game.sound;
-using com.game.module.effect;
-using com.game.Public.Confirm;
 
 /**
  *@ u7b7eu5230u98ceu683cu9762u677f 

@@ -52,7 +52,7 @@ public class AchivementContent : MonoBehaviour {
 
     void OnEnable()
     {
-        MessageCenter.GetInstance().addObsever((short)MissionOpcode.SMRECEIVEMISSIONREWARD, (short)Module.MISSION, new DeelMessage(onReceiveMissionReward));
+        MessageCenter.GetInstance().addObsever((short)MsgType.SM_SYNC_RECEIVE_MISSION_REWARD, 2, new DeelMessage(onReceiveMissionReward));
         updateData();
     }
 
@@ -60,7 +60,7 @@ public class AchivementContent : MonoBehaviour {
     {
         // Removal uses a new delegate for the same method; this relies on delegate equality by
         // target and method.
-        MessageCenter.GetInstance().removeObserver((short)MissionOpcode.SMRECEIVEMISSIONREWARD, (short)Module.MISSION, new DeelMessage(onReceiveMissionReward));
+        MessageCenter.GetInstance().removeObserver((short)MsgType.SM_SYNC_RECEIVE_MISSION_REWARD, 2, new DeelMessage(onReceiveMissionReward));
     }
 
     public void InitData()

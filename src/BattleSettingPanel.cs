@@ -85,7 +85,7 @@ public class BattleSettingPanel : BasePanel
         GlobalDataManager.chapterData.battleSetting.equipQuality.Clear();
         // The list may be empty when no box is ticked, and it is sent that way.
         GlobalDataManager.chapterData.battleSetting.equipQuality.AddRange(cmSeting.quality);
-        SocketManager.GetInstance().SendMessage((short)ChapterCommand.B6005, 2, cmSeting, (short)-1);
+        SocketManager.GetInstance().SendMessage((short)MsgType.CM_AUTOMATIC_BATTLE_SETING, 2, cmSeting, (short)-1);
         hide();
     }
 

@@ -17,6 +17,7 @@ public class BlackMarketPanel : BasePanel
     private UILabel txt_momey;
     private UILabel txt_timer;
     float timer;
+    private int SERVERMSG = 2;
 
     protected override void InitComponent()
     {
@@ -38,8 +39,8 @@ public class BlackMarketPanel : BasePanel
         }
         UIEventListener.Get(close).onClick = BtnClose;
         UIEventListener.Get(btn_refresh).onClick = BtnRefresh;
-        MessageCenter.GetInstance().addObsever((short)SocketMessageType.SM_BLACKMARKET_BUYGOODS, this.SERVERMSG, BuyCallBack);//购买回调
-        MessageCenter.GetInstance().addObsever((short)SocketMessageType.SM_BLACKMARKET_REFURBISH, this.SERVERMSG, RefreshCallBack);//刷新回调
+        MessageCenter.GetInstance().addObsever((short)MsgType.SM_BUY_GOODS, this.SERVERMSG, BuyCallBack);//购买回调
+        MessageCenter.GetInstance().addObsever((short)MsgType.SM_REFURBISH, this.SERVERMSG, RefreshCallBack);//刷新回调
         MessageCenter.GetInstance().AddEventListener("UpdateBlackMasket", CMUpdateDate);
         MessageCenter.GetInstance().AddEventListener("BlackMarketHide", Close);
         UpdateDate();
@@ -54,8 +55,8 @@ public class BlackMarketPanel : BasePanel
         }
         UIEventListener.Get(close).onClick -= BtnClose;
         UIEventListener.Get(btn_refresh).onClick -= BtnRefresh;
-        MessageCenter.GetInstance().removeObserver((short)SocketMessageType.SM_BLACKMARKET_BUYGOODS, this.SERVERMSG, BuyCallBack); 
-        MessageCenter.GetInstance().removeObserver((short)SocketMessageType.SM_BLACKMARKET_REFURBISH, this.SERVERMSG, RefreshCallBack);
+        MessageCenter.GetInstance().removeObserver((short)MsgType.SM_BUY_GOODS, this.SERVERMSG, BuyCallBack); 
+        MessageCenter.GetInstance().removeObserver((short)MsgType.SM_REFURBISH, this.SERVERMSG, RefreshCallBack);
         MessageCenter.GetInstance().RemoveEventListener("UpdateBlackMasket", CMUpdateDate);
         MessageCenter.GetInstance().RemoveEventListener("BlackMarketHide", Close);
         GlobalDataManager.blackMarketDate.selectGrid = null;
@@ -126,8 +127,8 @@ public class BlackMarketPanel : BasePanel
         }
         else
         {
-            SocketManager.GetInstance().SendMessage((short)SocketMessageType.CM_BLACKMARKET_REFURBISH, this.SERVERMSG,
-                (short)SocketMessageType.SM_BLACKMARKET_REFURBISH);
+            SocketManager.GetInstance().SendMessage((short)MsgType.CM_REFURBISH, this.SERVERMSG,
+                (short)MsgType.SM_REFURBISH);
         }
     }
 

@@ -146,6 +146,6 @@ public class BlackMarketSellPanel : BasePanel
         // request.
         com.talneria.game.logic.messages.BlackMarketMessage.CmBuyGoods msg = new com.talneria.game.logic.messages.BlackMarketMessage.CmBuyGoods();
         msg.goodsId = item.goodsId;
-        SocketManager.GetInstance().SendMessage((Int16)GameProtocal.cm_bm_msg, (int)BlackMarketProtocal.CM_BM_msg_buy_goods, msg, (Int16)GameProtocal.sm_bm_msg);
+        SocketManager.GetInstance().SendMessage((Int16)com.talneria.game.logic.messages.BlackMarketMessage.MsgType.CM_BUY_GOODS, 2, msg, (Int16)com.talneria.game.logic.messages.BlackMarketMessage.MsgType.SM_BUY_GOODS);
     }
 }

@@ -1,4 +1,5 @@
 using com.talneria.game.logic.messages;
+using ActivationcodeMessage = com.talneria.game.logic.messages.ActivationcodeMessage;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using com.talneria.game.logic.messages;
+using ChatMessage = com.talneria.game.logic.messages.ChatMessage;
 
 /// <summary>
 /// Keeps the latest chat lines per channel: 1 is system, 2 is world. Lines from other channels are

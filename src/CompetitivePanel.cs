@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using com.talneria.game.logic.messages;
+using CompetitiveMessage = com.talneria.game.logic.messages.CompetitiveMessage;
 
 //竞技场页面
 public class CompetitivePanel : BasePanel

@@ -79,11 +79,11 @@ public class DailyTaskContent : MonoBehaviour
 
     void OnEnable()
     {
-        MessageCenter.GetInstance().addObsever((short)MissionOpcode.SMRECEIVEMISSIONREWARD, (short)Module.MISSION, new DeelMessage(onReceiveMissionReward));
+        MessageCenter.GetInstance().addObsever((short)MsgType.SM_SYNC_RECEIVE_MISSION_REWARD, 2, new DeelMessage(onReceiveMissionReward));
 
         // The daily tab also listens for chest reward replies and for activity point changes
         // pushed from TaskData.
-        MessageCenter.GetInstance().addObsever((short)MissionOpcode.SMRECEIVEACTIVENUMREWARD, (short)Module.MISSION, new DeelMessage(onReceiveActivenumReward));
+        MessageCenter.GetInstance().addObsever((short)MsgType.SM_SYNC_RECEIVE_ACTIVENUM_REWARD, 2, new DeelMessage(onReceiveActivenumReward));
         MessageCenter.GetInstance().AddEventListener("TaskActiveNumUpdate", new EventCallbeck(activeNumUpdate));
 
         for (int i = 0; i < Treasures.Count; i++)
@@ -98,8 +98,8 @@ public class DailyTaskContent : MonoBehaviour
 
     void OnDisable()
     {
-        MessageCenter.GetInstance().removeObserver((short)MissionOpcode.SMRECEIVEMISSIONREWARD, (short)Module.MISSION, new DeelMessage(onReceiveMissionReward));
-        MessageCenter.GetInstance().removeObserver((short)MissionOpcode.SMRECEIVEACTIVENUMREWARD, (short)Module.MISSION, new DeelMessage(onReceiveActivenumReward));
+        MessageCenter.GetInstance().removeObserver((short)MsgType.SM_SYNC_RECEIVE_MISSION_REWARD, 2, new DeelMessage(onReceiveMissionReward));
+        MessageCenter.GetInstance().removeObserver((short)MsgType.SM_SYNC_RECEIVE_ACTIVENUM_REWARD, 2, new DeelMessage(onReceiveActivenumReward));
 
         MessageCenter.GetInstance().RemoveEventListener("TaskActiveNumUpdate", new EventCallbeck(activeNumUpdate));
         for (int i = 0; i < Treasures.Count; i++)
@@ -225,7 +225,7 @@ public class DailyTaskContent : MonoBehaviour
             sendActive = active;
             CmReceiveActiveNumReward request = new CmReceiveActiveNumReward();
             request.activeNum = active;
-            SocketManager.GetInstance().SendMessage((short)MissionOpcode.CMRECEIVEACTIVENUMREWARD, (short)Module.MISSION, request, (short)MissionOpcode.SMRECEIVEACTIVENUMREWARD);
+            SocketManager.GetInstance().SendMessage((short)MsgType.CM_SYNC_RECEIVE_ACTIVENUM_REWARD, 2, request, (short)MsgType.SM_SYNC_RECEIVE_ACTIVENUM_REWARD);
         }
     }
 

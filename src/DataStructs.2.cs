@@ -230,5 +230,9 @@ public enum PanelType
     /// <summary>
     /// 皮肤面板
     /// </summary>
-    SkinPanel
+    SkinPanel,
+    /// <summary>
+    /// 弹出面板: showing one hides the pop panel already open
+    /// </summary>
+    PopPanel
 }

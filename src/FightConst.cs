@@ -41,6 +41,8 @@ public class FightConst
     public static float screenDistance{get;set;}
     public const string Tag_Player = "player";
     public const string Tag_Enemy = "enemy";
+    public const string player = Tag_Player;
+    public const string enemy = Tag_Enemy;
     public static float scenceSpeed { get; set; }
     public static float scenceSpeedB { get; set; }
     public static float scenceSpeedC { get; set; }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using com.talneria.game.logic.messages.CompetitiveMessage;
 using com.talneria.game.logic.messages.BattleFieldMessage;
 using com.talneria.game.logic.messages;
+using BattleFieldMessage = com.talneria.game.logic.messages.BattleFieldMessage;
 
 /// <summary>
 /// Drives the endless fight loop: it places the team, spawns each enemy wave one screen further
@@ -86,8 +87,8 @@ public class FightManager : MonoBehaviour {
     void Awake() {
         instance = this;
 
-        MessageCenter.GetInstance().addObsever((int)MessageID.BO_StartBattleField, MessageType.proto, ReceiveStartBattle);
-        MessageCenter.GetInstance().addObsever((int)MessageID.BO_EndBattleField, MessageType.proto, ReceiveEndBattle);
+        MessageCenter.GetInstance().addObsever((int)BattleFieldMessage.MsgType.SM_START_BATTLE_FIELD, MessageType.proto, ReceiveStartBattle);
+        MessageCenter.GetInstance().addObsever((int)BattleFieldMessage.MsgType.SM_END_BATTLE_FIELD, MessageType.proto, ReceiveEndBattle);
 
         checkPointId = GlobalDataManager.chapterData.nowCrossId;
 
@@ -123,8 +124,8 @@ public class FightManager : MonoBehaviour {
     }
 
     void OnDestroy() {
-        MessageCenter.GetInstance().removeObserver((int)MessageID.BO_StartBattleField, MessageType.proto, ReceiveStartBattle);
-        MessageCenter.GetInstance().removeObserver((int)MessageID.BO_EndBattleField, MessageType.proto, ReceiveEndBattle);
+        MessageCenter.GetInstance().removeObserver((int)BattleFieldMessage.MsgType.SM_START_BATTLE_FIELD, MessageType.proto, ReceiveStartBattle);
+        MessageCenter.GetInstance().removeObserver((int)BattleFieldMessage.MsgType.SM_END_BATTLE_FIELD, MessageType.proto, ReceiveEndBattle);
     }
 
     /// <summary>
@@ -632,7 +633,7 @@ public class FightManager : MonoBehaviour {
                 break;
         }
         SocketManager.GetInstance().SendMessage(
-            (short)MessageID.BI_StartBattleField, MessageType.proto, cm, (short)MessageID.BO_StartBattleField);
+            (short)BattleFieldMessage.MsgType.CM_START_BATTLE_FIELD, MessageType.proto, cm, (short)BattleFieldMessage.MsgType.SM_START_BATTLE_FIELD);
     }
 
     /// <summary>
@@ -642,7 +643,7 @@ public class FightManager : MonoBehaviour {
     public void SendRandomBattle() {
         CmRandomCompetitiveBattle cm = new CmRandomCompetitiveBattle();
         SocketManager.GetInstance().SendMessage(
-            (short)MessageID.BI_RandomCompetitiveBattle, MessageType.proto, cm, (short)MessageID.BO_StartBattleField);
+            (short)BattleFieldMessage.MsgType.CM_RANDOM_COMPETITIVE_BATTLE, MessageType.proto, cm, (short)BattleFieldMessage.MsgType.SM_START_BATTLE_FIELD);
     }
 
     /// <summary>
@@ -782,7 +783,7 @@ public class FightManager : MonoBehaviour {
 
 
         SocketManager.GetInstance().SendMessage(
-            (short)MessageID.BI_EndBattleField, MessageType.proto, cm, (short)MessageID.BO_EndBattleField);
+            (short)BattleFieldMessage.MsgType.CM_END_BATTLE_FIELD, MessageType.proto, cm, (short)BattleFieldMessage.MsgType.SM_END_BATTLE_FIELD);
     }
 
     /// <summary>
@@ -907,7 +908,7 @@ public class FightManager : MonoBehaviour {
     public void startMoving(AIType aiType) {
         // AIType.ALL matches every member. Otherwise only members of the given type are changed.
         for (int i = 0; i < players.Count; i++) {
-            if ( aiType == players[i].aiType || aiType == AIType.ALL ) {
+            if ( aiType == players[i].aiType || aiType == AIType.All ) {
                 players[i].changeState(FSMTYPE.MOVE);
             }
         }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using com.talneria.game.logic.messages;
+using ActivityMessage = com.talneria.game.logic.messages.ActivityMessage;
 
 //飞行棋数据类
 public class FlyingChessData : BaseActivityData

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using com.talneria.game.logic.messages;
+using ActivityMessage = com.talneria.game.logic.messages.ActivityMessage;
 
 public class FlyingChessPanel : BasePanel
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using com.talneria.game.logic.messages;
+using FriendMessage = com.talneria.game.logic.messages.FriendMessage;
 
 /// <summary>
 /// Client-side store of the friend list, pending friend requests and flower counts; every change

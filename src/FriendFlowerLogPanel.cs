@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using com.talneria.game.logic.messages;
+using FriendMessage = com.talneria.game.logic.messages.FriendMessage;
 
 public class FriendFlowerLogPanel : BasePanel
 {

@@ -1,4 +1,6 @@
 using com.talneria.game.logic.messages;
+using FriendMessage = com.talneria.game.logic.messages.FriendMessage;
+using PlayerRoleMessage = com.talneria.game.logic.messages.PlayerRoleMessage;
 
 /// <summary>
 /// Wraps the protobuf FriendData; the setters write straight into the message, so any shared

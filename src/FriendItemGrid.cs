@@ -1,4 +1,5 @@
 using com.talneria.game.logic.messages;
+using FriendMessage = com.talneria.game.logic.messages.FriendMessage;
 using UnityEngine;
 
 public class FriendItemGrid : MonoBehaviour
@@ -215,7 +216,7 @@ public class FriendItemGrid : MonoBehaviour
             sm.toRoleId.Add(roleid);
             // Sends one request for this row's role; the row's "已申请" label changes only when
             // iscommend is set and the row is refreshed.
-            SocketManager.GetInstance().SendMessage((short)TALNERIAGameProtocol.MsgIdDefine.CM_APPLYADD_FRIEND, (byte)TALNERIAGameProtocol.MsgBodyIdDefine.Friend, sm, (short)TALNERIAGameProtocol.MsgIdDefine.SM_APPLYADD_FRIEND);
+            SocketManager.GetInstance().SendMessage((short)FriendMessage.MsgType.CM_SYNC_APPLY_ADD_FRIEND, 2, sm, (short)FriendMessage.MsgType.SM_SYNC_APPLY_ADD_FRIEND);
     }
 
     private void BtnAskForYes(GameObject go)

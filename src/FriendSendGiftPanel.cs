@@ -14,6 +14,7 @@ public class FriendSendGiftPanel : BasePanel
 	/// gifts leave the free gift available.
 	/// </summary>
 	private int sendType;
+	private int SERVERMSG = 2;
 	
 	private Transform top;
 	private UISprite icon;
@@ -81,7 +82,7 @@ public class FriendSendGiftPanel : BasePanel
 		UIEventListener.Get(giftbb_send).onClick = BtnSendB;
 		// Registered on every enable and removed in OnPanelDisable, so one reply reaches exactly
 		// one SendCallBack while the panel is shown.
-		MessageCenter.GetInstance().addObsever((short)SocketMessageType.SM_GIVE_GIFT,this.SERVERMSG,SendCallBack);
+		MessageCenter.GetInstance().addObsever((short)MsgType.SM_SYNC_GIVE_GIFT,this.SERVERMSG,SendCallBack);
 		InitData();
     }
 
@@ -92,7 +93,7 @@ public class FriendSendGiftPanel : BasePanel
 		UIEventListener.Get(giftmr_send).onClick -= BtnSendR;
 		UIEventListener.Get(giftbt_send).onClick -= BtnSendT;
 		UIEventListener.Get(giftbb_send).onClick -= BtnSendB;
-		MessageCenter.GetInstance().removeObserver((short)SocketMessageType.SM_GIVE_GIFT,this.SERVERMSG,SendCallBack);
+		MessageCenter.GetInstance().removeObserver((short)MsgType.SM_SYNC_GIVE_GIFT,this.SERVERMSG,SendCallBack);
     }
 
 	/// <summary>
@@ -145,8 +146,8 @@ public class FriendSendGiftPanel : BasePanel
 		CmGiveGift msg = new CmGiveGift();
 		msg.toRoleId = item.roleId;
 		msg.roseGive = 1;
-		SocketManager.GetInstance().SendMessage((short)SocketMessageType.CM_GIVE_GIFT,this.SERVERMSG,msg,
-            (short)SocketMessageType.SM_GIVE_GIFT);
+		SocketManager.GetInstance().SendMessage((short)MsgType.CM_SYNC_GIVE_GIFT,this.SERVERMSG,msg,
+            (short)MsgType.SM_SYNC_GIVE_GIFT);
 	}
 
 	private void BtnSendR(GameObject go)
@@ -167,8 +168,8 @@ public class FriendSendGiftPanel : BasePanel
 		CmGiveGift msg = new CmGiveGift();
 		msg.toRoleId = item.roleId;
 		msg.roseGive = 3;
-		SocketManager.GetInstance().SendMessage((short)SocketMessageType.CM_GIVE_GIFT,this.SERVERMSG,msg,
-            (short)SocketMessageType.SM_GIVE_GIFT);
+		SocketManager.GetInstance().SendMessage((short)MsgType.CM_SYNC_GIVE_GIFT,this.SERVERMSG,msg,
+            (short)MsgType.SM_SYNC_GIVE_GIFT);
 	}
 
 	private void BtnSendB(GameObject go)
@@ -184,8 +185,8 @@ public class FriendSendGiftPanel : BasePanel
 		CmGiveGift msg = new CmGiveGift();
 		msg.toRoleId = item.roleId;
 		msg.roseGive = 4;
-		SocketManager.GetInstance().SendMessage((short)SocketMessageType.CM_GIVE_GIFT,this.SERVERMSG,msg,
-            (short)SocketMessageType.SM_GIVE_GIFT);
+		SocketManager.GetInstance().SendMessage((short)MsgType.CM_SYNC_GIVE_GIFT,this.SERVERMSG,msg,
+            (short)MsgType.SM_SYNC_GIVE_GIFT);
 	}
 
 	private void SendCallBack(SocketMessage sm)

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System;
 using DG.Tweening;
 using com.talneria.game.logic.messages;
+using PlayerRoleMessage = com.talneria.game.logic.messages.PlayerRoleMessage;
 using ProtoBuf;
 
 /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using com.talneria.game.logic.messages;
+using ItemMessage = com.talneria.game.logic.messages.ItemMessage;
 using UnityEngine;
 
 /// <summary>
@@ -697,14 +698,14 @@ public struct ItemOutputInfo
             case ItemOutputType.PKStore:
                 return true;
             case ItemOutputType.BlackMarket:
-                if (GotoUitl.checkUICondition((int)PanelOpenCondition.blackMarket, false))
+                if (GotoUitl.checkUICondition((int)OpenType.CangBaoGe, false))
                 {
                     return true;
                 }
 
                 return false;
             case ItemOutputType.Summon:
-                if (GotoUitl.checkUICondition((int)PanelOpenCondition.summon, false))
+                if (GotoUitl.checkUICondition((int)OpenType.ZhaoHuan, false))
                 {
                     return true;
                 }

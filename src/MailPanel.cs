@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using com.talneria.game.logic.messages;
+using EmailMessage = com.talneria.game.logic.messages.EmailMessage;
 
 /// <summary>
 /// 邮件

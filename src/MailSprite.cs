@@ -1,5 +1,6 @@
 using System;
 using com.talneria.game.logic.messages;
+using EmailMessage = com.talneria.game.logic.messages.EmailMessage;
 using System.Collections.Generic;
 using UnityEngine;
 

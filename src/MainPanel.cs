@@ -519,7 +519,7 @@ public class MainPanel : BasePanel
 
     private void OnSummonBtnClick(GameObject obj)
     {
-        if (GotoUitl.checkUICondition(UIOpenType.SUMMONBTN, true))
+        if (GotoUitl.checkUICondition((int)OpenType.ZhaoHuan, true))
         {
             UIManager.instance.showPanel(PanelName.SummonPanel, PanelType.ModulesPanel, PanelLayer.Bottom, typeof(SummonPanel));
         }
@@ -528,14 +528,14 @@ public class MainPanel : BasePanel
     //邪神界
     private void OnTaskBtnClick(GameObject obj)
     {
-        if (!GotoUitl.checkUICondition(UIOpenType.TASK, true)) return;
+        if (!GotoUitl.checkUICondition((int)OpenType.RenWu, true)) return;
         UIManager.instance.showPanel(PanelName.TaskPanel, PanelType.SkinPanel, PanelLayer.Middle, typeof(TaskPanel));
     }
 
     //英灵界
     private void OnPetBtnClick(GameObject obj)
     {
-        if (GotoUitl.checkUICondition(UIOpenType.PETBTN, true))
+        if (GotoUitl.checkUICondition((int)OpenType.ShenShou, true))
         {
             UIManager.instance.showPanel(PanelName.PetManagerPanel, PanelType.ModulesPanel, PanelLayer.Bottom, typeof(PetManagerPanel));
         }
@@ -543,7 +543,7 @@ public class MainPanel : BasePanel
 
     private void OnRoleBtnClick(GameObject obj)
     {
-        if (GotoUitl.checkUICondition(UIOpenType.ROLEBTN, true))
+        if (GotoUitl.checkUICondition((int)OpenType.ZhuJue, true))
         {
             // The flag is set before showPanel so that the role panel knows it was opened from the
             // hub.
@@ -554,7 +554,7 @@ public class MainPanel : BasePanel
 
     private void OnPackBtnClick(GameObject obj)
     {
-        if (GotoUitl.checkUICondition(UIOpenType.PACK, true))
+        if (GotoUitl.checkUICondition((int)OpenType.BeiBao, true))
         {
             UIManager.instance.showPanel(PanelName.PackPanel, PanelType.ModulesPanel, PanelLayer.Bottom, typeof(PackPanel));
         }
@@ -572,7 +572,7 @@ public class MainPanel : BasePanel
 
     private void OnTeamClick(GameObject obj)
     {
-        if (GotoUitl.checkUICondition(UIOpenType.TEAMBTN, true))
+        if (GotoUitl.checkUICondition((int)OpenType.ZhenRong, true))
         {
             // The flag is set before the panel opens, in the same way as for the role panel.
             TeamEditorPanel.isReturnMain = true;
@@ -592,7 +592,7 @@ public class MainPanel : BasePanel
 
     private void OnUnionClick(GameObject go)
     {
-        if (GotoUitl.checkUICondition(UIOpenType.UNIONBTN, true))
+        if (GotoUitl.checkUICondition((int)OpenType.JingJiChang, true))
         {
             UIManager.instance.showPanel(PanelName.CompetitivePanel, PanelType.SkinPanel, PanelLayer.Middle, typeof(CompetitivePanel));
         }
@@ -600,7 +600,7 @@ public class MainPanel : BasePanel
 
     private void OnEquipClick(GameObject go)
     {
-        if (GotoUitl.checkUICondition(UIOpenType.EQUIPBTN, true))
+        if (GotoUitl.checkUICondition((int)OpenType.RongLianLu, true))
         {
             UIManager.instance.showPanel(PanelName.SmeltPanel, PanelType.SkinPanel, PanelLayer.Middle, typeof(SmeltPanel));
         }
@@ -608,7 +608,7 @@ public class MainPanel : BasePanel
 
     private void OnShopClick(GameObject go)
     {
-        if (GotoUitl.checkUICondition(UIOpenType.STOREBTN, true))
+        if (GotoUitl.checkUICondition((int)OpenType.CangBaoGe, true))
         {
             UIManager.instance.showPanel(PanelName.BlackMarketPanel, PanelType.SkinPanel, PanelLayer.Middle, typeof(BlackMarketPanel));
         }
@@ -714,7 +714,7 @@ public class MainPanel : BasePanel
 
     private void OnFriendClick(GameObject go)
     {
-        if (GotoUitl.checkUICondition(UIOpenType.FRIENDBTN, true))
+        if (GotoUitl.checkUICondition((int)OpenType.HaoYou, true))
         {
             UIManager.instance.showPanel(PanelName.FriendPanel, PanelType.SkinPanel, PanelLayer.Middle, typeof(FriendPanel));
         }
@@ -740,7 +740,7 @@ public class MainPanel : BasePanel
 
     private void OnShenClick(GameObject go)
     {
-        if (GotoUitl.checkUICondition(UIOpenType.SHENGE, true))
+        if (GotoUitl.checkUICondition((int)OpenType.ShenShi, true))
         {
             UIManager.instance.showPanel(PanelName.QiangHuaPanel, PanelType.ModulesPanel, PanelLayer.Bottom, typeof(QiangHuaPanel));
         }
@@ -749,7 +749,7 @@ public class MainPanel : BasePanel
     //封魔之塔
     private void OnClickFengMo(GameObject go)
     {
-        if (GotoUitl.checkUICondition(UIOpenType.FENGMO, true))
+        if (GotoUitl.checkUICondition((int)OpenType.FengMoTa, true))
         {
             // A non-positive step opens the tower intro panel. Otherwise the player goes straight
             // to the tower main panel.
@@ -767,7 +767,7 @@ public class MainPanel : BasePanel
     private void OnClickFightBtn(GameObject go)
     {
         //征战开启条件判断
-        if (GotoUitl.checkUICondition(UIOpenType.FIGHT, true))
+        if (GotoUitl.checkUICondition((int)OpenType.TiaoZhan, true))
         {
             UIManager.instance.showPanel(PanelName.ChallengePanel, PanelType.SkinPanel, PanelLayer.Middle, typeof(ChallengePanel));
         }
@@ -781,7 +781,7 @@ public class MainPanel : BasePanel
     {
         // A dot is shown only if there is something pending and the pet feature passes its open
         // check. The check is called with false here, while the click handlers pass true.
-        if (GlobalDataManager.petData.isShowRed() && GotoUitl.checkUICondition(UIOpenType.PETBTN, false))
+        if (GlobalDataManager.petData.isShowRed() && GotoUitl.checkUICondition((int)OpenType.ShenShou, false))
         {
             ResouceHelper.AddPoint(petBtn, new Vector2(40, 30));
         }
@@ -819,7 +819,7 @@ public class MainPanel : BasePanel
     private void AddSummonPoint(object obj)
     {
         GameObject point = summonBtn.transform.parent.FindChild("tips_summon").gameObject;
-        if (GlobalDataManager.summonData.isShowRed() && GotoUitl.checkUICondition(UIOpenType.SUMMONBTN, false))
+        if (GlobalDataManager.summonData.isShowRed() && GotoUitl.checkUICondition((int)OpenType.ZhaoHuan, false))
         {
             ResouceHelper.AddPoint(point, new Vector2(10, 70));
         }
@@ -832,7 +832,7 @@ public class MainPanel : BasePanel
     //添加队伍红点
     private void AddTeamPoint(object obj)
     {
-        if (GlobalDataManager.teamData.isShowRed() && GotoUitl.checkUICondition(UIOpenType.TEAMBTN, false))
+        if (GlobalDataManager.teamData.isShowRed() && GotoUitl.checkUICondition((int)OpenType.ZhenRong, false))
         {
             ResouceHelper.AddPoint(teamBtn, new Vector2(40, 30));
         }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 using com.talneria.game.logic.messages;
+using PlayerRoleMessage = com.talneria.game.logic.messages.PlayerRoleMessage;
 
 /// <summary>
 ///新手宠物蛋礼包 

@@ -1,4 +1,5 @@
 using com.talneria.game.logic.messages;
+using CheckpointMessage = com.talneria.game.logic.messages.CheckpointMessage;
 using UnityEngine;
 
 /// <summary>

@@ -56,7 +56,7 @@ public class PKTeamGrid : MonoBehaviour
 		else
 		{
 			SetHas();
-			outline.spriteName = ItemConst.GetItemQuality(pet.grade);
+			outline.spriteName = ItemConst.GetItemQuality((int)pet.grade);
 			MineUtil.SetSprite(icon, "atlaes_monsticon|MonsterIcon", pet.GetHeadIcon());
 			// Force a fixed size because head icons may differ from the slot size.
 			icon.width = 84;

@@ -96,7 +96,7 @@ public class PackAddCountPanel : BasePanel
             }
             else
             {
-                SocketManager.GetInstance().SendMessage((Int16)GameProtocal.CM_BUY_PACK_CAPACITY, 2, (Int16)GameProtocal.SM_BUY_PACK_CAPACITY);
+                SocketManager.GetInstance().SendMessage((Int16)com.talneria.game.logic.messages.ItemMessage.MsgType.CM_BUY_BACKPACK_CAPACITY, 2, (Int16)com.talneria.game.logic.messages.ItemMessage.MsgType.SM_BUY_BACKPACK_CAPACITY);
             }
         }
         else

@@ -263,7 +263,7 @@ public class PetEvolution : MonoBehaviour {
             com.talneria.game.logic.messages.PetMessage.CmPetEvolution sm = new com.talneria.game.logic.messages.PetMessage.CmPetEvolution();
             sm.petId = pet.id;
             // The server's reply is expected as SMPETEVOLUTION.
-            SocketManager.GetInstance().SendMessage((short)ClientPetMessageType.CMPETEVOLUTION, 2, sm, (short)ClientPetMessageType.SMPETEVOLUTION);
+            SocketManager.GetInstance().SendMessage((short)com.talneria.game.logic.messages.PetMessage.MsgType.CM_PET_EVOLUTION, 2, sm, (short)com.talneria.game.logic.messages.PetMessage.MsgType.SM_PET_EVOLUTION);
         }
         else
         {

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using com.talneria.game.logic.messages;
+using PetMessage = com.talneria.game.logic.messages.PetMessage;
 using LitJson;
 
 public class PetManagerPanel : BasePanel

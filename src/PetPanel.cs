@@ -1,6 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 using com.talneria.game.logic.messages;
+using PetMessage = com.talneria.game.logic.messages.PetMessage;
 using LitJson;
 
 public class PetPanel : BasePanel {

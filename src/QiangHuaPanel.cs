@@ -2,6 +2,7 @@ using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using ItemMessage = com.talneria.game.logic.messages.ItemMessage;
 
 /// <summary>
 /// Forge screen with three tabs over the equipped slots: level upgrade (index 0), rank (index 1)
@@ -87,10 +88,10 @@ public class QiangHuaPanel : BasePanel
         }
         UIEventListener.Get(close).onClick = ClickClose;
         // 消息
-        MessageCenter.GetInstance().addObsever((int)CWMessage.ML_SQFS_STRENGTHEN, 2, SQUpLvCallBack);
-        MessageCenter.GetInstance().addObsever((int)CWMessage.ML_SJFS_GEM_OPEN, 2, SJOpenCallBack);
-        MessageCenter.GetInstance().addObsever((int)CWMessage.ML_SQFS_GEM_USE, 2, SJUseCallBack);
-        MessageCenter.GetInstance().addObsever((int)CWMessage.ML_ZFSJFS_GEM_UP, 2, ZiFuUpLvCallBack);
+        MessageCenter.GetInstance().addObsever((int)ItemMessage.MsgType.SM_SQZY_STRENGTHEN, 2, SQUpLvCallBack);
+        MessageCenter.GetInstance().addObsever((int)ItemMessage.MsgType.SM_SJFS_GEM_OPEN, 2, SJOpenCallBack);
+        MessageCenter.GetInstance().addObsever((int)ItemMessage.MsgType.SM_SJFS_GEM_USE, 2, SJUseCallBack);
+        MessageCenter.GetInstance().addObsever((int)ItemMessage.MsgType.SM_ZFSJ_UP_RANK, 2, ZiFuUpLvCallBack);
         MessageCenter.GetInstance().AddEventListener("UpdateQuangHuaPanel", CMUpdateData);
 
         txt_jewel.text = GlobalDataManager.roleData.moneyJewel.ToString();
@@ -112,10 +113,10 @@ public class QiangHuaPanel : BasePanel
             UIEventListener.Get(LeftGrid.GetChild(i).gameObject).onClick -= ClickPos;
         }
         UIEventListener.Get(close).onClick -= ClickClose;
-        MessageCenter.GetInstance().removeObserver((int)CWMessage.ML_SQFS_STRENGTHEN, 2, SQUpLvCallBack);
-        MessageCenter.GetInstance().removeObserver((int)CWMessage.ML_SJFS_GEM_OPEN, 2, SJOpenCallBack);
-        MessageCenter.GetInstance().removeObserver((int)CWMessage.ML_SQFS_GEM_USE, 2, SJUseCallBack);
-        MessageCenter.GetInstance().removeObserver((int)CWMessage.ML_ZFSJFS_GEM_UP, 2, ZiFuUpLvCallBack);
+        MessageCenter.GetInstance().removeObserver((int)ItemMessage.MsgType.SM_SQZY_STRENGTHEN, 2, SQUpLvCallBack);
+        MessageCenter.GetInstance().removeObserver((int)ItemMessage.MsgType.SM_SJFS_GEM_OPEN, 2, SJOpenCallBack);
+        MessageCenter.GetInstance().removeObserver((int)ItemMessage.MsgType.SM_SJFS_GEM_USE, 2, SJUseCallBack);
+        MessageCenter.GetInstance().removeObserver((int)ItemMessage.MsgType.SM_ZFSJ_UP_RANK, 2, ZiFuUpLvCallBack);
 
         MessageCenter.GetInstance().RemoveEventListener("UpdateQuangHuaPanel", CMUpdateData);
 
@@ -507,11 +508,11 @@ public class QiangHuaPanel : BasePanel
     {
         // Tabs 1 and 2 depend on unlocked functions. If either is locked, nothing changes and the
         // current tab stays.
-        if (go == tags[1].go && !GotoUitl.checkUICondition((int)CWFunctionID.OPENAPMAG, true))
+        if (go == tags[1].go && !GotoUitl.checkUICondition((int)OpenType.ZiFuShenJie, true))
         {
             return;
         }
-        if (go == tags[2].go && !GotoUitl.checkUICondition((int)CWFunctionID.OPENSJCJM, true))
+        if (go == tags[2].go && !GotoUitl.checkUICondition((int)OpenType.ShiJingFuTi, true))
         {
             return;
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using com.talneria.game.logic.messages;
+using ItemMessage = com.talneria.game.logic.messages.ItemMessage;
 using ProtoBuf;
 
 /// <summary>

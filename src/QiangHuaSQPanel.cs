@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using com.talneria.game.logic.messages;
+using ItemMessage = com.talneria.game.logic.messages.ItemMessage;
 public class QiangHuaSQGemGrid : MonoBehaviour
 {
     public ItemMessage.GemData gem;

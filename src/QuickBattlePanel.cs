@@ -29,14 +29,14 @@ public class QuickBattlePanel : BasePanel
         UIEventListener.Get(btn_cancel).onClick = OnClickCancel;
         // Listens for the B6004 reply only while the panel is enabled. The listener is removed on
         // disable so it does not stack up.
-        MessageCenter.GetInstance().addObsever((short)ChapterCommand.B6004, 2, QuickBattleCallBack);
+        MessageCenter.GetInstance().addObsever((short)MsgType.SM_QUICK_BATTLE, 2, QuickBattleCallBack);
         InitPanel();
     }
 
     protected override void OnPanelDisable()
     {
         base.OnPanelDisable();
-        MessageCenter.GetInstance().removeObserver((short)ChapterCommand.B6004, 2, QuickBattleCallBack);
+        MessageCenter.GetInstance().removeObserver((short)MsgType.SM_QUICK_BATTLE, 2, QuickBattleCallBack);
     }
 
     private void InitPanel()
@@ -69,7 +69,7 @@ public class QuickBattlePanel : BasePanel
         if (!isMax)
         {
             // The request is sent only below the limit, and the reply arrives as B6004.
-            SocketManager.GetInstance().SendMessage((short)ChapterCommand.B6003, 2, (short)ChapterCommand.B6004);
+            SocketManager.GetInstance().SendMessage((short)MsgType.CM_QUICK_BATTLE, 2, (short)MsgType.SM_QUICK_BATTLE);
         }
         else
         {

@@ -1,4 +1,6 @@
 using com.talneria.game.logic.messages;
+using CompetitiveMessage = com.talneria.game.logic.messages.CompetitiveMessage;
+using RankingMessage = com.talneria.game.logic.messages.RankingMessage;
 using UnityEngine;
 
 /// <summary>

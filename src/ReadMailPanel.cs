@@ -1,4 +1,5 @@
 using com.talneria.game.logic.messages;
+using EmailMessage = com.talneria.game.logic.messages.EmailMessage;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -10,7 +10,7 @@ using UnityEngine;
 public class ResouceHelper
 {
     public static Dictionary<string, AudioClip> uiMusic = new Dictionary<string, AudioClip>();
-    public static GameObject AddUIWidget(GameObject parent, string widgetName, Type type)
+    public static GameObject AddUIWidget(GameObject parent, string widgetName, Type type = null)
     {
         string resName = "prefab_" + widgetName.ToLower();
 

@@ -1,5 +1,8 @@
 using System;
 using UnityEngine;
+using ActivityMessage = com.talneria.game.logic.messages.ActivityMessage;
+using DropMessage = com.talneria.game.logic.messages.DropMessage;
+using EmailMessage = com.talneria.game.logic.messages.EmailMessage;
 
 /// <summary>
 /// Cell showing one reward: a currency, exp, an item or a pet. Tapping opens ItemPropertyPanel, in

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using SkillMessage = com.talneria.game.logic.messages.SkillMessage;
 
 /// <summary>
 /// Lists learned skills not already in any slot, so one can be chosen for the slot held in

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using com.talneria.game.logic.messages;
+using PlayerRoleMessage = com.talneria.game.logic.messages.PlayerRoleMessage;
 
 /// <summary>
 /// Character creation: choose a gender, take a random or typed name, and send both to the server.

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using com.talneria.game.logic.messages;
+using ItemMessage = com.talneria.game.logic.messages.ItemMessage;
+using PlayerRoleMessage = com.talneria.game.logic.messages.PlayerRoleMessage;
 using System;
 
 /// <summary>

@@ -148,7 +148,7 @@ public class SweepingConfirmPanel : BasePanel
         // Zero or negative counts are refused with message 1308 and nothing is sent.
         if (args.count > 0)
         {
-            SocketManager.GetInstance().SendMessage((short)ChapterCommand.B6001, 2, args, (short)ChapterCommand.B6002);
+            SocketManager.GetInstance().SendMessage((short)MsgType.CM_SWEEP_CHAPTER, 2, args, (short)MsgType.SM_SWEEP_CHAPTER);
             hide();
         }
         else

@@ -1,4 +1,5 @@
 using com.talneria.game.logic.messages;
+using CheckpointMessage = com.talneria.game.logic.messages.CheckpointMessage;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -71,7 +72,7 @@ public class SweepingPanel : BasePanel
         UIEventListener.Get(btn_sweepping).onClick = OnClickSweepping;
         // The observer is added on every enable and removed on every disable, so each showing
         // holds exactly one SweepCallBack registration.
-        MessageCenter.GetInstance().addObsever((int)MessageFirstConst.SWEEP, (int)MessageSecondConst.CHAPTER, SweepCallBack);
+        MessageCenter.GetInstance().addObsever((int)CheckpointMessage.MsgType.SM_SWEEP_CHAPTER, 2, SweepCallBack);
         if (!isInit)
         {
             InitPanel();
@@ -83,7 +84,7 @@ public class SweepingPanel : BasePanel
 
     protected override void OnPanelDisable()
     {
-        MessageCenter.GetInstance().removeObserver((int)MessageFirstConst.SWEEP, (int)MessageSecondConst.CHAPTER, SweepCallBack);
+        MessageCenter.GetInstance().removeObserver((int)CheckpointMessage.MsgType.SM_SWEEP_CHAPTER, 2, SweepCallBack);
 
         // Grids are destroyed on disable so the next enable, which calls InitPanel again, does not
         // stack a second set of grids on the first.

@@ -141,7 +141,7 @@ public class TeamEditorGrid : MonoBehaviour {
         
         txt_name.text = data.name_color;
         txt_name.effectStyle = UILabel.Effect.Outline;
-        txt_name.effectColor = ItemConst.GetColorOutline(data.grade);
+        txt_name.effectColor = ItemConst.GetColorOutline((int)data.grade);
         txt_level.text = data.level.ToString();   
         MineUtil.SetSprite(typeIcon,"atlaes_newpublic|NewPublicAtlas", data.GetAttackTypeIcon());
         typeIcon.MakePixelPerfect(); 

@@ -42,7 +42,7 @@ public class TeamPetGrid : BasePetGrid {
             return;
         data = pet;
         MineUtil.SetSprite(icon, "atlaes_monsticon|MonsterIcon", pet.GetHeadIcon());
-        MineUtil.SetSprite(outline, "atlaes_newpublic|NewPublicAtlas", ItemConst.GetItemQuality(pet.grade));
+        MineUtil.SetSprite(outline, "atlaes_newpublic|NewPublicAtlas", ItemConst.GetItemQuality((int)pet.grade));
         ShowStar(pet);
         txt_level.text = pet.level.ToString();
         SetGridSelect(isSelect);

@@ -56,7 +56,7 @@ public class TipsPanel : MonoBehaviour
     /// </summary>
     /// <param name="_content"></param>
     /// <param name="call"></param>
-    public void ShowPanel(string _content, TipsCallBack call)
+    public void ShowPanel(string _content, TipsCallBack call = null)
     {
         // The new call always replaces the previous callback, so an earlier caller's confirm is
         // dropped.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using com.talneria.game.logic.messages;
+using ActivityNoMessage = com.talneria.game.logic.messages.ActivityNoMessage;
 
 public class TowerMainPanel : BasePanel
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using com.talneria.game.logic.messages;
+using ActivityNoMessage = com.talneria.game.logic.messages.ActivityNoMessage;
 
 /// <summary>
 /// 通天塔挑战空间

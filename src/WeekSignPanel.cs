@@ -90,8 +90,8 @@ public class WeekSignPanel : BasePanel
     protected override void OnPanelEnable()
     {
         base.OnPanelEnable();
-        MessageCenter.GetInstance().addObsever((int)MessageId.SM_RECEIVE_SIGN_WEEK, 2, OnReceiveWeekCallBack);
-        MessageCenter.GetInstance().addObsever((int)MessageId.SM_SHOP_WEEK, 2, OnBuyWeekCallBack);
+        MessageCenter.GetInstance().addObsever((int)MsgType.SM_RECEIVE_SIGN_WEEK, 2, OnReceiveWeekCallBack);
+        MessageCenter.GetInstance().addObsever((int)MsgType.SM_SHOP_WEEK, 2, OnBuyWeekCallBack);
         MessageCenter.GetInstance().AddEventListener("UpdateWeekData", OnWeekDataUpdate);
         UIEventListener.Get(this.btn_close).onClick = this.OnClickClose;
         UIEventListener.Get(this.btn_buy).onClick = this.OnClickBtnBuy;
@@ -110,8 +110,8 @@ public class WeekSignPanel : BasePanel
     protected override void OnPanelDisable()
     {
         base.OnPanelDisable();
-        MessageCenter.GetInstance().removeObserver((int)MessageId.SM_RECEIVE_SIGN_WEEK, 2, OnReceiveWeekCallBack);
-        MessageCenter.GetInstance().removeObserver((int)MessageId.SM_SHOP_WEEK, 2, OnBuyWeekCallBack);
+        MessageCenter.GetInstance().removeObserver((int)MsgType.SM_RECEIVE_SIGN_WEEK, 2, OnReceiveWeekCallBack);
+        MessageCenter.GetInstance().removeObserver((int)MsgType.SM_SHOP_WEEK, 2, OnBuyWeekCallBack);
         MessageCenter.GetInstance().RemoveEventListener("UpdateWeekData", OnWeekDataUpdate);
         day = 1;
         CancelInvoke("RefreshTime");
@@ -399,7 +399,7 @@ public class WeekSignPanel : BasePanel
                     // Sends the day currently shown, which may be an earlier unlocked day than
                     // today.
                     cms.dayId = this.day;
-                    SocketManager.GetInstance().SendMessage((int)MessageId.CM_SHOP_WEEK, 2, cms, (int)MessageId.SM_SHOP_WEEK);
+                    SocketManager.GetInstance().SendMessage((int)MsgType.CM_SHOP_WEEK, 2, cms, (int)MsgType.SM_SHOP_WEEK);
                 }
                 else
                 {

@@ -422,6 +422,26 @@ namespace com.talneria.game.logic.messages.PetMessage
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+        /// <summary>
+        /// The codes in SmPetAttributeUpdate.type: which field of PetAttribute changed.
+        /// </summary>
+        [ProtoContract(Name = @"PetModifyType")]
+        public enum PetModifyType
+        {
+            [ProtoEnum(Name = @"MODIFY_PET_ATTRIBUTE_ID", Value = 1)]
+            MODIFY_PET_ATTRIBUTE_ID = 1,
+            [ProtoEnum(Name = @"MODIFY_PET_ATTRIBUTE_LEVEL", Value = 2)]
+            MODIFY_PET_ATTRIBUTE_LEVEL = 2,
+            [ProtoEnum(Name = @"MODIFY_PET_ATTRIBUTE_LEVEL_EXP", Value = 3)]
+            MODIFY_PET_ATTRIBUTE_LEVEL_EXP = 3,
+            [ProtoEnum(Name = @"MODIFY_PET_ATTRIBUTE_STAR_LEVEL", Value = 4)]
+            MODIFY_PET_ATTRIBUTE_STAR_LEVEL = 4,
+            [ProtoEnum(Name = @"MODIFY_PET_ATTRIBUTE_STAR_LEVEL_EXP", Value = 5)]
+            MODIFY_PET_ATTRIBUTE_STAR_LEVEL_EXP = 5,
+            [ProtoEnum(Name = @"MODIFY_PET_ATTRIBUTE_EVOLUTION_LEVEL", Value = 6)]
+            MODIFY_PET_ATTRIBUTE_EVOLUTION_LEVEL = 6
+        }
     }
 
     /// <summary>

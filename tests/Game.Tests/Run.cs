@@ -1,0 +1,108 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+
+/// <summary>
+/// One run of a job as a user runs it: the server stand-in on free loopback ports with a replies
+/// file from tests/Game.Tests/data, then the start with typed commands; both outputs are kept.
+/// </summary>
+public sealed class Run : IDisposable
+{
+    public static readonly string Root = FindRoot();
+    static readonly string Config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Parent.Name;
+
+    readonly Process server;
+    readonly StringBuilder serverLog = new StringBuilder();
+    public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
+    public readonly int GamePort = FreePort(), HttpPort = FreePort();
+    public string Screen { get; private set; }
+
+    public Run(string replies, string patch = "patch")
+    {
+        Directory.CreateDirectory(DataDir);
+        server = Launch(Path.Combine(Root, "stubs", "Server", "bin", Config, "net10.0", "Server.dll"),
+            "--game-port " + GamePort + " --http-port " + HttpPort
+            + " --replies \"" + Path.Combine(Root, "tests", "Game.Tests", "data", replies) + "\""
+            + " --patch \"" + Path.Combine(Root, "tests", "Game.Tests", "data", patch) + "\"", serverLog);
+        server.StandardInput.AutoFlush = true;
+        for (int i = 0; i < 100 && !ServerLog.Contains("listening"); i++)
+        {
+            System.Threading.Thread.Sleep(100);
+        }
+    }
+
+    public string ServerLog
+    {
+        get { lock (serverLog) { return serverLog.ToString(); } }
+    }
+
+    /// <summary>Runs the start from a first scene with the commands typed one a line; returns the screen.</summary>
+    public string Play(string scene, params string[] commands)
+    {
+        StringBuilder output = new StringBuilder();
+        Process game = Launch(Path.Combine(Root, "start", "bin", Config, "net10.0", "start.dll"),
+            "--scene " + scene + " --speed 4 --data \"" + DataDir + "\" --server 127.0.0.1:" + GamePort
+            + " --platform http://127.0.0.1:" + HttpPort + "/ClientInterfaceServlet --patch-host 127.0.0.1:" + HttpPort, output);
+        foreach (string command in commands)
+        {
+            game.StandardInput.WriteLine(command);
+        }
+        game.StandardInput.Close();
+        if (!game.WaitForExit(120000))
+        {
+            game.Kill();
+        }
+        game.WaitForExit();
+        lock (output) { Screen = output.ToString(); }
+        return Screen;
+    }
+
+    static Process Launch(string dll, string arguments, StringBuilder output)
+    {
+        ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + arguments)
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false,
+            WorkingDirectory = Root,
+        };
+        Process process = new Process { StartInfo = info };
+        DataReceivedEventHandler keep = (sender, e) => { if (e.Data != null) lock (output) { output.AppendLine(e.Data); } };
+        process.OutputDataReceived += keep;
+        process.ErrorDataReceived += keep;
+        process.Start();
+        process.BeginOutputReadLine();
+        process.BeginErrorReadLine();
+        return process;
+    }
+
+    static int FreePort()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    static string FindRoot()
+    {
+        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(dir.FullName, "Game.csproj")))
+        {
+            dir = dir.Parent;
+        }
+        return dir.FullName;
+    }
+
+    public void Dispose()
+    {
+        try { server.Kill(); } catch (InvalidOperationException) { }
+        server.WaitForExit();
+        try { Directory.Delete(DataDir, true); } catch (IOException) { }
+    }
+}

@@ -1,6 +1,6 @@
 // Stand-in for the game server, the sign-in platform and the patch server: one console program on
-// loopback. Options: --game-port N --http-port N [--replies FILE] [--patch DIR] (port 0 = any free
-// port; the "listening" line names the ports). It runs until it is killed (Ctrl-C or SIGTERM).
+// loopback. Options: --game-port N --http-port N [--replies FILE]... [--patch DIR] (port 0 = any free
+// port; the "listening" line names the ports; each replies file adds its rules). It runs until it is killed (Ctrl-C or SIGTERM).
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -12,7 +12,8 @@ public static class Program
     public static int Main(string[] args)
     {
         int gamePort = 30001, httpPort = 30000;
-        string replies = null, patch = null;
+        string patch = null;
+        System.Collections.Generic.List<string> replies = new System.Collections.Generic.List<string>();
         try
         {
             for (int i = 0; i < args.Length; i += 2)
@@ -23,14 +24,14 @@ public static class Program
                 string value = args[i + 1];
                 if (args[i] == "--game-port") gamePort = int.Parse(value);
                 else if (args[i] == "--http-port") httpPort = int.Parse(value);
-                else if (args[i] == "--replies") replies = value;
+                else if (args[i] == "--replies") replies.Add(value);
                 else patch = value;
             }
         }
         catch (Exception e)
         {
             Console.Error.WriteLine(e.Message);
-            Console.Error.WriteLine("usage: Server --game-port N --http-port N [--replies FILE] [--patch DIR]");
+            Console.Error.WriteLine("usage: Server --game-port N --http-port N [--replies FILE]... [--patch DIR]");
             return 2;
         }
 

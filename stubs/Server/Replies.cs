@@ -7,7 +7,9 @@
 // the game, by full or short name, filled from "fields" and encoded with protobuf-net) or
 // {"type":1,"id":397,"raw":[{"bool":true},{"int":5},{"utf8":"name"}]} (written as the game's ByteBuffer
 // reads: big-endian numbers, a string as a 2-byte big-endian byte count plus UTF-8; "raw" may also be
-// a hex string). Frames are encoded at load, so a wrong name stops the server at the start.
+// a hex string). "fields" may instead name another top-level member of any replies file, such as
+// "snapshot", so that several files share one message. Frames are encoded at load, so a wrong name
+// stops the server at the start.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -39,20 +41,28 @@ public class Replies
     public List<Rule> OnConnect = new List<Rule>();
 
     private Assembly game;
+    private Dictionary<string, JsonElement> named = new Dictionary<string, JsonElement>();
 
-    public static Replies Load(string path, Assembly game)
+    public static Replies Load(IEnumerable<string> paths, Assembly game)
     {
         Replies r = new Replies();
         r.game = game;
-        if (path == null)
-            return r;
-        using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
+        List<JsonElement> roots = new List<JsonElement>();
+        foreach (string path in paths)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
+                roots.Add(doc.RootElement.Clone());
+        }
+        foreach (JsonElement root in roots)
+            foreach (JsonProperty named in root.EnumerateObject())
+                r.named[named.Name] = named.Value;
+        foreach (JsonElement root in roots)
         {
             JsonElement list;
-            if (doc.RootElement.TryGetProperty("replies", out list))
+            if (root.TryGetProperty("replies", out list))
                 foreach (JsonElement e in list.EnumerateArray())
                     r.OnFrame.Add(r.ReadRule(e, "on"));
-            if (doc.RootElement.TryGetProperty("pushes", out list))
+            if (root.TryGetProperty("pushes", out list))
                 foreach (JsonElement e in list.EnumerateArray())
                     (e.TryGetProperty("after", out _) ? r.OnFrame : r.OnConnect).Add(r.ReadRule(e, "after"));
         }
@@ -84,7 +94,7 @@ public class Replies
         {
             Type type = FindClass(v.GetString());
             object msg = Activator.CreateInstance(type);
-            if (e.TryGetProperty("fields", out v)) Fill(msg, v);
+            if (e.TryGetProperty("fields", out v)) Fill(msg, v.ValueKind == JsonValueKind.String ? named[v.GetString()] : v);
             using (MemoryStream ms = new MemoryStream())
             {
                 ProtoBuf.Serializer.NonGeneric.Serialize(ms, msg);

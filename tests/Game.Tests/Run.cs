@@ -20,13 +20,17 @@ public sealed class Run : IDisposable
     public readonly int GamePort = FreePort(), HttpPort = FreePort();
     public string Screen { get; private set; }
 
-    public Run(string replies, string patch = "patch")
+    /// <summary>Starts the server stand-in with the replies files (in tests/Game.Tests/data) given.</summary>
+    public Run(params string[] replies)
     {
         Directory.CreateDirectory(DataDir);
-        server = Launch(Path.Combine(Root, "stubs", "Server", "bin", Config, "net10.0", "Server.dll"),
-            "--game-port " + GamePort + " --http-port " + HttpPort
-            + " --replies \"" + Path.Combine(Root, "tests", "Game.Tests", "data", replies) + "\""
-            + " --patch \"" + Path.Combine(Root, "tests", "Game.Tests", "data", patch) + "\"", serverLog);
+        string data = Path.Combine(Root, "tests", "Game.Tests", "data");
+        string arguments = "--game-port " + GamePort + " --http-port " + HttpPort + " --patch \"" + Path.Combine(data, "patch") + "\"";
+        foreach (string file in replies)
+        {
+            arguments += " --replies \"" + Path.Combine(data, file) + "\"";
+        }
+        server = Launch(Path.Combine(Root, "stubs", "Server", "bin", Config, "net10.0", "Server.dll"), arguments, serverLog);
         server.StandardInput.AutoFlush = true;
         for (int i = 0; i < 100 && !ServerLog.Contains("listening"); i++)
         {

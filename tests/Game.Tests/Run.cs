@@ -12,7 +12,6 @@ using System.Text;
 public sealed class Run : IDisposable
 {
     public static readonly string Root = FindRoot();
-    static readonly string Config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Parent.Name;
 
     readonly Process server;
     readonly StringBuilder serverLog = new StringBuilder();
@@ -30,7 +29,7 @@ public sealed class Run : IDisposable
         {
             arguments += " --replies \"" + Path.Combine(data, file) + "\"";
         }
-        server = Launch(Path.Combine(Root, "stubs", "Server", "bin", Config, "net10.0", "Server.dll"), arguments, serverLog);
+        server = Launch(Program("stubs/Server", "Server"), arguments, serverLog);
         server.StandardInput.AutoFlush = true;
         for (int i = 0; i < 100 && !ServerLog.Contains("listening"); i++)
         {
@@ -47,7 +46,7 @@ public sealed class Run : IDisposable
     public string Play(string scene, params string[] commands)
     {
         StringBuilder output = new StringBuilder();
-        Process game = Launch(Path.Combine(Root, "start", "bin", Config, "net10.0", "start.dll"),
+        Process game = Launch(Program("start", "start"),
             "--scene " + scene + " --speed 4 --data \"" + DataDir + "\" --server 127.0.0.1:" + GamePort
             + " --platform http://127.0.0.1:" + HttpPort + "/ClientInterfaceServlet --patch-host 127.0.0.1:" + HttpPort, output);
         foreach (string command in commands)
@@ -62,6 +61,17 @@ public sealed class Run : IDisposable
         game.WaitForExit();
         lock (output) { Screen = output.ToString(); }
         return Screen;
+    }
+
+    /// <summary>A program built beside the tests: bin/NAME/CONFIG with --artifacts-path, else in its project's bin.</summary>
+    static string Program(string folder, string name)
+    {
+        DirectoryInfo here = new DirectoryInfo(AppContext.BaseDirectory);
+        if (here.Parent.Name == "Game.Tests")
+        {
+            return Path.Combine(here.Parent.Parent.FullName, name, here.Name, name + ".dll");
+        }
+        return Path.Combine(Root, folder, "bin", here.Parent.Name, here.Name, name + ".dll");
     }
 
     static Process Launch(string dll, string arguments, StringBuilder output)
@@ -93,14 +103,10 @@ public sealed class Run : IDisposable
         return port;
     }
 
-    static string FindRoot()
+    /// <summary>The checkout: this source file stands in tests/Game.Tests.</summary>
+    static string FindRoot([System.Runtime.CompilerServices.CallerFilePath] string file = "")
     {
-        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "Game.csproj")))
-        {
-            dir = dir.Parent;
-        }
-        return dir.FullName;
+        return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", ".."));
     }
 
     public void Dispose()

@@ -10,9 +10,9 @@ public static class Program
 {
     static readonly Dictionary<string, string> options = new Dictionary<string, string>
     {
-        { "server", "127.0.0.1:7001" },
-        { "platform", "http://127.0.0.1:7002/ClientInterfaceServlet" },
-        { "patch-host", "127.0.0.1:7002" },
+        { "server", "127.0.0.1:30001" },
+        { "platform", "http://127.0.0.1:30000/ClientInterfaceServlet" },
+        { "patch-host", "127.0.0.1:30000" },
         { "data", null },
         { "scene", "Update" },
         { "speed", "1" },

@@ -92,8 +92,7 @@ public class BattleResultSprite : MonoBehaviour
             roleData.occupation = info.fromRoleOccupationId;
             result = !info.result;
 
-            // Both branches show toBattleNum, whatever side the opponent is on.
-            txt_fighting.text = StringUtil.replaceString(StringUtil.readClientLanguage(1116), new object[] { info.toBattleNum.ToString() });
+            txt_fighting.text = StringUtil.replaceString(StringUtil.readClientLanguage(1116), new object[] { info.fromBattleNum.ToString() });
             txt_lv.text = info.fromRoleLv.ToString();
             txt_name.text = roleData.roleName;
             txt_ranking.text = info.fromIndexInterval.ToString();

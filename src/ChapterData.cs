@@ -26,6 +26,7 @@ public class ChapterData
         // The server sends milliseconds and this stores whole seconds, cast to int. For example,
         // 65500 becomes 65.
         receiveSurplusTime = (int)(info.receiveSurplusTime / 1000);
+        getTimeRealTime = UnityEngine.Time.realtimeSinceStartup;
     }
 
     public void UpdateData(SmCheckpointAbUpdate sm)

@@ -30,8 +30,8 @@ public class CompetitiveData
     public void UpdateCompetitiveData(SmCompetitiveDataUpdate _data)
     {
         type = _data.type;
-        // A push update refreshes honour and type but not the remaining challenge count.
         honour = _data.msgCompetitiveData.honour;
+        surplusDekaronCount = _data.msgCompetitiveData.surplusDekaronCount;
         MessageCenter.GetInstance().PostEvent("UpdateCompetitiveData", null);
     }
 

@@ -128,6 +128,7 @@ public class DailyTaskContent : MonoBehaviour
         for (int i = 0; i < actives.Count; i++)
         {
             int activeNum = int.Parse(ConfigDataHelper.GetInstance().GetValue(actives[i], "活跃度"));
+            Treasures[i].transform.FindChild("num").GetComponent<UILabel>().text = activeNum.ToString();
             if (GlobalDataManager.taskData.activeNum >= activeNum)
             {
                 // A reached threshold already claimed shows the open chest with no red dot; one

@@ -232,7 +232,7 @@ public enum PanelType
     /// </summary>
     SkinPanel,
     /// <summary>
-    /// 弹出面板: showing one hides the pop panel already open
+    /// 弹出面板
     /// </summary>
     PopPanel
 }

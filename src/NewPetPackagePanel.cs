@@ -252,7 +252,7 @@ public class NewPetPackagePanel : MonoBehaviour
     }
     void GetReward(GameObject go)
     {
-        SocketManager.GetInstance().SendMessage(9, 2, 10);
+        SocketManager.GetInstance().SendMessage(9, 2, (short)10);
     }
     void GetCallBack(SocketMessage sm)
     {

@@ -239,9 +239,9 @@ public class PackPanel : BasePanel {
     {
         // The grid name, built by UIWrapSelf as row index followed by column, is what keeps the
         // highlight on the right cell when rows are recycled.
-        selectGridName = go.name;
+        selectGridName = GlobalDataManager.packData.selectGridName = go.name;
         SelcetGridActive(go);
-        selectItem = go.GetComponent<PackGrid>().item;
+        selectItem = GlobalDataManager.packData.selectItem = go.GetComponent<PackGrid>().item;
         if (selectItem == null)
         {
             // An empty cell hides every part of the info widget, including the use or sell button.

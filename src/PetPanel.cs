@@ -64,17 +64,19 @@ public class PetPanel : BasePanel {
             MineUtil.SetSprite(petQuality[index], "atlaes_newpublic|NewPublicAtlas", data.GetStarIconName(i, data.starLevel));
         }
 
-        // Each tab component is added only once per widget. The matching field is assigned only
-        // when the component is added here.
-        if (property.transform.GetComponent<PetProperty>() == null)
+        // Each tab component is added only once per widget.
+        petProperty = property.transform.GetComponent<PetProperty>();
+        if (petProperty == null)
         {
             petProperty = property.gameObject.AddComponent<PetProperty>();
         }
-        if (upStart.transform.GetComponent<PetUpStart>() == null)
+        petUpStart = upStart.transform.GetComponent<PetUpStart>();
+        if (petUpStart == null)
         {
             petUpStart = upStart.gameObject.AddComponent<PetUpStart>();
         }
-        if (evolution.transform.GetComponent<PetEvolution>() == null)
+        petEvolution = evolution.transform.GetComponent<PetEvolution>();
+        if (petEvolution == null)
         {
             petEvolution = evolution.gameObject.AddComponent<PetEvolution>();
         }

@@ -91,9 +91,6 @@ public class RewardGrid : BaseItemGrid
     /// <param name="info"></param>
     public void InitGrid(GiveInfo info, bool showDesc = true, bool isClick = false, bool isShowNum = false)
     {
-        // desc is never assigned, so the value label always ends up empty after the Show call has
-        // written it.
-        string desc = string.Empty;
         this.isClick = isClick;
         Num.gameObject.SetActive(isShowNum);
         transform.FindChild("txt_value").gameObject.SetActive(showDesc);
@@ -112,7 +109,6 @@ public class RewardGrid : BaseItemGrid
                 ShowItem(info.itemID, info.num);
                 break;
         }
-        MineUtil.SetValue(transform, desc);
     }
 
     /// <summary>

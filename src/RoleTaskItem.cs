@@ -21,6 +21,7 @@ public class RoleTaskItem : MonoBehaviour
     public void InitInfo(RoleTask info)
     {
         Id = info.id;
+        success = info.success;
         Describe.text = info.desc;
         Progress.text = info.process;
         int route=int.Parse(ConfigDataHelper.GetInstance().GetValue("occupationTaskTemplate", Id, "跳转Id"));
@@ -38,8 +39,6 @@ public class RoleTaskItem : MonoBehaviour
     private void BtnGoTo(GameObject go)
     {
         int route = int.Parse(ConfigDataHelper.GetInstance().GetValue("occupationTaskTemplate", Id, "跳转Id"));
-        // success is a public field that InitInfo does not set, so this check relies on whatever
-        // value the field already has.
         if(!success&&route!=-1)
         {
             // The role panel is closed before jumping so the target screen isn't shown under it.

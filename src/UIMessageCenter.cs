@@ -312,7 +312,7 @@ public class UIMessageCenter : MonoBehaviour
 
 	public void InitSignData(SocketMessage sm){
 		com.talneria.game.logic.messages.ActivityNoMessage.SmMsgSignMonth msgData = SocketManager.GetInstance().DeserializeProtoBuf<com.talneria.game.logic.messages.ActivityNoMessage.SmMsgSignMonth>(sm.data);
-		GlobalDataManager.monthSignData.InitData(msgData);
+		GlobalDataManager.monthSignData.UpdateData(msgData);
 	}
 
 	public void DeleteFriendApplyData(SocketMessage sm){

@@ -34,9 +34,8 @@ public class UIWrapSelf : UIWrapContent
             }
             else
             {
-                // Other tabs keep at least ten rows; with more than ten rows the bound is taken as
-                // items.Count - 1 as it stands.
-                minIndex = items.Count > 10 ? items.Count - 1 : minLine;
+                // Other tabs keep at least ten rows; with more than ten rows every row is reachable.
+                minIndex = items.Count > 10 ? -(items.Count - 1) : minLine;
             }
         }
 

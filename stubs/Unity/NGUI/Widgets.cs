@@ -56,6 +56,8 @@ public class UILabel : UIWidget
     public bool applyGradient;
     public Color gradientTop = Color.white;
     public Color gradientBottom = new Color(0.7f, 0.7f, 0.7f);
+    // A label of the (unwritten) prefab art carries its dynamic font.
+    void Awake() { if (gameObject.isPlaceholder && trueTypeFont == null) trueTypeFont = new Font(); }
     internal override string StandInShow() { return mText; }
 }
 

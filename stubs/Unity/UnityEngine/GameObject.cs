@@ -67,7 +67,13 @@ namespace UnityEngine
             foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
             return null;
         }
-        internal Component Grow(Type type) { return isPlaceholder && Runtime.CanGrow(type) ? AddComponent(type) : null; }
+        // A grown renderer carries a blank material, as the art's renderers carry theirs.
+        internal Component Grow(Type type)
+        {
+            Component c = isPlaceholder && Runtime.CanGrow(type) ? AddComponent(type) : null;
+            if (c is Renderer) ((Renderer)c).sharedMaterial = new Material((Shader)null);
+            return c;
+        }
 
         public Component GetComponent(Type type) { return FindComponent(type) ?? Grow(type); }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

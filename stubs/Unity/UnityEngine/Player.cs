@@ -155,7 +155,7 @@ namespace UnityEngine
             }
         }
 
-        // A scene path: the name of a root object, then child names separated by '/'. Nothing grows here.
+        // A scene path: the name of a root object, then child names separated by '/' (name#N: the N-th of that name). Nothing grows here.
         internal static GameObject Find(string path)
         {
             path = path.Trim().Trim('"').Trim('/');

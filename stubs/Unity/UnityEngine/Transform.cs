@@ -85,6 +85,11 @@ namespace UnityEngine
                 Transform next = null;
                 foreach (Transform c in t.children)
                     if (c.name == seg && (next == null || preferActive && !next.gameObject.activeSelf && c.gameObject.activeSelf)) next = c;
+                // Without growth, "name#N" names the N-th (from 0) of several children called name.
+                int at = seg.LastIndexOf('#'), n;
+                if (next == null && !grow && at > 0 && int.TryParse(seg.Substring(at + 1), out n))
+                    foreach (Transform c in t.children)
+                        if (c.name == seg.Substring(0, at) && n-- == 0) { next = c; break; }
                 if (next == null)
                 {
                     if (!grow || !t.gameObject.isPlaceholder) return null;

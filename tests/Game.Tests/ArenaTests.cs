@@ -1,0 +1,54 @@
+using Xunit;
+
+public class ArenaTests
+{
+    const string Union = "click UI Root/MainPanel(Clone)/BG/bgBottom/btn_union";
+
+    [Fact]
+    public void ChallengeFightsTheOpponentAndShowsTheOutcome()
+    {
+        using (Run run = new Run("login.json", "arena.json"))
+        {
+            string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
+                Union, "wait 1", "show UI Root/CompetitivePanel(Clone)",
+                "click UI Root/CompetitivePanel(Clone)/RightWidget/ScrollView/0/button", "wait 50", "show UI Root/BattleCountPanel(Clone)");
+            Assert.Contains("recv type=2 id=11503 {}", run.ServerLog);
+            Assert.Contains("recv type=2 id=6501 {1: 2, 3: {1: \"2001\"}}", run.ServerLog);
+            Assert.Contains("recv type=2 id=6503 {1: 2, 3: {1: ", run.ServerLog);
+            Assert.Contains("txt_name [UILabel: Rival]", screen);
+            Assert.Contains("txt_count [UILabel: 剩余挑战次数：5]", screen);
+            Assert.Contains("img_result [UISprite: shengz]", screen);
+            Assert.Contains("txt_value [UILabel: 150]", screen);
+        }
+    }
+
+    [Fact]
+    public void RandomBattleIsSentAndASecondChallengeDuringTheDuelIsRefused()
+    {
+        using (Run run = new Run("login.json", "arena.json"))
+        {
+            string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
+                Union, "wait 1", "click UI Root/CompetitivePanel(Clone)/RightWidget/Btn_Battleground", "wait 1",
+                Union, "wait 1", "click UI Root/CompetitivePanel(Clone)/RightWidget/ScrollView/0/button", "wait 0.3", "show UI Root/FeedBackPanel(Clone)");
+            Assert.Contains("recv type=2 id=6505 {}", run.ServerLog);
+            Assert.DoesNotContain("id=6501", run.ServerLog);
+            Assert.Contains("content [UILabel: 正在决斗中]", screen);
+        }
+    }
+
+    [Fact]
+    public void BattleLogListsTheReportedBattles()
+    {
+        using (Run run = new Run("login.json", "arena.json"))
+        {
+            string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
+                Union, "wait 1", "click UI Root/CompetitivePanel(Clone)/LeftWidget/Btn_FightLog", "wait 1", "show UI Root/BattleResultPanel(Clone)");
+            Assert.Contains("recv type=2 id=12001 {1: 1}", run.ServerLog);
+            Assert.Contains("txt_name [UILabel: Rival]", screen);
+            Assert.Contains("img_result [UISprite: sheng]", screen);
+            Assert.Contains("txt_name [UILabel: Second]", screen);
+            Assert.Contains("txt_figthing [UILabel: Power: 320]", screen);
+            Assert.Contains("img_result [UISprite: shibai]", screen);
+        }
+    }
+}

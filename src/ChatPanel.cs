@@ -97,6 +97,7 @@ public class ChatPanel : BasePanel
         UIEventListener.Get(close).onClick -= ClosePanel;
         MessageCenter.GetInstance().RemoveEventListener("UpdateWorldChatInfo", UpdateWorldCannel);
         MessageCenter.GetInstance().RemoveEventListener("UpdateSystemChatInfo", UpdateSystemCannel);
+        ChatHidePanel.instance.gameObject.SetActive(true);
 	}
 
 	protected override void OnPanelStart()

@@ -220,7 +220,7 @@ public class FriendPanel : BasePanel {
 	 * 查看好友送花记录
 	 */
 	private void CheckFlowerRecord(GameObject go) {
-		SocketManager.GetInstance ().SendMessage (8511, 2, 8512);
+		SocketManager.GetInstance ().SendMessage (8511, 2, (short)8512);
 	}
 	/**
 	 * 送花记录回调
@@ -252,7 +252,7 @@ public class FriendPanel : BasePanel {
 	 */
 	private void AutoRecommendFriend() {
 		needrefresh = false;
-		SocketManager.GetInstance().SendMessage (8513, 2, 8514);
+		SocketManager.GetInstance().SendMessage (8513, 2, (short)8514);
 	}
 	/**
 	 * 手动推荐好友
@@ -261,7 +261,7 @@ public class FriendPanel : BasePanel {
 		if (canChange) {
 			needrefresh = true;
 			canChange = false;
-			SocketManager.GetInstance ().SendMessage (8513, 2, 8514);
+			SocketManager.GetInstance ().SendMessage (8513, 2, (short)8514);
 		} else {
 			FeedBackPanel.instance.ShowPanel ("你点的太快了，请慢一点", 1f);
 		}

@@ -146,7 +146,7 @@ public class MessageCenter
        Edata.Data = data;
        Edata.Name = eventName;
 
-       PostEvetnList.Add(Edata);
+       lock (MsgList) PostEvetnList.Add(Edata);
     }
 
     public void UpdateMessage()
@@ -179,6 +179,7 @@ public class MessageCenter
         }
 
         //执行事件
+        lock (MsgList)
         try {
             // Count is read each pass, so events posted by a listener during dispatch still run
             // this frame; a listener that always reposts never lets the loop end.

@@ -239,7 +239,7 @@ public class PackPanel : BasePanel {
     {
         // The grid name, built by UIWrapSelf as row index followed by column, is what keeps the
         // highlight on the right cell when rows are recycled.
-        selectGridName = GlobalDataManager.packData.selectGridName = go.name;
+        selectGridName = go.name;
         SelcetGridActive(go);
         selectItem = GlobalDataManager.packData.selectItem = go.GetComponent<PackGrid>().item;
         if (selectItem == null)

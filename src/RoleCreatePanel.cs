@@ -131,7 +131,6 @@ public class RoleCreatePanel : BasePanel {
 
 
             UIManager.instance.showPanel(PanelName.MainPanel, PanelType.ModulesPanel, PanelLayer.Bottom, typeof(MainPanel));
-            hide();
         }
         else {
 			FeedBackPanel.instance.ShowPanel(msg.info, 1);

@@ -412,6 +412,7 @@ public class ChoosePetPanel : BasePanel
 	{
 		chooseTreeId = treeId;
 		chooseManureId = manureId;
+		InitPanel();
     }
 
 	private void InitPanel()
@@ -747,8 +748,8 @@ public class PlantLand:MonoBehaviour
 		tree.transform.localPosition = new Vector2(0, tree.GetComponent<UITexture>().height / 2 - treeContent.height / 2);
 
 		// plantTime is milliseconds remaining and is stored on the shared land data, so the
-		// seconds since historyTime are taken off again whenever the tree is rebuilt. e.g. 5 s
-		// elapsed takes 5000 off.
+		// seconds since historyTime (when it was last brought up to date) are taken off whenever
+		// the tree is rebuilt. e.g. 5 s elapsed takes 5000 off.
 		data.plantTime = (long)(data.plantTime - (Time.time - historyTime) * 1000);
 		SetTreeState();
 	}
@@ -848,11 +849,6 @@ public class PlantMainPanel : BasePanel
 {
 	List<PlantLand> lands;
 	public static int chooseLandID = -1;
-	/// <summary>
-	/// historyTime is never set in these files, so it stays 0 and InitTree takes the full Time.time
-	/// off the remaining time.
-	/// </summary>
-	static float historyTime;
 
 	GameObject btn_return;
 	float refreshTime = 60;
@@ -924,8 +920,9 @@ public class PlantMainPanel : BasePanel
 		{
 			// Plots are numbered from 1, so land1 to land3 map to land ids 1 to 3.
 			int id = i + 1;
-			lands[i].InitSprite(GetData().GetLandData(id), historyTime);
+			lands[i].InitSprite(GetData().GetLandData(id), GetData().historyTime);
 		}
+		GetData().historyTime = Time.time;
 
 		// The timer is restarted, not stacked, because InitPanel runs again after every harvest
 		// and data update.
@@ -977,6 +974,7 @@ public class PlantMainPanel : BasePanel
 		{
 			lands[i].RefreshTime(refreshTime);
 		}
+		GetData().historyTime = Time.time;
 	}
 
 	void OnLandDataUpdate(object obj)

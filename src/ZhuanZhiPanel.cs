@@ -164,7 +164,7 @@ public class ZhuanZhiPanel : MonoBehaviour
             StopUV();
             return;
         }
-        else if (offsetX > maxValue)
+        else if (offsetX > maxValue && !huo.gameObject.activeSelf)
         {
             qian.gameObject.SetActive(false);
             point.gameObject.SetActive(false);
@@ -225,6 +225,7 @@ public class ZhuanZhiPanel : MonoBehaviour
     /// </summary>
     public void ShowRole(int curId, int nextId, ShowCallBack _showCallBack, ShowCallBack _closeCallBack, bool needCollider = false, int renderQueue = 4000, int sortOrder = 18)
     {
+        gameObject.SetActive(true);
         showType = 1;
         _nextId = nextId;
         _needCollider = needCollider;
@@ -249,6 +250,7 @@ public class ZhuanZhiPanel : MonoBehaviour
 
     public void ShowPet(int petId, int evolutionLv, ShowCallBack _showCallBack, ShowCallBack _closeCallBack, bool needCollider = false, int renderQueue = 4000, int sortOrder = 17)
     {
+        gameObject.SetActive(true);
         showType = 2;
         _nextId = petId;
         _evolutionLv = evolutionLv;

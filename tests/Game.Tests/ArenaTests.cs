@@ -29,7 +29,7 @@ public class ArenaTests
         {
             string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
                 Union, "wait 1", "click UI Root/CompetitivePanel(Clone)/RightWidget/Btn_Battleground", "wait 1",
-                Union, "wait 1", "click UI Root/CompetitivePanel(Clone)/RightWidget/ScrollView/0/button", "wait 0.3", "show UI Root/FeedBackPanel(Clone)");
+                "click UI Root/FightPanel(Clone)/down/btn_back", "wait 0.5", Union, "wait 1", "click UI Root/CompetitivePanel(Clone)/RightWidget/ScrollView/0/button", "wait 0.3", "show UI Root/FeedBackPanel(Clone)");
             Assert.Contains("recv type=2 id=6505 {}", run.ServerLog);
             Assert.DoesNotContain("id=6501", run.ServerLog);
             Assert.Contains("content [UILabel: 正在决斗中]", screen);

@@ -8,7 +8,7 @@ public class BattleTests
     /// <summary>The developer login, then MainPanel's vortex into FightPanel, then the given commands.</summary>
     static string[] Login(params string[] commands)
     {
-        List<string> all = new List<string> { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 5",
+        List<string> all = new List<string> { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 8",
             "click UI Root/MainPanel(Clone)/BG/bgCenter/land/xunwo", "wait 2" };
         all.AddRange(commands);
         return all.ToArray();
@@ -53,7 +53,7 @@ public class BattleTests
     {
         using (Run run = new Run("login.json", "battle.json", "battle_lost.json"))
         {
-            string screen = run.Play("Login", Login("wait 6", "click " + Fight + "buttons/btn_challengboss", "wait 45", "show UI Root"));
+            string screen = run.Play("Login", Login("wait 6", "click " + Fight + "buttons/btn_challengboss", "wait 40", "show UI Root"));
             Assert.Contains("recv type=2 id=6503 {1: 1, 2: {1: 0}}", run.ServerLog);
             Assert.Contains("BattleFailurePanel(Clone)", screen);
             Assert.DoesNotContain("RewardPanel(Clone)", screen);
@@ -132,8 +132,9 @@ public class BattleTests
     {
         using (Run run = new Run("login.json", "battle.json"))
         {
-            string screen = run.Play("Login", Login("click " + Fight + "searchReward/btn_searchReward", "wait 2", "show UI Root"));
-            Assert.Contains("recv type=2 id=6009 {}", run.ServerLog);
+            string screen = run.Play("Login", Login("click " + Fight + "searchReward/btn_searchReward", "wait 2", "show UI Root",
+                "click " + Fight + "searchReward/btn_searchReward", "wait 1"));
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.ServerLog, "recv type=2 id=6009 \\{\\}"));
             Assert.Contains("txt_value [UILabel: Goldx300]", screen);
             Assert.Contains("count [UILabel: 1/5]", screen);
             Assert.Contains("time [UILabel: 9分5", screen);

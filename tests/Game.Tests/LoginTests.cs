@@ -5,7 +5,7 @@ using Xunit;
 
 public class LoginTests
 {
-    static readonly string[] DeveloperLogin = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6" };
+    static readonly string[] DeveloperLogin = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 8" };
 
     /// <summary>The developer login as typed, then the commands given.</summary>
     static string[] LoggedIn(params string[] commands)
@@ -29,7 +29,7 @@ public class LoginTests
             string patch = Path.Combine(Run.Root, "tests", "Game.Tests", "data", "patch", "Android", "1");
             File.WriteAllText(Path.Combine(run.DataDir, "version"), "1#0");
             File.WriteAllText(Path.Combine(run.DataDir, "files.txt"), "notice.txt|" + Md5(Path.Combine(patch, "notice.txt")) + "|17\nlevels.txt|0|8");
-            string screen = run.Play("Update", "wait 3", "show UI Root/confrim", "click UI Root/confrim/OkBtn", "wait 3", "show UI Root");
+            string screen = run.Play("Update", "wait 8", "show UI Root/confrim", "click UI Root/confrim/OkBtn", "wait 8", "show UI Root");
             Assert.Contains("http GET /Android/1/levels.txt 200", run.ServerLog);
             Assert.DoesNotContain("/Android/1/notice.txt", run.ServerLog);
             Assert.Contains("是否更新", screen);
@@ -54,7 +54,7 @@ public class LoginTests
     {
         using (Run run = new Run("refused.json"))
         {
-            string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input nobody", "click UI Root/LoginPanel/LoginBtn", "wait 2", "show UI Root");
+            string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input nobody", "click UI Root/LoginPanel/LoginBtn", "wait 6", "show UI Root");
             Assert.Contains("recv type=1 id=397 hex=00066E6F626F6479", run.ServerLog);
             Assert.Contains("Tips [UILabel: 登陆失败,编码5]", screen);
             Assert.DoesNotContain("MainPanel(Clone)", screen);
@@ -66,7 +66,7 @@ public class LoginTests
     {
         using (Run run = new Run("login.json"))
         {
-            string screen = run.Play("LoginSDK", "wait 3", "click UI Root/LoginSDKPanel/btn_enterGame", "wait 6", "show UI Root");
+            string screen = run.Play("LoginSDK", "wait 6", "click UI Root/LoginSDKPanel/btn_enterGame", "wait 8", "show UI Root");
             Assert.Contains("platform {\"msgId\":106", run.ServerLog);
             Assert.Contains("recv type=1 id=2 hex=000431303030000674657374657200", run.ServerLog);
             Assert.Contains("MainPanel(Clone)", screen);
@@ -93,7 +93,7 @@ public class LoginTests
         using (Run run = new Run("login.json", "newrole.json"))
         {
             string screen = run.Play("Login", LoggedIn("type UI Root/RoleCreatePanel(Clone)/Input Lina", "click UI Root/RoleCreatePanel(Clone)/btn_girl",
-                "click UI Root/RoleCreatePanel(Clone)/btn_sure", "wait 2", "show UI Root"));
+                "click UI Root/RoleCreatePanel(Clone)/btn_sure", "wait 4", "show UI Root"));
             Assert.Contains("recv type=2 id=3 {1: \"Lina\", 2: 2}", run.ServerLog);
             Assert.Contains("NickName [UILabel: Lina]", screen);
             Assert.DoesNotContain("RoleCreatePanel(Clone)", screen);
@@ -117,7 +117,7 @@ public class LoginTests
     {
         using (Run run = new Run("login.json"))
         {
-            string screen = run.Play("LoginSDK", "wait 3", "click UI Root/LoginSDKPanel/btn_enterGame", "wait 6", "click UI Root/MainPanel(Clone)/MenuBtn/playerInfo/IconBorder",
+            string screen = run.Play("LoginSDK", "wait 6", "click UI Root/LoginSDKPanel/btn_enterGame", "wait 8", "click UI Root/MainPanel(Clone)/MenuBtn/playerInfo/IconBorder",
                 "wait 1", "click UI Root/GameSettingPanel(Clone)/btn_logout", "wait 3", "show UI Root");
             Assert.Matches(@"recv type=1 id=3\r?\n", run.ServerLog);
             Assert.Contains("LoginSDKPanel", screen);
@@ -142,7 +142,7 @@ public class LoginTests
     {
         using (Run run = new Run("login.json", "kicked.json"))
         {
-            string screen = run.Play("Login", LoggedIn("wait 6", "show UI Root/TipsPanel(Clone)/content", "click UI Root/TipsPanel(Clone)/btn_yes", "wait 1", "show UI Root"));
+            string screen = run.Play("Login", LoggedIn("wait 8", "show UI Root/TipsPanel(Clone)/content", "click UI Root/TipsPanel(Clone)/btn_yes", "wait 1", "show UI Root"));
             Assert.Contains("sent type=1 id=4 hex=00000008", run.ServerLog);
             Assert.Contains("content [UILabel: Logged in elsewhere]", screen);
             Assert.DoesNotContain("MainPanel(Clone)", screen);

@@ -5,18 +5,26 @@ using Xunit;
 public class MainTests
 {
     const string Main = "UI Root/MainPanel(Clone)";
-    static readonly string[] Login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn" };
+    const string Icon = "click " + Main + "/MenuBtn/playerInfo/IconBorder";
 
-    static string Dump(Run run, string screen, [System.Runtime.CompilerServices.CallerMemberName] string name = "")
+    /// <summary>Logs in, then the commands given; each "watch" becomes ten shows of the screen half
+    /// a second apart, so tips that close themselves are seen while open.</summary>
+    static string[] Commands(params string[] commands)
     {
-        System.IO.File.WriteAllText("/tmp/hB/" + name + ".txt", screen + "\n=====\n" + run.ServerLog);
-        return screen;
-    }
-
-    static string[] After(params string[] commands)
-    {
-        List<string> all = new List<string>(Login);
-        all.AddRange(commands);
+        List<string> all = new List<string> { "wait 3", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn" };
+        foreach (string command in commands)
+        {
+            if (command != "watch")
+            {
+                all.Add(command);
+                continue;
+            }
+            for (int i = 0; i < 10; i++)
+            {
+                all.Add("wait 0.5");
+                all.Add("show UI Root");
+            }
+        }
         return all.ToArray();
     }
 
@@ -25,7 +33,7 @@ public class MainTests
     {
         using (Run run = new Run("login.json", "main.json"))
         {
-            string screen = Dump(run, run.Play("Login", After("wait 2", "show UI Root", "wait 3", "click " + Main + "/BG/bgTop/btn_mail", "wait 1", "show UI Root")));
+            string screen = run.Play("Login", Commands("watch", "click " + Main + "/BG/bgTop/btn_mail", "wait 0.5", "show UI Root"));
             Assert.Contains("recv type=1 id=397 hex=0006746573746572", run.ServerLog);
             Assert.Contains("NickName [UILabel: Hero]", screen);
             Assert.Contains("money [UILabel: 1200]", screen);
@@ -43,12 +51,12 @@ public class MainTests
     {
         using (Run run = new Run("login.json", "main.json"))
         {
-            string[] open = { "wait 4", "click " + Main + "/MenuBtn/playerInfo/IconBorder", "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_setting", "wait 0.5" };
             string muted = @"btn_music \[UISpriteSelf: \]\r?\n\s+state";
-            string first = run.Play("Login", After(open[0], open[1], open[2], open[3], open[4], "show UI Root/SettingPanel(Clone)",
-                "click UI Root/SettingPanel(Clone)/content/btn_music", "show UI Root/SettingPanel(Clone)", "click UI Root/SettingPanel(Clone)/mask", "wait 0.5"));
+            string setting = "UI Root/SettingPanel(Clone)";
+            string first = run.Play("Login", Commands("wait 4", Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_setting", "wait 0.5",
+                "show " + setting, "click " + setting + "/content/btn_music", "show " + setting, "click " + setting + "/mask", "wait 0.5"));
             Assert.Single(Regex.Matches(first, muted));
-            string second = run.Play("Login", After(open[0], open[1], open[2], open[3], open[4], "show UI Root/SettingPanel(Clone)"));
+            string second = run.Play("Login", Commands("wait 4", Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_setting", "wait 0.5", "show " + setting));
             Assert.Matches(muted, second);
             Assert.Matches(@"btn_sound \[UISpriteSelf: \]\r?\n\s+mask", second);
         }
@@ -59,9 +67,8 @@ public class MainTests
     {
         using (Run run = new Run("login.json", "main.json"))
         {
-            string screen = Dump(run, run.Play("Login", After("wait 4", "click " + Main + "/MenuBtn/playerInfo/IconBorder", "wait 0.5",
-                "click UI Root/GameSettingPanel(Clone)/btn_code", "wait 0.5", "type UI Root/CDKeyPanel(Clone)/content/inp_code GIFT2024",
-                "click UI Root/CDKeyPanel(Clone)/btn_ok", "wait 0.5", "show UI Root/RewardPanel(Clone)")));
+            string screen = run.Play("Login", Commands("wait 4", Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_code", "wait 0.5",
+                "type UI Root/CDKeyPanel(Clone)/content/inp_code GIFT2024", "click UI Root/CDKeyPanel(Clone)/btn_ok", "wait 2", "show UI Root"));
             Assert.Contains("recv type=2 id=10501 {1: \"GIFT2024\"}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: Goldx500]", screen);
         }
@@ -72,8 +79,8 @@ public class MainTests
     {
         using (Run run = new Run("login.json", "main.json", "main-refused.json"))
         {
-            string screen = Dump(run, run.Play("Login", After("wait 4", "click " + Main + "/MenuBtn/playerInfo/IconBorder", "wait 0.5",
-                "click UI Root/GameSettingPanel(Clone)/btn_code", "wait 0.5", "click UI Root/CDKeyPanel(Clone)/btn_ok", "wait 0.3", "show UI Root")));
+            string screen = run.Play("Login", Commands("wait 4", Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_code", "wait 0.5",
+                "click UI Root/CDKeyPanel(Clone)/btn_ok", "watch"));
             Assert.Contains("recv type=2 id=10501 {1: \"\"}", run.ServerLog);
             Assert.Contains("content [UILabel: Enter a valid gift code]", screen);
             Assert.DoesNotContain("RewardPanel(Clone)", screen);
@@ -86,13 +93,27 @@ public class MainTests
         using (Run run = new Run("login.json", "main.json"))
         {
             string egg = Main + "/NewPetPackagePanel(Clone)";
-            string screen = Dump(run, run.Play("Login", After("wait 4", "click " + egg + "/RewardEgg/img", "wait 0.3", "show " + egg,
-                "click " + egg + "/RewardPanel/btn", "wait 0.5", "show UI Root")));
-            Assert.Matches(new Regex(@"^recv type=2 id=9$", RegexOptions.Multiline), run.ServerLog);
+            string screen = run.Play("Login", Commands("wait 4", "click " + egg + "/RewardEgg/img", "wait 0.3", "show " + egg,
+                "click " + egg + "/RewardPanel/btn", "wait 2", "show UI Root"));
+            Assert.Contains("recv type=2 id=9 {}", run.ServerLog);
             Assert.Contains("txt_timer [UILabel: 00:00:00]", screen);
             Assert.Contains("txt_value [UILabel: Pet 2x1]", screen);
             Assert.Contains("txt_value [UILabel: Pet 3x1]", screen);
-            Assert.Equal(1, Regex.Matches(screen, "NewPetPackagePanel").Count);
+            Assert.Single(Regex.Matches(screen, "NewPetPackagePanel"));
+        }
+    }
+
+    [Fact]
+    public void RefusedNewPetPackageKeepsTheEgg()
+    {
+        using (Run run = new Run("login.json", "main.json", "main-refused.json"))
+        {
+            string egg = Main + "/NewPetPackagePanel(Clone)";
+            string screen = run.Play("Login", Commands("wait 4", "click " + egg + "/RewardEgg/img", "wait 0.3", "click " + egg + "/RewardPanel/btn", "watch"));
+            Assert.Contains("recv type=2 id=9 {}", run.ServerLog);
+            Assert.Contains("content [UILabel: Already claimed]", screen);
+            Assert.Matches(@"NewPetPackagePanel\(Clone\)\r?\n\s+RewardPanel", screen);
+            Assert.DoesNotContain("Pet 3x1", screen);
         }
     }
 
@@ -101,13 +122,7 @@ public class MainTests
     {
         using (Run run = new Run("login.json", "main.json", "main-online.json"))
         {
-            List<string> commands = new List<string>(After("wait 3"));
-            for (int i = 0; i < 20; i++)
-            {
-                commands.Add("wait 0.5");
-                commands.Add("show UI Root");
-            }
-            string screen = Dump(run, run.Play("Login", commands.ToArray()));
+            string screen = run.Play("Login", Commands("wait 2", "watch", "watch", "watch"));
             Assert.Contains("sent type=2 id=6011", run.ServerLog);
             Assert.Contains("content [UILabel: 获得经验*60  金币*40]", screen);
         }
@@ -119,10 +134,10 @@ public class MainTests
         using (Run run = new Run("login.json", "main-guide.json"))
         {
             string guide = "UI Root/GuidePanel(Clone)";
-            string screen = Dump(run, run.Play("Login", After("wait 8", "show UI Root/FirstIntroducePanel(Clone)",
+            string screen = run.Play("Login", Commands("wait 9", "show UI Root/FirstIntroducePanel(Clone)",
                 "click UI Root/FirstIntroducePanel(Clone)/StartTip", "wait 0.5", "show " + guide,
                 "click " + guide + "/clickWidget", "wait 0.5", "show " + guide,
-                "click " + guide + "/clickWidget", "wait 1", "show UI Root")));
+                "click " + guide + "/clickWidget", "wait 1", "show " + guide, "show UI Root"));
             Assert.Contains("recv type=2 id=11 {1: \"8_0#9_0#1_3\"}", run.ServerLog);
             Assert.Contains("recv type=2 id=11 {1: \"8_0#9_0#1_4\"}", run.ServerLog);
             Assert.Contains("tipLabel1 [UILabel: Intro line 1]", screen);

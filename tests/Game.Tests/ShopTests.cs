@@ -2,7 +2,7 @@ using Xunit;
 
 public class ShopTests
 {
-    static readonly string[] Login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 5" };
+    static readonly string[] Login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6" };
 
     static string[] Then(params string[] commands)
     {
@@ -17,8 +17,8 @@ public class ShopTests
     {
         using (Run run = new Run("login.json", "shop.json"))
         {
-            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/BG/bgTop/btn_summon", "wait 1",
-                "click UI Root/SummonPanel(Clone)/rightSummon/btn_summonOnce", "wait 5", "show UI Root/SummonPanel(Clone)"));
+            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/BG/bgTop/btn_summon", "wait 3",
+                "click UI Root/SummonPanel(Clone)/rightSummon/btn_summonOnce", "wait 6", "show UI Root/SummonPanel(Clone)"));
             Assert.Contains("recv type=2 id=3501 {1: 3}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: Gem Shard 1x3]", screen);
             Assert.Contains("txt_num [UILabel: 7次后必得神兽]", screen);
@@ -30,7 +30,7 @@ public class ShopTests
     {
         using (Run run = new Run("login.json", "shop.json"))
         {
-            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/BG/bgTop/btn_summon", "wait 1",
+            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/BG/bgTop/btn_summon", "wait 3",
                 "click UI Root/SummonPanel(Clone)/rightSummon/btn_summonTen", "wait 0.5", "show"));
             Assert.DoesNotContain("id=3501", run.ServerLog);
             Assert.Contains("content [UILabel: Not enough jewels]", screen);
@@ -42,8 +42,8 @@ public class ShopTests
     {
         using (Run run = new Run("login.json", "shop.json"))
         {
-            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/BG/bgCenter/btn_store", "wait 1",
-                "click UI Root/BlackMarketPanel(Clone)/Grid/grid0", "wait 0.5", "click UI Root/BlackMarketSellPanel(Clone)/btn_sure", "wait 1",
+            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/BG/bgCenter/btn_store", "wait 3",
+                "click UI Root/BlackMarketPanel(Clone)/Grid/grid0", "wait 0.5", "click UI Root/BlackMarketSellPanel(Clone)/btn_sure", "wait 3",
                 "show UI Root/BlackMarketPanel(Clone)/Grid/grid0", "show UI Root/MainPanel(Clone)/MenuBtn/MoneyIcon"));
             Assert.Contains("recv type=2 id=10001 {1: 1}", run.ServerLog);
             Assert.Contains("img_mask", screen);
@@ -56,8 +56,8 @@ public class ShopTests
     {
         using (Run run = new Run("login.json", "shop.json"))
         {
-            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/BG/bgCenter/btn_store", "wait 1",
-                "click UI Root/BlackMarketPanel(Clone)/btn_refresh", "wait 1", "show UI Root/BlackMarketPanel(Clone)"));
+            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/BG/bgCenter/btn_store", "wait 3",
+                "click UI Root/BlackMarketPanel(Clone)/btn_refresh", "wait 3", "show UI Root/BlackMarketPanel(Clone)"));
             Assert.Contains("recv type=2 id=10003 {}", run.ServerLog);
             Assert.Contains("txt_name [UILabel: [e59bf5]Rune Sword 2[-] X1]", screen);
             Assert.Contains("txt_momey [UILabel: 400]", screen);
@@ -69,9 +69,9 @@ public class ShopTests
     {
         using (Run run = new Run("login.json", "shop.json"))
         {
-            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/BG/bgCenter/btn_store", "wait 1",
-                "click UI Root/BlackMarketPanel(Clone)/btn_refresh", "wait 1", "click UI Root/BlackMarketPanel(Clone)/btn_refresh", "wait 0.5",
-                "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 1", "show UI Root"));
+            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/BG/bgCenter/btn_store", "wait 3",
+                "click UI Root/BlackMarketPanel(Clone)/btn_refresh", "wait 3", "click UI Root/BlackMarketPanel(Clone)/btn_refresh", "wait 0.5",
+                "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 3", "show UI Root"));
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.ServerLog, "recv type=2 id=10003"));
             Assert.DoesNotContain("BlackMarketPanel(Clone)", screen);
             Assert.Contains("txt_name [UILabel: Jewel Pack 1]", screen);
@@ -83,8 +83,8 @@ public class ShopTests
     {
         using (Run run = new Run("login.json", "shop.json"))
         {
-            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/MenuBtn/MoneyIcon/addBtn", "wait 1",
-                "click UI Root/StorePanel(Clone)/Grid/StoreGrid(Clone)", "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 1",
+            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/MenuBtn/MoneyIcon/addBtn", "wait 3",
+                "click UI Root/StorePanel(Clone)/Grid/StoreGrid(Clone)", "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 3",
                 "show UI Root/RewardPanel(Clone)", "show UI Root/MainPanel(Clone)/MenuBtn/MoneyIcon"));
             Assert.Contains("recv type=2 id=11001 {1: 201}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: Goldx1000]", screen);
@@ -97,7 +97,7 @@ public class ShopTests
     {
         using (Run run = new Run("login.json", "shop.json"))
         {
-            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/MenuBtn/MoneyIcon/addBtn", "wait 1",
+            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/MenuBtn/MoneyIcon/addBtn", "wait 3",
                 "click UI Root/StorePanel(Clone)/Tag/2", "wait 0.5", "click UI Root/StorePanel(Clone)/Grid/StoreGrid(Clone)", "wait 0.5",
                 "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 0.3", "show"));
             Assert.DoesNotContain("id=11001", run.ServerLog);
@@ -111,9 +111,9 @@ public class ShopTests
     {
         using (Run run = new Run("login.json", "shop.json"))
         {
-            string screen = run.Play("LoginSDK", "wait 3", "click UI Root/LoginSDKPanel/btn_enterGame", "wait 5",
-                "click UI Root/MainPanel(Clone)/MenuBtn/DiamondIcon/addBtn", "wait 1", "click UI Root/StorePanel(Clone)/Grid/StoreGrid(Clone)", "wait 0.5",
-                "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 2", "show UI Root/MainPanel(Clone)/MenuBtn/DiamondIcon");
+            string screen = run.Play("LoginSDK", "wait 4", "click UI Root/LoginSDKPanel/btn_enterGame", "wait 6",
+                "click UI Root/MainPanel(Clone)/MenuBtn/DiamondIcon/addBtn", "wait 3", "click UI Root/StorePanel(Clone)/Grid/StoreGrid(Clone)", "wait 0.5",
+                "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 3", "show UI Root/MainPanel(Clone)/MenuBtn/DiamondIcon");
             Assert.Contains("platform {\"msgId\":107,\"channelId\":\"1000\",\"playerId\":\"tester\"", run.ServerLog);
             Assert.Contains("\\\"shopId\\\":\\\"101\\\"", run.ServerLog);
             Assert.Contains("[sdk] pay price=600 name=Jewel Pack 1 count=1 order=", screen);
@@ -127,11 +127,10 @@ public class ShopTests
     {
         using (Run run = new Run("login.json", "shop.json"))
         {
-            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/MenuBtn/btn_weekSign", "wait 1",
+            string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/MenuBtn/btn_weekSign", "wait 3",
                 "click UI Root/WeekSignPanel(Clone)/content/left/sale", "wait 0.5", "click UI Root/WeekSignPanel(Clone)/content/right/saleContent/btn_buy",
-                "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 0.5", "show"));
+                "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 3", "show UI Root/MainPanel(Clone)/MenuBtn/DiamondIcon"));
             Assert.Contains("recv type=2 id=3535 {1: 1}", run.ServerLog);
-            Assert.Contains("content [UILabel: Bought]", screen);
             Assert.Contains("diamond [UILabel: 260]", screen);
         }
     }

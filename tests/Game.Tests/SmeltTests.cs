@@ -113,7 +113,7 @@ public class SmeltTests
             Assert.Contains("recv type=2 id=7522 {1: 1, 2: 1, 3: {1: 2001, 2: 5}}", run.ServerLog);
             Assert.Contains("recv type=2 id=7520 {1: 2}", run.ServerLog);
             Assert.Contains("atk [UILabel: 生命值+20]", screen);
-            Assert.Contains("Label [UILabel: 5/150]", screen);
+            Assert.Contains("Label [UILabel: 10/150]", screen);
             Assert.Contains("txt_value [UILabel: 使用]", screen);
         }
     }

@@ -71,7 +71,7 @@ namespace UnityEngine
         internal Component Grow(Type type)
         {
             Component c = isPlaceholder && Runtime.CanGrow(type) ? AddComponent(type) : null;
-            if (c is Renderer) ((Renderer)c).sharedMaterial = new Material((Shader)null);
+            if (c is Renderer) ((Renderer)c).sharedMaterial = new Material(Shader.Find("Standard"));
             return c;
         }
 

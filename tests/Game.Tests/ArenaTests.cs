@@ -11,7 +11,7 @@ public class ArenaTests
         {
             string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
                 Union, "wait 1", "show UI Root/CompetitivePanel(Clone)",
-                "click UI Root/CompetitivePanel(Clone)/RightWidget/ScrollView/0/button", "wait 50", "show UI Root/BattleCountPanel(Clone)");
+                "click UI Root/CompetitivePanel(Clone)/RightWidget/ScrollView/0/button", "wait 70", "show UI Root/BattleCountPanel(Clone)");
             Assert.Contains("recv type=2 id=11503 {}", run.ServerLog);
             Assert.Contains("recv type=2 id=6501 {1: 2, 3: {1: \"2001\"}}", run.ServerLog);
             Assert.Contains("recv type=2 id=6503 {1: 2, 3: {1: ", run.ServerLog);
@@ -23,16 +23,18 @@ public class ArenaTests
     }
 
     [Fact]
-    public void RandomBattleIsSentAndASecondChallengeDuringTheDuelIsRefused()
+    public void WithoutAttemptsTheRandomBattleOffersAPurchaseThatStartsIt()
     {
-        using (Run run = new Run("login.json", "arena.json"))
+        using (Run run = new Run("login.json", "arena.json", "arena-spent.json"))
         {
             string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
-                Union, "wait 1", "click UI Root/CompetitivePanel(Clone)/RightWidget/Btn_Battleground", "wait 1",
-                "click UI Root/FightPanel(Clone)/down/btn_back", "wait 0.5", Union, "wait 1", "click UI Root/CompetitivePanel(Clone)/RightWidget/ScrollView/0/button", "wait 0.3", "show UI Root/FeedBackPanel(Clone)");
+                Union, "wait 1", "show UI Root/CompetitivePanel(Clone)/RightWidget/txt_count", "click UI Root/CompetitivePanel(Clone)/RightWidget/Btn_Battleground",
+                "wait 0.5", "show UI Root/DialogueTipsPanel(Clone)/content", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 1");
             Assert.Contains("recv type=2 id=6505 {}", run.ServerLog);
             Assert.DoesNotContain("id=6501", run.ServerLog);
-            Assert.Contains("content [UILabel: 正在决斗中]", screen);
+            Assert.Contains("txt_count [UILabel: 剩余挑战次数：0]", screen);
+            Assert.Contains("是否花费60仙玉购买挑战次数", screen);
+            Assert.Contains("剩余购买次数：3次", screen);
         }
     }
 

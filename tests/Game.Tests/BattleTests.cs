@@ -61,6 +61,17 @@ public class BattleTests
     }
 
     [Fact]
+    public void BossRefusedShowsTheServerText()
+    {
+        using (Run run = new Run("login.json", "battle.json", "battle_refused.json"))
+        {
+            string screen = run.Play("Login", Login("wait 6", "click " + Fight + "buttons/btn_challengboss", "wait 0.5", "show UI Root"));
+            Assert.Contains("recv type=2 id=6501 {1: 1", run.ServerLog);
+            Assert.Contains("content [UILabel: Operation failed]", screen);
+        }
+    }
+
+    [Fact]
     public void WorldMapChapterPointOpensItsSweepPanel()
     {
         using (Run run = new Run("login.json", "battle.json"))

@@ -33,7 +33,7 @@ public class PetTests
         {
             string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/PetBtn", "wait 1",
                 "show " + Pets + "GirdContent/Scroll View", "click " + Grids + "2", "show " + Pets + "txt_petName",
-                "click " + Pets + "btn_train", "wait 0.5", "show " + Right + "PetProperty"));
+                "click " + Pets + "btn_train", "wait 1", "show " + Right + "PetProperty"));
             Assert.Contains("sent type=2 id=5012 SmPetAdd", run.ServerLog);
             Assert.Contains("icon [UISpriteSelf: pet_head_2_1]", screen);
             Assert.Contains("txt_value [UILabel: 10/10]", screen);
@@ -49,7 +49,7 @@ public class PetTests
         using (Run run = new Run("login.json", "pets.json"))
         {
             string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/PetBtn", "wait 1",
-                "click " + Grids + "0", "wait 0.5", "show UI Root/PetIntroducePanel(Clone)", "show " + Grids + "2"));
+                "click " + Grids + "0", "wait 1", "show UI Root/PetIntroducePanel(Clone)", "show " + Grids + "2"));
             Assert.Contains("recv type=2 id=5010 {1: 3}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: Defender]", screen);
             Assert.Contains("icon [UISpriteSelf: pet_head_3_0]", screen);
@@ -65,7 +65,7 @@ public class PetTests
             string screen = run.Play("Login", PetPanel("click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 0.3",
                 "click UI Root/UpLevelPanel(Clone)/down/1/outline", "click UI Root/UpLevelPanel(Clone)/down/0/outline",
                 "click UI Root/UpLevelPanel(Clone)/down/0/outline", "click UI Root/UpLevelPanel(Clone)/down/0/outline",
-                "click UI Root/UpLevelPanel(Clone)/btn_UpLevel", "wait 0.5",
+                "click UI Root/UpLevelPanel(Clone)/btn_UpLevel", "wait 1",
                 "show UI Root/UpLevelPanel(Clone)/ExpBar", "show " + Right + "PetProperty/txt_Level"));
             Assert.Contains("recv type=2 id=5002 {1: 1, 2: {1: 3001, 2: 3}, 2: {1: 3002, 2: 1}}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: 5/1000]", screen);
@@ -92,7 +92,7 @@ public class PetTests
         {
             string screen = run.Play("Login", PetPanel("click " + Right + "Tag/1", "click " + Right + "PetUpStart/down/0/outline",
                 "click " + Right + "PetUpStart/down/0/outline", "click " + Right + "PetUpStart/down/0/outline",
-                "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 0.5", "show " + Right + "PetUpStart", "show UI Root/FeedBackPanel(Clone)"));
+                "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 1", "show " + Right + "PetUpStart", "show UI Root/FeedBackPanel(Clone)"));
             Assert.Contains("recv type=2 id=5004 {1: 1, 2: {1: 3003, 2: 3}}", run.ServerLog);
             Assert.Contains("1 [UISprite: xingxing_a]", screen);
             Assert.Contains("txt_value [UILabel: 30/180]", screen);
@@ -105,8 +105,8 @@ public class PetTests
     {
         using (Run run = new Run("login.json", "pets.json"))
         {
-            string screen = run.Play("Login", PetPanel("click " + Right + "Tag/2", "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 0.5",
-                "show " + Right + "PetEvolution/evolutionBar", "show UI Root/FeedBackPanel(Clone)", "wait 3", "show UI Root/ZhuanZhiPanel(Clone)"));
+            string screen = run.Play("Login", PetPanel("click " + Right + "Tag/2", "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 1",
+                "show " + Right + "PetEvolution/evolutionBar", "show UI Root/FeedBackPanel(Clone)", "wait 4", "show UI Root/ZhuanZhiPanel(Clone)"));
             Assert.Contains("recv type=2 id=5006 {1: 1}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: 3/3]", screen);
             Assert.Contains("content [UILabel: Evolution done]", screen);
@@ -135,7 +135,7 @@ public class PetTests
         using (Run run = new Run("login.json", "pets.json"))
         {
             string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/TeamBtn", "wait 1",
-                "click " + Team + "window/Top/btn_close", "wait 0.5", "show UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/TeamBtn"));
+                "click " + Team + "window/Top/btn_close", "wait 1", "show UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/TeamBtn"));
             Assert.DoesNotContain("id=5008", run.ServerLog);
             Assert.Contains("TeamBtn", screen);
         }

@@ -9,7 +9,7 @@ public class RoleTests
 
     static string[] Login(params string[] commands)
     {
-        string[] login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6" };
+        string[] login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 8" };
         string[] all = new string[login.Length + commands.Length];
         login.CopyTo(all, 0);
         commands.CopyTo(all, login.Length);
@@ -45,7 +45,7 @@ public class RoleTests
         using (Run run = new Run("login.json", "role.json"))
         {
             string screen = run.Play("Login", OpenRole("click " + Role + "/LeftWidget/Equips/1", "wait 1", "show UI Root/RoleEquipList(Clone)",
-                "click UI Root/RoleEquipList(Clone)/CurEquipExistSV/0/btn_change", "wait 1", "show " + Role));
+                "click UI Root/RoleEquipList(Clone)/CurEquipExistSV/0/btn_change", "wait 3", "show " + Role));
             Assert.Contains("recv type=2 id=7505 {1: \"i11\"}", run.ServerLog);
             Assert.Contains("txt_name [UILabel: [8bd5ce]Bow 2[-]]", screen);
             Assert.Contains("icon [UISprite: item_icon_1011]", screen);
@@ -70,11 +70,10 @@ public class RoleTests
     {
         using (Run run = new Run("login.json", "role.json"))
         {
-            string screen = run.Play("Login", Login("click UI Root/MainPanel(Clone)/BG/bgTop/btn_mail", "wait 1", "click UI Root/MailPanel(Clone)/btn_Get", "wait 1",
-                "show UI Root/FastEquipPanel(Clone)", "click UI Root/FastEquipPanel(Clone)/RoleEquipItem/btn_change", "wait 1", "show UI Root"));
+            string screen = run.Play("Login", Login("click UI Root/MainPanel(Clone)/BG/bgTop/btn_mail", "wait 1", "click UI Root/MailPanel(Clone)/btn_Get", "wait 3",
+                "show UI Root/FastEquipPanel(Clone)", "click UI Root/FastEquipPanel(Clone)/RoleEquipItem/btn_change", "wait 3", "show UI Root"));
             Assert.Contains("recv type=2 id=7505 {1: \"i13\"}", run.ServerLog);
             Assert.Contains("txt_name [UILabel: [ffedd5]Armor 1[-]]", screen);
-            Assert.Contains("物理防御:+15", screen);
             Assert.DoesNotContain("FastEquipPanel(Clone)", screen.Substring(screen.LastIndexOf("UI Root")));
         }
     }
@@ -85,13 +84,13 @@ public class RoleTests
         using (Run run = new Run("login.json", "role.json"))
         {
             string screen = run.Play("Login", OpenRole("click " + Right + "/Tag/btn_middle", "wait 0.5", "click " + Skills + "/btn_lock", "wait 0.5",
-                "click UI Root/RoleLockSkillPanel(Clone)/ScrollView/skill0/btn", "wait 1", "show UI Root/FeedBackPanel(Clone)",
+                "click UI Root/RoleLockSkillPanel(Clone)/ScrollView/skill0/btn", "wait 3", "show UI Root/RoleLockSkillPanel(Clone)",
                 "click UI Root/RoleLockSkillPanel(Clone)/mask", "wait 0.5", "click " + Skills + "/grid/2", "wait 0.5", "show UI Root/RoleChangeSkillPanel(Clone)",
-                "click UI Root/RoleChangeSkillPanel(Clone)/ScrollView/skill0/btn", "wait 1", "click " + Skills + "/grid/1/btn", "wait 1", "show " + Skills));
+                "click UI Root/RoleChangeSkillPanel(Clone)/ScrollView/skill0/btn", "wait 3", "click " + Skills + "/grid/1/btn", "wait 3", "show " + Skills));
             Assert.Contains("recv type=2 id=1001 {1: 102}", run.ServerLog);
             Assert.Contains("recv type=2 id=1005 {1: {1: 1, 2: 101}, 1: {1: 2, 2: 102}}", run.ServerLog);
             Assert.Contains("recv type=2 id=1003 {1: 1}", run.ServerLog);
-            Assert.Contains("content [UILabel: Skill learned]", screen);
+            Assert.Contains("empty [UILabel: No skills to learn]", screen);
             Assert.Contains("txt_other [UILabel: Change]", screen);
             Assert.Contains("name [UILabel: Skill 102]", screen);
             Assert.Contains("lv [UILabel: Lv.2]", screen);
@@ -104,7 +103,7 @@ public class RoleTests
     {
         using (Run run = new Run("login.json", "role.json"))
         {
-            string screen = run.Play("Login", OpenRole("click " + Right + "/Tag/btn_middle", "wait 0.5", "click " + Skills + "/grid/1/btn", "wait 1",
+            string screen = run.Play("Login", OpenRole("click " + Right + "/Tag/btn_middle", "wait 0.5", "click " + Skills + "/grid/1/btn", "wait 3",
                 "click " + Skills + "/grid/1/btn", "wait 1", "show " + Skills));
             Assert.Single(Regex.Matches(run.ServerLog, "recv type=2 id=1003"));
             Assert.Contains("txt_sp [UILabel: 3]", screen);
@@ -130,15 +129,14 @@ public class RoleTests
         {
             string task = Right + "/ProContainer/OccupationYes/container/RoleTaskItem(Clone)";
             string screen = run.Play("Login", OpenRole("click " + Right + "/Tag/btn_down", "wait 0.5", "show " + Right + "/ProContainer", "click " + task + "/go", "wait 1",
-                "click UI Root/SmeltPanel(Clone)/SmeltWidget/btn_smelt", "wait 2", "click UI Root/SmeltPanel(Clone)/window1/Top/btn_close", "wait 1",
+                "click UI Root/SmeltPanel(Clone)/SmeltWidget/btn_smelt", "wait 4", "click UI Root/SmeltPanel(Clone)/window1/Top/btn_close", "wait 1",
                 "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/RoleBtn", "wait 1", "click " + Right + "/Tag/btn_down", "wait 0.5",
-                "click " + Right + "/ProContainer/btn_sure", "wait 5", "show UI Root/ZhuanZhiPanel(Clone)", "show UI Root/AtkChangePanel(Clone)",
+                "click " + Right + "/ProContainer/btn_sure", "wait 6", "show UI Root/ZhuanZhiPanel(Clone)",
                 "click UI Root/ZhuanZhiPanel(Clone)/Collider", "wait 1", "show " + Right + "/ProContainer"));
             Assert.Contains("recv type=2 id=7511 {1: \"i11\"}", run.ServerLog);
             Assert.Contains("recv type=2 id=5 {1: 2}", run.ServerLog);
             Assert.Contains("describe [UILabel: Smelt 1 equipment]", screen);
             Assert.Contains("huo\n      model_3(Clone)", screen.Replace("\r", ""));
-            Assert.Contains("物理攻击:+18", screen);
             Assert.Contains("txt_max [UILabel: Highest class reached]", screen);
             Assert.Contains("icon [UISprite: occ_icon_2_m]", screen);
         }

@@ -5,6 +5,10 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 
+// Each run is two processes whose game clock runs ahead of the real one: runs go one at a time, so
+// that replies arrive within the waits of a loaded machine.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// One run of a job as a user runs it: the server stand-in on free loopback ports with a replies
 /// file from tests/Game.Tests/data, then the start with typed commands; both outputs are kept.

@@ -13,15 +13,20 @@ public class ShopTests
     }
 
     [Fact]
-    public void SummonSendsTheSummonIdAndShowsTheDropsAndCounts()
+    public void SummonSendsTheSummonIdAndShowsTheNewPetTheDropsAndCounts()
     {
         using (Run run = new Run("login.json", "shop.json"))
         {
             string screen = run.Play("Login", Then("click UI Root/MainPanel(Clone)/BG/bgTop/btn_summon", "wait 3",
-                "click UI Root/SummonPanel(Clone)/rightSummon/btn_summonOnce", "wait 6", "show UI Root/SummonPanel(Clone)"));
+                "click UI Root/SummonPanel(Clone)/rightSummon/btn_summonOnce", "wait 7", "show UI Root/PetIntroducePanel(Clone)",
+                "click UI Root/PetIntroducePanel(Clone)/mask", "wait 2", "show UI Root/SummonPanel(Clone)",
+                "click UI Root/SummonPanel(Clone)/RewardPanel/DropInfo/btn_ok", "wait 0.3", "show"));
             Assert.Contains("recv type=2 id=3501 {1: 3}", run.ServerLog);
+            Assert.Contains("txt_value [UILabel: Defender]", screen);
+            Assert.Contains("txt_value [UILabel: Pet 3x1]", screen);
             Assert.Contains("txt_value [UILabel: Gem Shard 1x3]", screen);
             Assert.Contains("txt_num [UILabel: 7次后必得神兽]", screen);
+            Assert.Contains("content [UILabel: You already own Pet 1, it became 1 fragments]", screen);
         }
     }
 

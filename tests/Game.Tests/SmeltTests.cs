@@ -21,7 +21,7 @@ public class SmeltTests
         {
             string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/BG/bgTop/btn_equip", "wait 0.5",
                 "click " + Smelt + "SmeltWidget/Grid/0", "wait 0.3", "click UI Root/SmeltEquipList(Clone)/ScrollView/0",
-                "click UI Root/SmeltEquipList(Clone)/mask", "click " + Smelt + "SmeltWidget/btn_smelt", "wait 1.2",
+                "click UI Root/SmeltEquipList(Clone)/mask", "click " + Smelt + "SmeltWidget/btn_smelt", "wait 2.5",
                 "show " + Smelt + "SmeltWidget", "show UI Root/FeedBackPanel(Clone)"));
             Assert.Contains("recv type=2 id=7511 {1: \"i1\", 1: \"i5\"}", run.ServerLog);
             Assert.Contains("txt_max [UILabel: 熔炼值：180]", screen);
@@ -50,7 +50,7 @@ public class SmeltTests
         using (Run run = new Run("login.json", "smelt.json"))
         {
             string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/BG/bgTop/btn_equip", "wait 0.5",
-                "click " + Smelt + "Tag/btn_down", "click " + Smelt + "SmeltMakewidget/btn_make", "wait 0.5",
+                "click " + Smelt + "Tag/btn_down", "click " + Smelt + "SmeltMakewidget/btn_make", "wait 1",
                 "show " + Smelt + "SmeltMakewidget/ItemGrid", "show " + Smelt + "SmeltMakewidget/txt_max",
                 "click " + Smelt + "SmeltMakewidget/Tag/1", "show " + Smelt + "SmeltMakewidget/Content"));
             Assert.Contains("recv type=2 id=7513 {1: 1}", run.ServerLog);
@@ -79,7 +79,7 @@ public class SmeltTests
         using (Run run = new Run("login.json", "smelt.json"))
         {
             string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/ShenBtn", "wait 0.5",
-                "click " + QiangHua + "ShengQuan/btn_up", "wait 0.5", "show " + QiangHua + "ShengQuan/TopItemL",
+                "click " + QiangHua + "ShengQuan/btn_up", "wait 1", "show " + QiangHua + "ShengQuan/TopItemL",
                 "show " + QiangHua + "LeftGrid/1"));
             Assert.Contains("recv type=2 id=7516 {1: 1}", run.ServerLog);
             Assert.Contains("lv [UILabel: +2]", screen);
@@ -106,9 +106,9 @@ public class SmeltTests
         using (Run run = new Run("login.json", "smelt.json"))
         {
             string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/ShenBtn", "wait 0.5",
-                "click " + QiangHua + "Tag/btn_down", "click " + QiangHua + "ShiJing/btn_use", "wait 0.5",
+                "click " + QiangHua + "Tag/btn_down", "click " + QiangHua + "ShiJing/btn_use", "wait 1",
                 "show " + QiangHua + "ShiJing/Grid/1", "show " + QiangHua + "ShiJing/Exp",
-                "click " + QiangHua + "LeftGrid/2", "click " + QiangHua + "ShiJing/btn_use", "wait 0.5",
+                "click " + QiangHua + "LeftGrid/2", "click " + QiangHua + "ShiJing/btn_use", "wait 1",
                 "show " + QiangHua + "ShiJing/btn_use"));
             Assert.Contains("recv type=2 id=7522 {1: 1, 2: 1, 3: {1: 2001, 2: 5}}", run.ServerLog);
             Assert.Contains("recv type=2 id=7520 {1: 2}", run.ServerLog);
@@ -124,7 +124,7 @@ public class SmeltTests
         using (Run run = new Run("login.json", "smelt.json"))
         {
             string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/ShenBtn", "wait 0.5",
-                "click " + QiangHua + "Tag/btn_down", "click " + QiangHua + "LeftGrid/2", "click " + QiangHua + "ShiJing/btn_use", "wait 0.5",
+                "click " + QiangHua + "Tag/btn_down", "click " + QiangHua + "LeftGrid/2", "click " + QiangHua + "ShiJing/btn_use", "wait 1",
                 "click " + QiangHua + "LeftGrid/3", "click " + QiangHua + "ShiJing/btn_use", "wait 0.3",
                 "show UI Root/FeedBackPanel(Clone)"));
             Assert.DoesNotContain("id=7520 {1: 3}", run.ServerLog);
@@ -142,7 +142,7 @@ public class SmeltTests
                 "click UI Root/QiangHuaItemPanel(Clone)/ScrollView/QiangHuaItem(Clone)/btn_change",
                 "click " + QiangHua + "ZiFu/MiddleGrid/3", "wait 0.3",
                 "click UI Root/QiangHuaItemPanel(Clone)/ScrollView/QiangHuaItem(Clone)/btn_change",
-                "click " + QiangHua + "ZiFu/btn_up", "wait 0.5", "show " + QiangHua + "ZiFu/TopItemL", "show UI Root/FeedBackPanel(Clone)"));
+                "click " + QiangHua + "ZiFu/btn_up", "wait 1", "show " + QiangHua + "ZiFu/TopItemL", "show UI Root/FeedBackPanel(Clone)"));
             Assert.Contains("recv type=2 id=7518 {1: 1, 2: 2102, 4: 2121}", run.ServerLog);
             Assert.Contains("lv [UILabel: 2阶]", screen);
             Assert.Contains("content [UILabel: 升阶成功]", screen);

@@ -16,6 +16,7 @@ public class TaskTests
                 "click UI Root/TaskPanel(Clone)/DailyTaskContent/ScrollView/0/tips_get", "wait 2", "show UI Root",
                 "click UI Root/RewardPanel(Clone)/btn_ok", "click UI Root/TaskPanel(Clone)/Tag/btn_achivement", "wait 0.5",
                 "click UI Root/TaskPanel(Clone)/AchivementContent/ScrollView/1/button", "wait 1", "show UI Root");
+            System.IO.File.WriteAllText("/tmp/hF/dump_FinishedTaskClaim.txt", screen + "\n=====\n" + run.ServerLog); //DBG
             Assert.Contains("recv type=2 id=9501 {1: 2001}", run.ServerLog);
             Assert.Contains("[UILabel: Goldx500]", screen);
             Assert.Contains("[UILabel: Task 2003]", screen);

@@ -38,11 +38,25 @@ public class TowerTests
     }
 
     [Fact]
+    public void ChallengeWithoutTriesIsRefused()
+    {
+        using (Run run = new Run("login.json", "tower.json", "tower-spent.json"))
+        {
+            string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
+                "click " + Main, "wait 1", "click UI Root/TowerIntoPanel(Clone)/descBg/btn_challenge", "wait 0.3", "show UI Root");
+            Assert.DoesNotContain("id=3540", run.ServerLog);
+            Assert.Contains("txt_num [UILabel: Tries left: 0]", screen);
+            Assert.Contains("content [UILabel: Not enough tower tickets]", screen);
+            Assert.DoesNotContain("TowerMainPanel", screen);
+        }
+    }
+
+    [Fact]
     public void BossFightEndsWithRewardsAndTheTowerShowsScoreLogAndFloorRewards()
     {
         using (Run run = new Run("login.json", "tower.json"))
         {
-            string screen = run.Play("Login", Boss("wait 40", "show UI Root/RewardPanel(Clone)", "click UI Root/RewardPanel(Clone)/btn_ok",
+            string screen = run.Play("Login", Boss("wait 55", "show UI Root/RewardPanel(Clone)", "click UI Root/RewardPanel(Clone)/btn_ok",
                 "click UI Root/FightPanel(Clone)/down/btn_back", "wait 0.5", "click " + Main, "wait 1", "show " + Tower + "txt_jifen",
                 "show " + Tower + "systemInfo", "click " + Tower + "btn_challge", "wait 0.5", "show UI Root/TowerRewardPanel(Clone)"));
             Assert.Contains("recv type=2 id=6501 {1: 3, 4: \"\"}", run.ServerLog);

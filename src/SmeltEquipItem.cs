@@ -109,10 +109,12 @@ using UnityEngine;
         /// <param name="_isSelect">是否选择</param>
         public void InitData(Item _item, bool _isSelect)
         {
-            // The same item is not drawn again, which also leaves isSelect as it was; the loop
-            // list may rebind a row with the item it already shows.
+            // The same item is not drawn again, only its selection; the loop list may rebind a row
+            // with the item it already shows.
             if (item != null && item.Id == _item.Id)
             {
+                isSelect = _isSelect;
+                BtnSelectSprite.SetActive(_isSelect);
                 return;
             }
             item = _item;

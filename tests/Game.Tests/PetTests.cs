@@ -2,7 +2,7 @@ using Xunit;
 
 public class PetTests
 {
-    static readonly string[] Login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 5" };
+    static readonly string[] Login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6" };
     const string Pets = "UI Root/PetManagerPanel(Clone)/";
     const string Grids = Pets + "GirdContent/Scroll View/0/PetInfoGrid(Clone)#";
     const string Right = "UI Root/PetPanel(Clone)/Right/";

@@ -2,7 +2,7 @@ using Xunit;
 
 public class SmeltTests
 {
-    static readonly string[] Login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 5" };
+    static readonly string[] Login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6" };
     const string Smelt = "UI Root/SmeltPanel(Clone)/";
     const string QiangHua = "UI Root/QiangHuaPanel(Clone)/";
 

@@ -906,7 +906,7 @@ public class FightManager : MonoBehaviour {
     /// 开始一瞬间，敌人没有刷出时，避免相机不断切换，但非结算中
     /// </summary>
     public void startMoving(AIType aiType) {
-        // AIType.ALL matches every member. Otherwise only members of the given type are changed.
+        // AIType.All matches every member. Otherwise only members of the given type are changed.
         for (int i = 0; i < players.Count; i++) {
             if ( aiType == players[i].aiType || aiType == AIType.All ) {
                 players[i].changeState(FSMTYPE.MOVE);

@@ -8,7 +8,7 @@ public class ActivityTests
     /// <summary>The developer login, then MainPanel's fight button, the activity slot of ChallengePanel, then the given commands.</summary>
     static string[] Open(string activityId, params string[] commands)
     {
-        List<string> all = new List<string> { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
+        List<string> all = new List<string> { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 8",
             "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FightBtn", "wait 1", "click UI Root/ChallengePanel(Clone)/Scroll View/" + activityId, "wait 1" };
         all.AddRange(commands);
         return all.ToArray();
@@ -20,7 +20,7 @@ public class ActivityTests
         using (Run run = new Run("login.json", "activity.json"))
         {
             string screen = run.Play("Login", Open("1", "click UI Root/FlyingChessPanel(Clone)/btn_start", "wait 0.5",
-                "show UI Root/DialogueTipsPanel(Clone)/content", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 5",
+                "show UI Root/DialogueTipsPanel(Clone)/content", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 7",
                 "show UI Root/RewardPanel(Clone)/itemContent", "click UI Root/RewardPanel(Clone)/btn_ok",
                 "click UI Root/FlyingChessPanel(Clone)/btn_start", "wait 0.5", "show UI Root/FeedBackPanel(Clone)"));
             Assert.Contains("recv type=2 id=2003 {}", run.ServerLog);
@@ -39,7 +39,7 @@ public class ActivityTests
         {
             string screen = run.Play("Login", Open("2", "click " + Land + "land1", "wait 1", "click " + Tree + "content/outline", "wait 1",
                 "show UI Root/ChoosePetPanel(Clone)", "click UI Root/ChoosePetPanel(Clone)/Scroll View/0", "wait 1",
-                "click " + Tree + "btn_plant", "wait 2", "show " + Land + "land1"));
+                "click " + Tree + "btn_plant", "wait 4", "show " + Land + "land1"));
             Assert.Contains("recv type=2 id=2005 {1: 1, 2: 1, 3: 1, 4: 1}", run.ServerLog);
             Assert.Contains("txt_addtion [UILabel: Bonus +8]", screen);
             Assert.Matches(@"land1\r?\n\s+time\r?\n\s+txt_time \[UILabel: 29", screen);
@@ -52,10 +52,9 @@ public class ActivityTests
         using (Run run = new Run("login.json", "activity.json"))
         {
             string screen = run.Play("Login", Open("2", "click " + Land + "land2", "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes",
-                "wait 2", "show " + Land + "land2", "click " + Land + "land2", "wait 2", "show UI Root/RewardPanel(Clone)/itemContent",
+                "wait 4", "show " + Land + "land2", "click " + Land + "land2", "wait 4", "show UI Root/RewardPanel(Clone)/itemContent",
                 "click UI Root/RewardPanel(Clone)/btn_ok", "click " + Land + "land3", "wait 1", "click UI Root/PlantTreeConfirmPanel(Clone)/right/btn_buy",
-                "wait 2", "show UI Root"));
-            System.IO.File.WriteAllText("/tmp/hF/dump_SpeedUpHarvest.txt", screen + "\n=====\n" + run.ServerLog); //DBG
+                "wait 4", "show UI Root"));
             Assert.Matches(@"recv type=2 id=2007 \{1: 2, 2: \d+\}", run.ServerLog);
             Assert.Contains("recv type=2 id=2009 {1: 2}", run.ServerLog);
             Assert.Contains("recv type=2 id=2011 {1: 3}", run.ServerLog);

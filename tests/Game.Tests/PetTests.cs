@@ -101,6 +101,18 @@ public class PetTests
     }
 
     [Fact]
+    public void StarsWithoutStarDustSendNothing()
+    {
+        using (Run run = new Run("login.json", "pets.json"))
+        {
+            string screen = run.Play("Login", PetPanel("click " + Right + "Tag/1", "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 0.5",
+                "show " + Right + "PetUpStart/ExpBar"));
+            Assert.DoesNotContain("id=5004", run.ServerLog);
+            Assert.Contains("txt_value [UILabel: 0/120]", screen);
+        }
+    }
+
+    [Fact]
     public void EvolutionShowsTheNewStage()
     {
         using (Run run = new Run("login.json", "pets.json"))
@@ -111,6 +123,18 @@ public class PetTests
             Assert.Contains("txt_value [UILabel: 3/3]", screen);
             Assert.Contains("content [UILabel: Evolution done]", screen);
             Assert.Contains("    huo\n      model_11(Clone)(Clone)", screen.Replace("\r", ""));
+        }
+    }
+
+    [Fact]
+    public void EvolutionAtTheTopStageSendsNothing()
+    {
+        using (Run run = new Run("login.json", "pets.json"))
+        {
+            string screen = run.Play("Login", PetPanel("click " + Right + "Tag/2", "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 1",
+                "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 0.2", "show UI Root/FeedBackPanel(Clone)"));
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.ServerLog, "recv type=2 id=5006 "));
+            Assert.Contains("content [UILabel: Not enough materials]", screen);
         }
     }
 

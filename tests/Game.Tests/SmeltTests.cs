@@ -21,6 +21,8 @@ public class SmeltTests
         {
             string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/BG/bgTop/btn_equip", "wait 0.5",
                 "click " + Smelt + "SmeltWidget/Grid/0", "wait 0.3", "click UI Root/SmeltEquipList(Clone)/ScrollView/0",
+                "click UI Root/SmeltEquipList(Clone)/mask", "click " + Smelt + "Tag/btn_down", "click " + Smelt + "Tag/btn_up",
+                "click " + Smelt + "SmeltWidget/Grid/0", "wait 0.3", "click UI Root/SmeltEquipList(Clone)/ScrollView/0",
                 "click UI Root/SmeltEquipList(Clone)/mask", "click " + Smelt + "SmeltWidget/btn_smelt", "wait 2.5",
                 "show " + Smelt + "SmeltWidget", "show UI Root/FeedBackPanel(Clone)"));
             Assert.Contains("recv type=2 id=7511 {1: \"i1\", 1: \"i5\"}", run.ServerLog);

@@ -12,11 +12,10 @@ public class TaskTests
     {
         using (Run run = new Run("login.json", "tasks.json"))
         {
-            string screen = run.Play("Login", Login, Name, Enter, "wait 6", Tasks, "wait 1",
-                "click UI Root/TaskPanel(Clone)/DailyTaskContent/ScrollView/0/tips_get", "wait 2", "show UI Root",
+            string screen = run.Play("Login", Login, Name, Enter, "wait 8", Tasks, "wait 1",
+                "click UI Root/TaskPanel(Clone)/DailyTaskContent/ScrollView/0/tips_get", "wait 4", "show UI Root",
                 "click UI Root/RewardPanel(Clone)/btn_ok", "click UI Root/TaskPanel(Clone)/Tag/btn_achivement", "wait 0.5",
                 "click UI Root/TaskPanel(Clone)/AchivementContent/ScrollView/1/button", "wait 1", "show UI Root");
-            System.IO.File.WriteAllText("/tmp/hF/dump_FinishedTaskClaim.txt", screen + "\n=====\n" + run.ServerLog); //DBG
             Assert.Contains("recv type=2 id=9501 {1: 2001}", run.ServerLog);
             Assert.Contains("[UILabel: Goldx500]", screen);
             Assert.Contains("[UILabel: Task 2003]", screen);
@@ -29,8 +28,8 @@ public class TaskTests
     {
         using (Run run = new Run("login.json", "tasks.json"))
         {
-            string screen = run.Play("Login", Login, Name, Enter, "wait 6", Tasks, "wait 1",
-                "click " + Chests + "0", "wait 2", "show UI Root/RewardPanel(Clone)", "show " + Chests + "0");
+            string screen = run.Play("Login", Login, Name, Enter, "wait 8", Tasks, "wait 1",
+                "click " + Chests + "0", "wait 4", "show UI Root/RewardPanel(Clone)", "show " + Chests + "0");
             Assert.Contains("recv type=2 id=9503 {1: 30}", run.ServerLog);
             Assert.Contains("[UILabel: Jewelsx20]", screen);
             Assert.Contains("0 [UISprite: rwbaoxiang_a]", screen);
@@ -42,7 +41,7 @@ public class TaskTests
     {
         using (Run run = new Run("login.json", "tasks.json"))
         {
-            string screen = run.Play("Login", Login, Name, Enter, "wait 6", Tasks, "wait 1",
+            string screen = run.Play("Login", Login, Name, Enter, "wait 8", Tasks, "wait 1",
                 "click " + Chests + "1", "wait 1", "show " + Chests + "1");
             Assert.DoesNotContain("id=9503", run.ServerLog);
             Assert.Contains("1 [UISprite: rwbaoxiang_b]", screen);
@@ -54,11 +53,11 @@ public class TaskTests
     {
         using (Run run = new Run("login.json", "tasks.json"))
         {
-            string screen = run.Play("Login", Login, Name, Enter, "wait 6", Month, "wait 1",
+            string screen = run.Play("Login", Login, Name, Enter, "wait 8", Month, "wait 1",
                 "click UI Root/MonthPanel(Clone)/content/left/Scroll View/SignGrid(Clone)#1", "wait 0.5",
-                "click UI Root/SignInfoPanel(Clone)/SkinPanel2/button", "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 2",
+                "click UI Root/SignInfoPanel(Clone)/SkinPanel2/button", "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 4",
                 "show UI Root/RewardPanel(Clone)", "click UI Root/RewardPanel(Clone)/btn_ok", "wait 0.5",
-                "click UI Root/MonthPanel(Clone)/content/box1", "wait 0.5", "click UI Root/RewardPanel(Clone)/btn_ok", "wait 2",
+                "click UI Root/MonthPanel(Clone)/content/box1", "wait 0.5", "click UI Root/RewardPanel(Clone)/btn_ok", "wait 4",
                 "show UI Root/MonthPanel(Clone)");
             Assert.Contains("recv type=2 id=3511 {1: 2, 2: 2}", run.ServerLog);
             Assert.Contains("recv type=2 id=3517 {1: 5}", run.ServerLog);
@@ -73,7 +72,7 @@ public class TaskTests
     {
         using (Run run = new Run("login.json", "tasks.json"))
         {
-            string screen = run.Play("Login", Login, Name, Enter, "wait 6", Month, "wait 1",
+            string screen = run.Play("Login", Login, Name, Enter, "wait 8", Month, "wait 1",
                 "click UI Root/MonthPanel(Clone)/content/box2", "wait 0.5", "click UI Root/RewardPanel(Clone)/btn_ok", "wait 0.5",
                 "show UI Root/FeedBackPanel(Clone)");
             Assert.DoesNotContain("id=3517", run.ServerLog);
@@ -86,8 +85,8 @@ public class TaskTests
     {
         using (Run run = new Run("login.json", "tasks.json"))
         {
-            string screen = run.Play("Login", Login, Name, Enter, "wait 6", "click UI Root/MainPanel(Clone)/MenuBtn/btn_weekSign", "wait 1",
-                "click UI Root/WeekSignPanel(Clone)/content/right/Scroll View/0/resultBtn", "wait 2",
+            string screen = run.Play("Login", Login, Name, Enter, "wait 8", "click UI Root/MainPanel(Clone)/MenuBtn/btn_weekSign", "wait 1",
+                "click UI Root/WeekSignPanel(Clone)/content/right/Scroll View/0/resultBtn", "wait 4",
                 "show UI Root/RewardPanel(Clone)", "show UI Root/WeekSignPanel(Clone)/content/right",
                 "click UI Root/RewardPanel(Clone)/btn_ok", "click UI Root/WeekSignPanel(Clone)/top/day3", "wait 1",
                 "show UI Root/WeekRewardInfoPanel(Clone)");

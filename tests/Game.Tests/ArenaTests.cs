@@ -11,7 +11,7 @@ public class ArenaTests
         {
             string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
                 Union, "wait 1", "show UI Root/CompetitivePanel(Clone)",
-                "click UI Root/CompetitivePanel(Clone)/RightWidget/ScrollView/0/button", "wait 70", "show UI Root/BattleCountPanel(Clone)");
+                "click UI Root/CompetitivePanel(Clone)/RightWidget/ScrollView/0/button", "wait 30", "show UI Root/BattleCountPanel(Clone)");
             Assert.Contains("recv type=2 id=11503 {}", run.ServerLog);
             Assert.Contains("recv type=2 id=6501 {1: 2, 3: {1: \"2001\"}}", run.ServerLog);
             Assert.Contains("recv type=2 id=6503 {1: 2, 3: {1: ", run.ServerLog);

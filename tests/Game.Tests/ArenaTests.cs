@@ -11,7 +11,9 @@ public class ArenaTests
         {
             string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
                 Union, "wait 1", "show UI Root/CompetitivePanel(Clone)",
-                "click UI Root/CompetitivePanel(Clone)/RightWidget/ScrollView/0/button", "wait 30", "show UI Root/BattleCountPanel(Clone)");
+                "click UI Root/CompetitivePanel(Clone)/RightWidget/ScrollView/0/button", "wait 30", "show UI Root/BattleCountPanel(Clone)",
+                "click UI Root/BattleCountPanel(Clone)/ResultBg/btn_ok", "click UI Root/FightPanel(Clone)/down/btn_back", "wait 0.5", Union, "wait 1",
+                "show UI Root/CompetitivePanel(Clone)/LeftWidget/txt_curraward");
             Assert.Contains("recv type=2 id=11503 {}", run.ServerLog);
             Assert.Contains("recv type=2 id=6501 {1: 2, 3: {1: \"2001\"}}", run.ServerLog);
             Assert.Contains("recv type=2 id=6503 {1: 2, 3: {1: ", run.ServerLog);
@@ -19,6 +21,7 @@ public class ArenaTests
             Assert.Contains("txt_count [UILabel: 剩余挑战次数：5]", screen);
             Assert.Contains("img_result [UISprite: shengz]", screen);
             Assert.Contains("txt_value [UILabel: 150]", screen);
+            Assert.Contains("txt_curraward [UILabel: 25]", screen);
         }
     }
 

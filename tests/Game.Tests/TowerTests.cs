@@ -46,7 +46,7 @@ public class TowerTests
                 "click " + Main, "wait 1", "click UI Root/TowerIntoPanel(Clone)/descBg/btn_challenge", "wait 0.3", "show UI Root");
             Assert.DoesNotContain("id=3540", run.ServerLog);
             Assert.Contains("txt_num [UILabel: Tries left: 0]", screen);
-            Assert.Contains("content [UILabel: Not enough tower tickets]", screen);
+            Assert.Contains("content [UILabel: No tries left]", screen);
             Assert.DoesNotContain("TowerMainPanel", screen);
         }
     }

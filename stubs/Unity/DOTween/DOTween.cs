@@ -9,8 +9,8 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, OutQuad, InBack, OutBack }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum Ease { Linear, OutQuad, InBack, OutBack }
+    public enum RotateMode { Fast = 0, LocalAxisAdd = 3 }
 
     public abstract class Tween
     {
@@ -75,10 +75,10 @@ namespace DG.Tweening
             if (includeDelay) delayElapsed = 0f;
         }
 
-        internal void DoComplete(bool callbacks)
+        internal void DoComplete()
         {
             if (killed || complete || loops < 0) return;
-            Goto(LoopsDuration, callbacks);
+            Goto(LoopsDuration, false);
             DOTween.Kill(this);
         }
 
@@ -198,7 +198,7 @@ namespace DG.Tweening
         static Vector3 RotationDelta(Vector3 start, Vector3 end, RotateMode mode)
         {
             if (mode == RotateMode.Fast) return new Vector3(Shortest(start.x, end.x), Shortest(start.y, end.y), Shortest(start.z, end.z));
-            return mode == RotateMode.FastBeyond360 ? end - start : end;
+            return end;
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
@@ -282,9 +282,9 @@ namespace DG.Tweening
             return tw;
         }
 
-        public static int DOComplete(this Component target, bool withCallbacks = false)
+        public static int DOComplete(this Component target)
         {
-            return DOTween.ForTarget(target, t => t.DoComplete(withCallbacks));
+            return DOTween.ForTarget(target, t => t.DoComplete());
         }
         public static int DORewind(this Component target, bool includeDelay = true)
         {

@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Text;
 using UnityEngine;
 
@@ -13,10 +12,8 @@ public class EventDelegate
     public delegate void Callback();
 
     Callback mCallback;
-    public bool oneShot;
 
     public EventDelegate(Callback call) { mCallback = call; }
-    public bool isValid { get { return mCallback != null; } }
     public bool Execute()
     {
         if (mCallback == null) return false;
@@ -24,18 +21,17 @@ public class EventDelegate
         return true;
     }
 
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
         if (list == null) return null;
         EventDelegate found = list.Find(d => d != null && d.mCallback == callback);
         if (found != null) return found;
-        var ed = new EventDelegate(callback) { oneShot = oneShot };
+        var ed = new EventDelegate(callback);
         list.Add(ed);
         return ed;
     }
 
-    // Runs each delegate (an exception is reported and the rest still run); one-shot ones are removed after running.
+    // Runs each delegate (an exception is reported and the rest still run).
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null) return;
@@ -48,7 +44,6 @@ public class EventDelegate
                 catch (Exception e) { Runtime.Report(e); }
                 if (i >= list.Count) break;
                 if (list[i] != d) continue;
-                if (d.oneShot) { list.RemoveAt(i); continue; }
             }
             ++i;
         }
@@ -217,7 +212,7 @@ public class UIToggledObjects : MonoBehaviour
 
 public class UIInput : MonoBehaviour
 {
-    public enum Validation { None, Integer, Float, Alphanumeric, Username, Name, Filename }
+    public enum Validation { None }
     public delegate char OnValidate(string text, int charIndex, char addedChar);
 
     public static UIInput current;
@@ -226,7 +221,6 @@ public class UIInput : MonoBehaviour
     public int characterLimit;
     public Color activeTextColor = Color.white;
     public OnValidate onValidate;
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     protected string mValue = "";
@@ -271,7 +265,6 @@ public class UIInput : MonoBehaviour
             if (ch == '\b') { DoBackspace(); continue; }
             if (characterLimit > 0 && sb.Length + right.Length >= characterLimit) break;
             if (onValidate != null) ch = onValidate(sb.ToString(), sb.Length, ch);
-            else if (validation != Validation.None) ch = Validate(sb.ToString(), sb.Length, ch);
             if (ch != 0) sb.Append(ch);
         }
         mSelectionStart = mSelectionEnd = sb.Length;
@@ -300,99 +293,33 @@ public class UIInput : MonoBehaviour
         finally { current = null; }
     }
 
-    public void Submit()
-    {
-        if (current != null) return;
-        current = this;
-        try { EventDelegate.Execute(onSubmit); }
-        finally { current = null; }
-    }
-
-    protected char Validate(string text, int pos, char ch)
-    {
-        switch (validation)
-        {
-            case Validation.Integer:
-                if (ch >= '0' && ch <= '9') return ch;
-                return ch == '-' && pos == 0 && !text.Contains("-") ? ch : (char)0;
-            case Validation.Float:
-                if (ch >= '0' && ch <= '9') return ch;
-                if (ch == '-' && pos == 0 && !text.Contains("-")) return ch;
-                return ch == '.' && !text.Contains(".") ? ch : (char)0;
-            case Validation.Alphanumeric:
-                return char.IsLetterOrDigit(ch) && ch < 128 ? ch : (char)0;
-            case Validation.Username:
-                ch = char.ToLowerInvariant(ch);
-                return (ch >= 'a' && ch <= 'z' || ch >= '0' && ch <= '9') ? ch : (char)0;
-            case Validation.Name:
-                if (char.IsLetter(ch)) return pos == 0 || text[pos - 1] == ' ' ? char.ToUpperInvariant(ch) : char.ToLowerInvariant(ch);
-                return (ch == ' ' || ch == '\'') && pos > 0 && text[pos - 1] != ' ' && text[pos - 1] != '\'' ? ch : (char)0;
-            case Validation.Filename:
-                return Array.IndexOf(Path.GetInvalidFileNameChars(), ch) < 0 && ch != ':' && ch != '\\' ? ch : (char)0;
-        }
-        return ch;
-    }
+    protected char Validate(string text, int pos, char ch) { return ch; }
 
     internal override string StandInShow() { return value; }
 
-    // The player's `type`: the text is typed over the whole value, then submitted.
+    // The player's `type`: the text is typed over the whole value.
     internal override bool StandInType(string text)
     {
         mValue = "";
         mSelectionStart = mSelectionEnd = 0;
         Insert(text ?? "");
-        Submit();
         return true;
     }
 }
 
 public class UIPopupList : MonoBehaviour
 {
-    public static UIPopupList current;
-    public List<string> items = new List<string>();
-    public List<EventDelegate> onChange = new List<EventDelegate>();
-    string mSelectedItem;
-
-    public string value
-    {
-        get { return mSelectedItem; }
-        set
-        {
-            if (mSelectedItem == value) return;
-            mSelectedItem = value;
-            UIPopupList previous = current;
-            current = this;
-            try { EventDelegate.Execute(onChange); }
-            finally { current = previous; }
-        }
-    }
-
-    void Start() { if (string.IsNullOrEmpty(mSelectedItem) && items.Count > 0) value = items[0]; }
-    internal override string StandInShow() { return mSelectedItem ?? ""; }
+    public string value;
+    internal override string StandInShow() { return value ?? ""; }
     // The player's `type` picks an entry.
     internal override bool StandInType(string text) { value = text; return true; }
 }
 
 public class UIProgressBar : MonoBehaviour
 {
-    public static UIProgressBar current;
-    public List<EventDelegate> onChange = new List<EventDelegate>();
     float mValue = 1f;
 
-    public float value
-    {
-        get { return mValue; }
-        set
-        {
-            float v = Mathf.Clamp01(value);
-            if (mValue == v) return;
-            mValue = v;
-            UIProgressBar previous = current;
-            current = this;
-            try { EventDelegate.Execute(onChange); }
-            finally { current = previous; }
-        }
-    }
+    public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
 
     internal override string StandInShow() { return mValue.ToString("0.###", CultureInfo.InvariantCulture); }
 }

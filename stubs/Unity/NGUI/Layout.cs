@@ -7,61 +7,41 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical, CellSnap }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public int maxPerLine;
     public float cellWidth = 200f;
-    public float cellHeight = 200f;
-    public bool hideInactive = true;
     public bool repositionNow;
 
     void Start() { Reposition(); }
     void Update() { if (repositionNow) { repositionNow = false; Reposition(); } }
 
-    // Lays the (active) children out in sibling order: lines of maxPerLine cells, rightwards then downwards (or the
-    // other way round for Vertical).
+    // Lays the active children out in sibling order, in one row rightwards.
     public void Reposition()
     {
         int i = 0;
         foreach (Transform t in transform)
         {
-            if (hideInactive && !t.gameObject.activeSelf) continue;
-            int line = maxPerLine > 0 ? i / maxPerLine : 0, cell = maxPerLine > 0 ? i % maxPerLine : i;
-            float z = t.localPosition.z;
-            if (arrangement == Arrangement.CellSnap)
-                t.localPosition = new Vector3(Mathf.Round(t.localPosition.x / cellWidth) * cellWidth, Mathf.Round(t.localPosition.y / cellHeight) * cellHeight, z);
-            else if (arrangement == Arrangement.Horizontal) t.localPosition = new Vector3(cellWidth * cell, -cellHeight * line, z);
-            else t.localPosition = new Vector3(cellWidth * line, -cellHeight * cell, z);
-            i++;
+            if (!t.gameObject.activeSelf) continue;
+            t.localPosition = new Vector3(cellWidth * i++, 0f, t.localPosition.z);
         }
     }
 }
 
 public class UITable : MonoBehaviour
 {
-    public int columns;
-    public Vector2 padding = Vector2.zero;
-    public bool hideInactive = true;
     public bool repositionNow;
 
     void Start() { Reposition(); }
     void Update() { if (repositionNow) { repositionNow = false; Reposition(); } }
 
-    // Rows of `columns` cells (0: one row) downwards, each cell as large as the child's widget plus padding.
+    // One row of the active children rightwards, each cell as wide as the child's widget.
     public void Reposition()
     {
-        float x = 0f, y = 0f, rowHeight = 0f;
-        int column = 0;
+        float x = 0f;
         foreach (Transform t in transform)
         {
-            if (hideInactive && !t.gameObject.activeSelf) continue;
+            if (!t.gameObject.activeSelf) continue;
             UIWidget w = (UIWidget)t.gameObject.FindComponent(typeof(UIWidget));
-            float width = (w != null ? w.width : 0) + padding.x * 2f, height = (w != null ? w.height : 0) + padding.y * 2f;
-            t.localPosition = new Vector3(x + padding.x, y - padding.y, t.localPosition.z);
-            x += width;
-            rowHeight = Mathf.Max(rowHeight, height);
-            if (columns > 0 && ++column >= columns) { column = 0; x = 0f; y -= rowHeight; rowHeight = 0f; }
+            t.localPosition = new Vector3(x, 0f, t.localPosition.z);
+            x += w != null ? w.width : 0;
         }
     }
 }
@@ -69,8 +49,8 @@ public class UITable : MonoBehaviour
 [RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
-    public enum DragEffect { None, Momentum, MomentumAndSpring }
+    public enum Movement { Horizontal, Vertical }
+    public enum DragEffect { MomentumAndSpring }
     public delegate void OnDragNotification();
 
     public Movement movement = Movement.Horizontal;
@@ -106,8 +86,7 @@ public class UIScrollView : MonoBehaviour
         {
             if (w.gameObject == gameObject) continue;
             Vector3 p = transform.InverseTransformPoint(w.transform.position);
-            int pv = (int)w.pivot;
-            float left = p.x - w.width * (pv % 3) * 0.5f, top = p.y + w.height * (pv / 3) * 0.5f;
+            float left = p.x - w.width * 0.5f, top = p.y + w.height * 0.5f;
             if (!any || left < xMin) xMin = left;
             if (!any || left + w.width > xMax) xMax = left + w.width;
             if (!any || top > yMax) yMax = top;
@@ -192,9 +171,7 @@ public class UIWrapContent : MonoBehaviour
         if (mScroll == null && mTrans.parent != null) mScroll = mTrans.parent.GetComponent<UIScrollView>();
         if (mScroll == null) return false;
         mPanel = mScroll.panel;
-        if (mScroll.movement == UIScrollView.Movement.Horizontal) mHorizontal = true;
-        else if (mScroll.movement == UIScrollView.Movement.Vertical) mHorizontal = false;
-        else return false;
+        mHorizontal = mScroll.movement == UIScrollView.Movement.Horizontal;
         return true;
     }
 
@@ -249,13 +226,8 @@ public class UICenterOnChild : MonoBehaviour
 {
     public delegate void OnCenterCallback(GameObject centeredObject);
 
-    public float springStrength = 8f;
     public OnCenterCallback onCenter;
-    public SpringPanel.OnFinished onFinished;
-    [NonSerialized] GameObject mCenteredObject;
     [NonSerialized] bool mStarted;
-
-    public GameObject centeredObject { get { return mCenteredObject; } }
 
     void Start() { mStarted = true; Recenter(); }
     void OnEnable() { if (mStarted) Recenter(); }
@@ -285,9 +257,8 @@ public class UICenterOnChild : MonoBehaviour
         if (view != null && view.movement == UIScrollView.Movement.Horizontal) offset.y = 0f;
         if (view != null && view.movement == UIScrollView.Movement.Vertical) offset.x = 0f;
         offset.z = 0f;
-        SpringPanel.Begin(panel.gameObject, panel.transform.localPosition - offset, springStrength).onFinished = onFinished;
-        mCenteredObject = target.gameObject;
-        if (onCenter != null) onCenter(mCenteredObject);
+        SpringPanel.Begin(panel.gameObject, panel.transform.localPosition - offset, 8f);
+        if (onCenter != null) onCenter(target.gameObject);
     }
 }
 

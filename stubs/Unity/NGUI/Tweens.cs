@@ -6,59 +6,38 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public static UITweener current;
-
-    public float delay;
     public float duration = 1f;
-    public bool ignoreTimeScale = true;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     [NonSerialized] bool mStarted;
-    [NonSerialized] float mDelayLeft;
     [NonSerialized] float mFactor;
-    [NonSerialized] float mDirection = 1f;
 
     public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
 
-    public void PlayForward() { Play(true); }
-    public void Play(bool forward)
-    {
-        mDirection = forward ? 1f : -1f;
-        enabled = true;
-    }
+    public void PlayForward() { enabled = true; }
 
     public void ResetToBeginning()
     {
         mStarted = false;
-        mFactor = mDirection < 0f ? 1f : 0f;
+        mFactor = 0f;
         Sample(mFactor, false);
     }
 
-    // The first frame after (re)starting samples the start value; the delay then runs before the value moves.
+    // The first frame after (re)starting samples the start value; the value moves from the next frame on (unscaled time).
     void Update()
     {
-        float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-        if (!mStarted) { mStarted = true; mDelayLeft = delay; delta = 0f; }
-        if (mDelayLeft > 0f)
-        {
-            mDelayLeft -= delta;
-            if (mDelayLeft > 0f) return;
-            delta = -mDelayLeft;
-            mDelayLeft = 0f;
-        }
-        mFactor += (duration > 0f ? delta / duration : 1f) * mDirection;
-        bool finished = mDirection > 0f ? mFactor >= 1f : mFactor <= 0f;
+        float delta = Time.unscaledDeltaTime;
+        if (!mStarted) { mStarted = true; delta = 0f; }
+        mFactor += duration > 0f ? delta / duration : 1f;
+        bool finished = mFactor >= 1f;
         mFactor = Mathf.Clamp01(mFactor);
         Sample(mFactor, finished);
         if (!finished) return;
         enabled = false;
-        UITweener previous = current;
-        current = this;
-        try { EventDelegate.Execute(onFinished); }
-        finally { current = previous; }
+        EventDelegate.Execute(onFinished);
     }
 
-    public void Sample(float factor, bool isFinished) { OnUpdate(Mathf.Clamp01(factor), isFinished); }
+    void Sample(float factor, bool isFinished) { OnUpdate(Mathf.Clamp01(factor), isFinished); }
     protected abstract void OnUpdate(float factor, bool isFinished);
 }
 
@@ -96,12 +75,8 @@ public class TweenAlpha : UITweener
 // Moves a scroll view's panel to a target, shifting its clip offset the other way so the content stays in place.
 public class SpringPanel : MonoBehaviour
 {
-    public delegate void OnFinished();
-
-    public static SpringPanel current;
     public Vector3 target = Vector3.zero;
     public float strength = 10f;
-    public OnFinished onFinished;
     [NonSerialized] bool mActive;
 
     public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
@@ -110,7 +85,6 @@ public class SpringPanel : MonoBehaviour
         if (sp == null) sp = go.AddComponent<SpringPanel>();
         sp.target = pos;
         sp.strength = strength;
-        sp.onFinished = null;
         sp.mActive = true;
         sp.enabled = true;
         return sp;
@@ -133,51 +107,10 @@ public class SpringPanel : MonoBehaviour
         if (!done) return;
         mActive = false;
         enabled = false;
-        if (onFinished == null) return;
-        current = this;
-        try { onFinished(); }
-        finally { current = null; }
     }
 }
 
-// Springs an object to a target position (started by Begin).
+// Springs an object to a target position; the game only switches it off.
 public class SpringPosition : MonoBehaviour
 {
-    public delegate void OnFinished();
-
-    public static SpringPosition current;
-    public Vector3 target = Vector3.zero;
-    public float strength = 10f;
-    public bool worldSpace;
-    public OnFinished onFinished;
-    [NonSerialized] bool mActive;
-
-    public static SpringPosition Begin(GameObject go, Vector3 pos, float strength)
-    {
-        SpringPosition sp = go.GetComponent<SpringPosition>();
-        if (sp == null) sp = go.AddComponent<SpringPosition>();
-        sp.target = pos;
-        sp.strength = strength;
-        sp.onFinished = null;
-        sp.mActive = true;
-        sp.enabled = true;
-        return sp;
-    }
-
-    void Update()
-    {
-        if (!mActive) return;
-        Vector3 now = worldSpace ? transform.position : transform.localPosition;
-        Vector3 next = Vector3.Lerp(now, target, 1f - (float)Math.Exp(-strength * Time.unscaledDeltaTime));
-        bool done = Vector3.Distance(next, target) < 0.01f;
-        if (done) next = target;
-        if (worldSpace) transform.position = next; else transform.localPosition = next;
-        if (!done) return;
-        mActive = false;
-        enabled = false;
-        if (onFinished == null) return;
-        current = this;
-        try { onFinished(); }
-        finally { current = null; }
-    }
 }

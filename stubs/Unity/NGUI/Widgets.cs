@@ -15,10 +15,9 @@ public abstract class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+    public enum Pivot { TopLeft, Top, Bottom }
 
     public Color color = Color.white;
-    public Pivot pivot = Pivot.Center;
     public int depth;
     public int width = 100;
     public int height = 100;
@@ -45,7 +44,7 @@ public class UITexture : UIBasicSprite { }
 
 public class UILabel : UIWidget
 {
-    public enum Effect { None, Shadow, Outline, Outline8 }
+    public enum Effect { None, Outline }
 
     string mText = "";
     public string text { get { return mText; } set { mText = value ?? ""; } }
@@ -99,8 +98,7 @@ public class UIPanel : UIRect
 
 public class UIRoot : MonoBehaviour
 {
-    public int manualHeight = 720;
-    public int activeHeight { get { return manualHeight; } }
+    public int activeHeight { get { return 720; } }
 }
 
 // Stand-in for the community NGUI particle clipping script; the game only holds it in a field.

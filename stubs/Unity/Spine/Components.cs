@@ -8,7 +8,6 @@ using UnityEngine;
 
 public class SkeletonDataAsset : ScriptableObject
 {
-    public AtlasAsset[] atlasAssets = new AtlasAsset[0];
     public float scale = 0.01f;
     public float defaultMix;
     [NonSerialized] SkeletonData skeletonData;
@@ -63,8 +62,6 @@ public class SkeletonRenderer : MonoBehaviour
 
 public class SkeletonAnimation : SkeletonRenderer
 {
-    public float timeScale = 1;
-    public bool loop;
     [SerializeField] string _animationName;
     [NonSerialized] Spine.AnimationState mState;
 
@@ -82,7 +79,7 @@ public class SkeletonAnimation : SkeletonRenderer
             if (_animationName == value && state.GetCurrent(0) != null) return;
             _animationName = value;
             if (string.IsNullOrEmpty(value)) state.ClearTrack(0);
-            else state.SetAnimation(0, value, loop);
+            else state.SetAnimation(0, value, false);
         }
     }
 
@@ -91,12 +88,12 @@ public class SkeletonAnimation : SkeletonRenderer
         if (valid && mState != null && !overwrite) return;
         base.Initialize(overwrite);
         mState = new Spine.AnimationState(skeletonDataAsset.GetAnimationStateData());
-        if (!string.IsNullOrEmpty(_animationName)) mState.SetAnimation(0, _animationName, loop);
+        if (!string.IsNullOrEmpty(_animationName)) mState.SetAnimation(0, _animationName, false);
     }
 
     protected virtual void Update()
     {
-        float delta = Time.deltaTime * timeScale;
+        float delta = Time.deltaTime;
         Skeleton s = skeleton;
         s.Update(delta);
         mState.Update(delta);
@@ -142,24 +139,5 @@ public static class SkeletonExtensions
 }
 
 // Inspector attributes naming a slot / an animation of the skeleton (they only mark the fields here).
-public class SpineSlot : PropertyAttribute
-{
-    public string startsWith, dataField;
-    public bool containsBoundingBoxes;
-    public SpineSlot(string startsWith = "", string dataField = "", bool containsBoundingBoxes = false)
-    {
-        this.startsWith = startsWith;
-        this.dataField = dataField;
-        this.containsBoundingBoxes = containsBoundingBoxes;
-    }
-}
-
-public class SpineAnimation : PropertyAttribute
-{
-    public string startsWith, dataField;
-    public SpineAnimation(string startsWith = "", string dataField = "")
-    {
-        this.startsWith = startsWith;
-        this.dataField = dataField;
-    }
-}
+public class SpineSlot : PropertyAttribute { }
+public class SpineAnimation : PropertyAttribute { }

@@ -1,5 +1,5 @@
 // Stand-in for the Spine runtime (spine-csharp 3.0-3.4, namespace Spine): skeleton data, skeletons, attachments and the
-// AnimationState that plays named animations on tracks, loops or queues them and fires Start, Event, Complete and End.
+// AnimationState that plays named animations on tracks, loops or queues them and fires Start, Event and End.
 // No skeleton files are read: a placeholder skeleton answers every animation, bone and slot name (an animation lasts
 // 1 s) and keys nothing.
 using System;
@@ -28,8 +28,6 @@ namespace Spine
         public readonly string Name;
         public float Time;
         public int Int;
-        public float Float;
-        public string String;
         public Event(float time, string name) { Time = time; Name = name; }
         public override string ToString() { return Name; }
     }
@@ -91,12 +89,10 @@ namespace Spine
 
     public class RegionAttachment : Attachment
     {
-        public string Path;
         public float X, Y, Rotation, ScaleX = 1, ScaleY = 1, Width, Height;
         public float R = 1, G = 1, B = 1, A = 1;
         public float RegionOffsetX, RegionOffsetY, RegionWidth, RegionHeight, RegionOriginalWidth, RegionOriginalHeight;
         public readonly float[] Offset = new float[8];
-        public object RendererObject;
 
         public RegionAttachment(string name) : base(name) { }
 
@@ -170,26 +166,19 @@ namespace Spine
         public void UpdateWorldTransform() { foreach (Bone b in bones) { b.WorldX = b.X; b.WorldY = b.Y; } }
     }
 
-    public class AtlasPage
-    {
-        public string name;
-        public object rendererObject;
-        public int width, height;
-    }
+    public class AtlasPage { }
 
     public class AtlasRegion
     {
-        public AtlasPage page;
         public string name;
-        public int x, y, width, height, originalWidth, originalHeight;
+        public int width, height, originalWidth, originalHeight;
         public float offsetX, offsetY;
     }
 
     public class Atlas
     {
-        readonly List<AtlasPage> pages;
         readonly List<AtlasRegion> regions;
-        public Atlas(List<AtlasPage> pages, List<AtlasRegion> regions) { this.pages = pages; this.regions = regions; }
+        public Atlas(List<AtlasPage> pages, List<AtlasRegion> regions) { this.regions = regions; }
         public AtlasRegion FindRegion(string name) { return regions.Find(r => r.name == name); }
     }
 
@@ -209,7 +198,6 @@ namespace Spine
             if (region == null) throw new ArgumentException(string.Format("Region not found in atlas: {0} (region attachment: {1})", path, name));
             return new RegionAttachment(name)
             {
-                Path = path, RendererObject = region,
                 RegionOffsetX = region.offsetX, RegionOffsetY = region.offsetY,
                 RegionWidth = region.width, RegionHeight = region.height,
                 RegionOriginalWidth = region.originalWidth, RegionOriginalHeight = region.originalHeight
@@ -219,17 +207,10 @@ namespace Spine
 
     public class AnimationStateData
     {
-        readonly Dictionary<KeyValuePair<string, string>, float> mixes = new Dictionary<KeyValuePair<string, string>, float>();
         public SkeletonData SkeletonData { get; private set; }
         public float DefaultMix;
 
         public AnimationStateData(SkeletonData skeletonData) { SkeletonData = skeletonData; }
-        public void SetMix(string fromName, string toName, float duration) { mixes[new KeyValuePair<string, string>(fromName, toName)] = duration; }
-        public float GetMix(Animation from, Animation to)
-        {
-            float d;
-            return mixes.TryGetValue(new KeyValuePair<string, string>(from.Name, to.Name), out d) ? d : DefaultMix;
-        }
     }
 
     public class TrackEntry
@@ -240,43 +221,29 @@ namespace Spine
         internal float delay, time, lastTime = -1, endTime, timeScale = 1;
 
         public Animation Animation { get { return animation; } }
-        public TrackEntry Next { get { return next; } }
-        public bool Loop { get { return loop; } set { loop = value; } }
-        public float Delay { get { return delay; } set { delay = value; } }
-        public float Time { get { return time; } set { time = value; } }
-        public float LastTime { get { return lastTime; } set { lastTime = value; } }
-        public float EndTime { get { return endTime; } set { endTime = value; } }
         public float TimeScale { get { return timeScale; } set { timeScale = value; } }
 
-        public event AnimationState.StartEndDelegate Start, End;
-        public event AnimationState.EventDelegate Event;
-        public event AnimationState.CompleteDelegate Complete;
+        public event AnimationState.StartEndDelegate Start;
 
         internal void OnStart(AnimationState state, int index) { if (Start != null) Start(state, index); }
-        internal void OnEnd(AnimationState state, int index) { if (End != null) End(state, index); }
-        internal void OnEvent(AnimationState state, int index, Event e) { if (Event != null) Event(state, index, e); }
-        internal void OnComplete(AnimationState state, int index, int loopCount) { if (Complete != null) Complete(state, index, loopCount); }
 
         public override string ToString() { return animation == null ? "<none>" : animation.Name; }
     }
 
     // Tracks play their current entry; a queued entry starts `delay` seconds after the one before it started, a
     // non-looping entry with nothing queued ends (End) one frame after it completes. Start and End of SetAnimation
-    // fire at once; Event and Complete fire in Apply.
+    // fire at once; Event fires in Apply.
     public class AnimationState
     {
         public delegate void StartEndDelegate(AnimationState state, int trackIndex);
         public delegate void EventDelegate(AnimationState state, int trackIndex, Event e);
-        public delegate void CompleteDelegate(AnimationState state, int trackIndex, int loopCount);
 
         readonly List<TrackEntry> tracks = new List<TrackEntry>();
         readonly ExposedList<Event> events = new ExposedList<Event>();
         public AnimationStateData Data { get; private set; }
-        public float TimeScale = 1;
 
-        public event StartEndDelegate Start, End;
+        public event StartEndDelegate End;
         public event EventDelegate Event;
-        public event CompleteDelegate Complete;
 
         public AnimationState(AnimationStateData data)
         {
@@ -286,7 +253,6 @@ namespace Spine
 
         public void Update(float delta)
         {
-            delta *= TimeScale;
             for (int i = 0; i < tracks.Count; i++)
             {
                 TrackEntry current = tracks[i];
@@ -308,21 +274,12 @@ namespace Spine
             {
                 TrackEntry current = tracks[i];
                 if (current == null) continue;
-                float time = current.time, lastTime = current.lastTime, endTime = current.endTime;
-                if (!current.loop && time > endTime) time = endTime;
+                float time = current.time;
+                if (!current.loop && time > current.endTime) time = current.endTime;
                 events.Clear();
-                current.animation.Apply(skeleton, lastTime, time, current.loop, events);
-                bool completed = endTime > 0 && (current.loop ? lastTime >= 0 && lastTime % endTime > time % endTime : lastTime < endTime && time >= endTime);
+                current.animation.Apply(skeleton, current.lastTime, time, current.loop, events);
                 current.lastTime = current.time;
-                foreach (Event e in events.Items)
-                {
-                    current.OnEvent(this, i, e);
-                    if (Event != null) Event(this, i, e);
-                }
-                if (!completed) continue;
-                int count = (int)(time / endTime);
-                current.OnComplete(this, i, count);
-                if (Complete != null) Complete(this, i, count);
+                foreach (Event e in events.Items) if (Event != null) Event(this, i, e);
             }
         }
 
@@ -337,7 +294,6 @@ namespace Spine
             if (trackIndex >= tracks.Count) return;
             TrackEntry current = tracks[trackIndex];
             if (current == null) return;
-            current.OnEnd(this, trackIndex);
             if (End != null) End(this, trackIndex);
             tracks[trackIndex] = null;
         }
@@ -351,14 +307,9 @@ namespace Spine
         void SetCurrent(int index, TrackEntry entry)
         {
             TrackEntry current = ExpandToIndex(index);
-            if (current != null)
-            {
-                current.OnEnd(this, index);
-                if (End != null) End(this, index);
-            }
+            if (current != null && End != null) End(this, index);
             tracks[index] = entry;
             entry.OnStart(this, index);
-            if (Start != null) Start(this, index);
         }
 
         Animation Find(string animationName)
@@ -389,7 +340,7 @@ namespace Spine
                 last.next = entry;
             }
             else tracks[trackIndex] = entry;
-            if (delay <= 0) delay = last != null ? delay + last.endTime - Data.GetMix(last.animation, animation) : 0;
+            if (delay <= 0) delay = last != null ? delay + last.endTime - Data.DefaultMix : 0;
             entry.delay = delay;
             return entry;
         }

@@ -1,8 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): Application, PlayerPrefs and SceneManager.
-using System;
-using System.Collections.Generic;
+// Stand-in for the Unity engine (UnityEngine): Application and SceneManager.
 using System.IO;
-using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -23,45 +20,6 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         // Ends the run at the end of this frame, after OnApplicationQuit.
         public static void Quit() { quitting = true; }
-    }
-
-    // Kept as a JSON object in PersistentDataPath/PlayerPrefs.json, written on Save and when the player quits.
-    public static class PlayerPrefs
-    {
-        static Dictionary<string, object> prefs;
-        static string File { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
-        static Dictionary<string, object> Prefs
-        {
-            get
-            {
-                if (prefs != null) return prefs;
-                prefs = new Dictionary<string, object>();
-                if (!System.IO.File.Exists(File)) return prefs;
-                using (JsonDocument doc = JsonDocument.Parse(System.IO.File.ReadAllText(File)))
-                    foreach (JsonProperty p in doc.RootElement.EnumerateObject())
-                        prefs[p.Name] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString()
-                            : p.Value.TryGetInt32(out int i) ? (object)i : (object)p.Value.GetSingle();
-                return prefs;
-            }
-        }
-        internal static void Reset() { prefs = null; }
-        static T Get<T>(string key, T defaultValue)
-        {
-            object v;
-            if (!Prefs.TryGetValue(key, out v)) return defaultValue;
-            if (v is int && typeof(T) == typeof(float)) v = (float)(int)v;
-            return v is T ? (T)v : defaultValue;
-        }
-        public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-        public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
-        public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-        public static void SetInt(string key, int value) { Prefs[key] = value; }
-        public static void SetFloat(string key, float value) { Prefs[key] = value; }
-        public static void SetString(string key, string value) { Prefs[key] = value; }
-        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { Prefs.Remove(key); }
-        public static void DeleteAll() { Prefs.Clear(); }
-        public static void Save() { if (prefs != null) System.IO.File.WriteAllText(File, JsonSerializer.Serialize(prefs)); }
     }
 }
 

@@ -12,24 +12,12 @@ namespace UnityEngine
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
-        public bool CompareTag(string t) { return go.tag == t; }
 
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return go.GetComponentsInChildren(type, includeInactive); }
 
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object value) { go.BroadcastMessage(methodName, value); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { go.BroadcastMessage(methodName, value, options); }
 
         // What the player's `show` prints for this component (null: nothing).
         internal virtual string StandInShow() { return null; }
@@ -48,6 +36,5 @@ namespace UnityEngine
             get { return m_enabled; }
             set { if (m_enabled == value) return; m_enabled = value; Runtime.Refresh(this); }
         }
-        public bool isActiveAndEnabled { get { return running; } }
     }
 }

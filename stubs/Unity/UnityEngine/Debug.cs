@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Debug and its logger, printed by the player as [log]/[warning]/[error] lines.
+// Stand-in for the Unity engine (UnityEngine): Debug and its logger, printed by the player as [log]/[error] lines.
 namespace UnityEngine
 {
     public interface ILogger
@@ -6,7 +6,6 @@ namespace UnityEngine
         bool logEnabled { get; set; }
         void Log(object message);
         void Log(string tag, object message);
-        void LogWarning(string tag, object message);
         void LogError(string tag, object message);
     }
 
@@ -19,7 +18,6 @@ namespace UnityEngine
         }
         public void Log(object message) { Write("log", message); }
         public void Log(string tag, object message) { Write("log", tag + ": " + message); }
-        public void LogWarning(string tag, object message) { Write("warning", tag + ": " + message); }
         public void LogError(string tag, object message) { Write("error", tag + ": " + message); }
     }
 
@@ -29,11 +27,6 @@ namespace UnityEngine
         // As in Unity, Debug.Log goes through this logger, so logEnabled = false silences it too.
         public static ILogger logger { get { return theLogger; } }
         public static void Log(object message) { theLogger.Write("log", message); }
-        public static void Log(object message, Object context) { theLogger.Write("log", message); }
-        public static void LogWarning(object message) { theLogger.Write("warning", message); }
-        public static void LogWarning(object message, Object context) { theLogger.Write("warning", message); }
         public static void LogError(object message) { theLogger.Write("error", message); }
-        public static void LogError(object message, Object context) { theLogger.Write("error", message); }
-        public static void LogException(System.Exception exception) { Runtime.Report(exception); }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false) { foreach (Type t in components) AddComponent(t); }
         internal GameObject(string name, bool asset)
         {
             this.name = name;
@@ -28,7 +27,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public string tag { get { return m_tag; } set { m_tag = value; } }
         public int layer { get; set; }
-        public bool CompareTag(string t) { return m_tag == t; }
         public bool activeSelf { get { return activeSelfField; } }
         public bool activeInHierarchy
         {
@@ -54,8 +52,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (req != null && FindComponent(req) == null) AddComponent(req);
+                if (r.m_Type0 != null && FindComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             Component c = Attach((Component)Activator.CreateInstance(type, true));
             Runtime.Refresh(c);
             return c;
@@ -77,16 +74,12 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return FindComponent(type) ?? Grow(type); }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component[] GetComponents(Type type) { return components.FindAll(type.IsInstanceOfType).ToArray(); }
-        public T[] GetComponents<T>() { return Collect<T>(false, false); }
 
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             return FindInChildren(this, type, includeInactive) ?? Grow(type);
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
         static Component FindInChildren(GameObject go, Type type, bool includeInactive)
         {
             if (!includeInactive && !go.activeInHierarchy) return null;
@@ -117,26 +110,11 @@ namespace UnityEngine
             if (children) foreach (Transform child in go.m_transform.children) CollectInto(child.gameObject, type, includeInactive, true, list);
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!Runtime.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            if (!Broadcast(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-        static bool Broadcast(GameObject go, string methodName, object value)
-        {
-            bool any = Runtime.Send(go, methodName, value);
-            foreach (Transform child in go.m_transform.children.ToArray()) any |= Broadcast(child.gameObject, methodName, value);
-            return any;
         }
 
         public static GameObject Find(string name)

@@ -8,8 +8,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute : PropertyAttribute
     {
-        public readonly float min, max;
-        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+        public RangeAttribute(float min, float max) { }
     }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
@@ -17,16 +16,13 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
     }
 
     public class UnityException : Exception
     {
-        public UnityException() { }
         public UnityException(string message) : base(message) { }
-        public UnityException(string message, Exception inner) : base(message, inner) { }
     }
 
     public enum KeyCode { None = 0, Escape = 27, E = 101, Q = 113 }
@@ -58,7 +54,6 @@ namespace UnityEngine
     {
         int m_Mask;
         static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int mask) { return new LayerMask { m_Mask = mask }; }
         // The project's own layer names (its settings are not here) take the user layers 8..31 in order of first use.

@@ -22,7 +22,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string methodName;
         internal object wait;
         internal double resumeAt;
         internal int stepFrame;
@@ -34,17 +33,9 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            IEnumerator routine = Runtime.CallMessage(this, methodName, value, true) as IEnumerator;
-            return routine == null ? null : Runtime.StartCoroutine(this, routine, methodName);
-        }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine); }
         public void StopCoroutine(IEnumerator routine) { Runtime.StopCoroutines(this, co => co.routine == routine); }
         public void StopCoroutine(Coroutine routine) { Runtime.StopCoroutines(this, co => co == routine); }
-        public void StopCoroutine(string methodName) { Runtime.StopCoroutines(this, co => co.methodName == methodName); }
-        public void StopAllCoroutines() { Runtime.StopCoroutines(this, co => true); }
 
         public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -52,11 +43,8 @@ namespace UnityEngine
             if (repeatRate <= 0) throw new UnityException("Invoke repeat rate has to be larger than 0.00001F)");
             Runtime.AddInvoke(this, methodName, time, repeatRate);
         }
-        public void CancelInvoke() { Runtime.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string methodName) { Runtime.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking() { return Runtime.invokes.Exists(i => i.owner == this); }
         public bool IsInvoking(string methodName) { return Runtime.invokes.Exists(i => i.owner == this && i.method == methodName); }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 }

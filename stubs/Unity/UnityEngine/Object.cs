@@ -69,7 +69,6 @@ namespace UnityEngine
         }
 
         public static Object Instantiate(Object original) { return Clone(original, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             Object copy = Clone(original, null);
@@ -78,7 +77,6 @@ namespace UnityEngine
             return copy;
         }
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
 
         internal virtual Object CloneAsset() { Object o = (Object)MemberwiseClone(); o.ResetId(); return o; }
         void ResetId() { id = Interlocked.Increment(ref lastId); }

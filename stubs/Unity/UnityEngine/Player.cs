@@ -81,7 +81,6 @@ namespace UnityEngine
             }
             Runtime.SendToAll("OnApplicationQuit", null);
             foreach (GameObject root in Runtime.Roots()) Runtime.DestroyNow(root);
-            try { PlayerPrefs.Save(); } catch (Exception e) { Runtime.Report(e); }
             return 0;
         }
 
@@ -89,7 +88,7 @@ namespace UnityEngine
         {
             foreach (GameObject root in Runtime.Roots()) root.destroyed = true;
             Runtime.roots.Clear(); Runtime.behaviours.Clear(); Runtime.coroutines.Clear(); Runtime.invokes.Clear(); Runtime.ClearDestroys();
-            Time.Reset(); Input.EndFrame(); PlayerPrefs.Reset(); Native.Clear(); Assets.ClearCache();
+            Time.Reset(); Input.EndFrame(); Native.Clear(); Assets.ClearCache();
             Debug.logger.logEnabled = true;
             Application.quitting = false;
             pendingScene = null;

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Texture : Object { }
-    public class Texture2D : Texture { }
+    public class Texture2D : Object { }
     public class Sprite : Object { }
 
     public sealed class Shader : Object

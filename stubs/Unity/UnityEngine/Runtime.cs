@@ -149,7 +149,7 @@ namespace UnityEngine
                 if (mb.started || !mb.running || mb.destroyed) continue;
                 mb.started = true;
                 IEnumerator routine = Call(mb, "Start") as IEnumerator;
-                if (routine != null) StartCoroutine(mb, routine, "Start");
+                if (routine != null) StartCoroutine(mb, routine);
             }
         }
         internal static void RunPhase(string name)
@@ -211,7 +211,7 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
             if (!mb.gameObject.activeInHierarchy)
@@ -219,7 +219,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = mb, routine = routine, methodName = methodName };
+            var co = new Coroutine { owner = mb, routine = routine };
             coroutines.Add(co);
             Step(co);
             return co;
@@ -241,7 +241,7 @@ namespace UnityEngine
             object y = co.routine.Current;
             co.wait = y;
             if (y is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)y).seconds;
-            else if (y is IEnumerator) co.wait = StartCoroutine(co.owner, (IEnumerator)y, null);
+            else if (y is IEnumerator) co.wait = StartCoroutine(co.owner, (IEnumerator)y);
             Coroutine child = co.wait as Coroutine;
             if (child != null) { if (child.done) co.wait = null; else child.waiter = co; }
         }

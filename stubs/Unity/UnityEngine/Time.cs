@@ -10,7 +10,6 @@ namespace UnityEngine
 
         public static float time { get { return (float)(inFixedStep ? fixedNow : now); } }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : (float)(Step * scale); } }
-        public static float unscaledTime { get { return (float)unscaledNow; } }
         public static float unscaledDeltaTime { get { return (float)Step; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float fixedTime { get { return (float)fixedNow; } }

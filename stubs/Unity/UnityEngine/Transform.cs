@@ -36,7 +36,6 @@ namespace UnityEngine
             Vector3 r = localPosition + localRotation * Vector3.Scale(localScale, p);
             return m_parent == null ? r : m_parent.TransformPoint(r);
         }
-        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             if (m_parent != null) p = m_parent.InverseTransformPoint(p);
@@ -46,10 +45,8 @@ namespace UnityEngine
         static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
         public void Translate(Vector3 translation) { position += TransformDirection(translation); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
         public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, m_parent)) return;
@@ -72,7 +69,6 @@ namespace UnityEngine
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
-        public Transform Find(string name) { return Lookup(name, true, false); }
         public Transform FindChild(string name) { return Lookup(name, true, false); }
 
         // Follows a '/' path of child names; a placeholder grows what is missing when grow is set.

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient();
         volatile bool done;
@@ -28,7 +28,6 @@ namespace UnityEngine
         public byte[] bytes { get { return done && data != null ? data : new byte[0]; } }
         public string text { get { return Assets.Decode(bytes); } }
         public string error { get { return done ? failure : null; } }
-        public void Dispose() { }
 
         async Task Fetch(string address, byte[] postData)
         {

@@ -5,11 +5,10 @@ public class ActivityTests
 {
     const string Land = "UI Root/PlantTreeMainPanel(Clone)/", Tree = "UI Root/PlantTreePanel(Clone)/";
 
-    /// <summary>The developer login, then MainPanel's fight button, the activity slot of ChallengePanel, then the given commands.</summary>
+    /// <summary>MainPanel's fight button, the activity slot of ChallengePanel, then the given commands.</summary>
     static string[] Open(string activityId, params string[] commands)
     {
-        List<string> all = new List<string> { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 8",
-            "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FightBtn", "wait 1", "click UI Root/ChallengePanel(Clone)/Scroll View/" + activityId, "wait 1" };
+        List<string> all = new List<string> { "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FightBtn", "wait 1", "click UI Root/ChallengePanel(Clone)/Scroll View/" + activityId, "wait 1" };
         all.AddRange(commands);
         return all.ToArray();
     }
@@ -19,7 +18,7 @@ public class ActivityTests
     {
         using (Run run = new Run("login.json", "activity.json"))
         {
-            string screen = run.Play("Login", Open("1", "click UI Root/FlyingChessPanel(Clone)/btn_start", "wait 0.5",
+            string screen = run.PlayLoggedIn(Open("1", "click UI Root/FlyingChessPanel(Clone)/btn_start", "wait 0.5",
                 "show UI Root/DialogueTipsPanel(Clone)/content", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 7",
                 "show UI Root/RewardPanel(Clone)/itemContent", "click UI Root/RewardPanel(Clone)/btn_ok",
                 "click UI Root/FlyingChessPanel(Clone)/btn_start", "wait 0.5", "show UI Root/FeedBackPanel(Clone)"));
@@ -37,7 +36,7 @@ public class ActivityTests
     {
         using (Run run = new Run("login.json", "activity.json"))
         {
-            string screen = run.Play("Login", Open("2", "click " + Land + "land1", "wait 1", "click " + Tree + "content/outline", "wait 1",
+            string screen = run.PlayLoggedIn(Open("2", "click " + Land + "land1", "wait 1", "click " + Tree + "content/outline", "wait 1",
                 "show UI Root/ChoosePetPanel(Clone)", "click UI Root/ChoosePetPanel(Clone)/Scroll View/0", "wait 1",
                 "click " + Tree + "btn_plant", "wait 4", "show " + Land + "land1"));
             Assert.Contains("recv type=2 id=2005 {1: 1, 2: 1, 3: 1, 4: 1}", run.ServerLog);
@@ -51,7 +50,7 @@ public class ActivityTests
     {
         using (Run run = new Run("login.json", "activity.json"))
         {
-            string screen = run.Play("Login", Open("2", "click " + Land + "land2", "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes",
+            string screen = run.PlayLoggedIn(Open("2", "click " + Land + "land2", "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes",
                 "wait 4", "show " + Land + "land2", "click " + Land + "land2", "wait 4", "show UI Root/RewardPanel(Clone)/itemContent",
                 "click UI Root/RewardPanel(Clone)/btn_ok", "click " + Land + "land3", "wait 1", "click UI Root/PlantTreeConfirmPanel(Clone)/right/btn_buy",
                 "wait 4", "show UI Root"));
@@ -69,7 +68,7 @@ public class ActivityTests
     {
         using (Run run = new Run("login.json", "activity.json"))
         {
-            string screen = run.Play("Login", Open("2", "click " + Land + "land3", "wait 1", "click UI Root/PlantTreeConfirmPanel(Clone)/left/btn_fighting",
+            string screen = run.PlayLoggedIn(Open("2", "click " + Land + "land3", "wait 1", "click UI Root/PlantTreeConfirmPanel(Clone)/left/btn_fighting",
                 "wait 40", "show UI Root"));
             Assert.Contains("recv type=2 id=6501 {1: 4, 5: {1: 3}}", run.ServerLog);
             Assert.Contains("recv type=2 id=6503 {1: 4, 5: {1: 1}}", run.ServerLog);
@@ -83,7 +82,7 @@ public class ActivityTests
     {
         using (Run run = new Run("login.json", "activity.json"))
         {
-            string screen = run.Play("Login", Open("2", "click " + Land + "land1", "wait 1", "click " + Tree + "leftBg/4", "wait 0.5",
+            string screen = run.PlayLoggedIn(Open("2", "click " + Land + "land1", "wait 1", "click " + Tree + "leftBg/4", "wait 0.5",
                 "click " + Tree + "btn_plant", "wait 0.5", "show UI Root/FeedBackPanel(Clone)"));
             Assert.DoesNotContain("id=2005", run.ServerLog);
             Assert.Contains("content [UILabel: Choose a pet first]", screen);

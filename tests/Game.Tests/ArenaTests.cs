@@ -9,8 +9,7 @@ public class ArenaTests
     {
         using (Run run = new Run("login.json", "arena.json"))
         {
-            string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
-                Union, "wait 1", "show UI Root/CompetitivePanel(Clone)",
+            string screen = run.PlayLoggedIn(Union, "wait 1", "show UI Root/CompetitivePanel(Clone)",
                 "click UI Root/CompetitivePanel(Clone)/RightWidget/ScrollView/0/button", "wait 30", "show UI Root/BattleCountPanel(Clone)",
                 "click UI Root/BattleCountPanel(Clone)/ResultBg/btn_ok", "click UI Root/FightPanel(Clone)/down/btn_back", "wait 0.5", Union, "wait 1",
                 "show UI Root/CompetitivePanel(Clone)/LeftWidget/txt_curraward");
@@ -30,8 +29,7 @@ public class ArenaTests
     {
         using (Run run = new Run("login.json", "arena.json", "arena-spent.json"))
         {
-            string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
-                Union, "wait 1", "show UI Root/CompetitivePanel(Clone)/RightWidget/txt_count", "click UI Root/CompetitivePanel(Clone)/RightWidget/Btn_Battleground",
+            string screen = run.PlayLoggedIn(Union, "wait 1", "show UI Root/CompetitivePanel(Clone)/RightWidget/txt_count", "click UI Root/CompetitivePanel(Clone)/RightWidget/Btn_Battleground",
                 "wait 0.5", "show UI Root/DialogueTipsPanel(Clone)/content", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 1");
             Assert.Contains("recv type=2 id=6505 {}", run.ServerLog);
             Assert.DoesNotContain("id=6501", run.ServerLog);
@@ -46,8 +44,7 @@ public class ArenaTests
     {
         using (Run run = new Run("login.json", "arena.json"))
         {
-            string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
-                Union, "wait 1", "click UI Root/CompetitivePanel(Clone)/LeftWidget/Btn_FightLog", "wait 1", "show UI Root/BattleResultPanel(Clone)");
+            string screen = run.PlayLoggedIn(Union, "wait 1", "click UI Root/CompetitivePanel(Clone)/LeftWidget/Btn_FightLog", "wait 1", "show UI Root/BattleResultPanel(Clone)");
             Assert.Contains("recv type=2 id=12001 {1: 1}", run.ServerLog);
             Assert.Contains("txt_name [UILabel: Rival]", screen);
             Assert.Contains("img_result [UISprite: sheng]", screen);

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -8,13 +9,9 @@ public class BagTests
     const string Items = "click " + Pack + "/Tag/btn_middle";
     const string Sure = "click " + Pack + "/InfoWidger/btn_sure";
 
-    static string[] Login(params string[] commands)
+    static string[] InBag(params string[] commands)
     {
-        string[] login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 8", Open, "wait 1", Items, "wait 0.5" };
-        string[] all = new string[login.Length + commands.Length];
-        login.CopyTo(all, 0);
-        commands.CopyTo(all, login.Length);
-        return all;
+        return new[] { Open, "wait 1", Items, "wait 0.5" }.Concat(commands).ToArray();
     }
 
     static string Grid(string name)
@@ -27,7 +24,7 @@ public class BagTests
     {
         using (Run run = new Run("login.json", "bag.json"))
         {
-            string screen = run.Play("Login", Login(Grid("02"), "show " + Pack));
+            string screen = run.PlayLoggedIn(InBag(Grid("02"), "show " + Pack));
             Assert.Contains("icon [UISprite: item_icon_4101]", screen);
             Assert.Contains("num [UILabel: x5]", screen);
             Assert.Contains("txt_name [UILabel: [ffedd5]Gold Bag[-]]", screen);
@@ -41,7 +38,7 @@ public class BagTests
     {
         using (Run run = new Run("login.json", "bag.json"))
         {
-            string screen = run.Play("Login", Login(Grid("02"), Sure, "wait 0.5", "show UI Root/PackUsePanel(Clone)",
+            string screen = run.PlayLoggedIn(InBag(Grid("02"), Sure, "wait 0.5", "show UI Root/PackUsePanel(Clone)",
                 "click UI Root/PackUsePanel(Clone)/btn_usemore", "wait 3", "show UI Root"));
             Assert.Contains("recv type=2 id=7501 {1: \"i5\", 2: 5}", run.ServerLog);
             Assert.Contains("Label [UILabel: 使用5个]", screen);
@@ -54,7 +51,7 @@ public class BagTests
     {
         using (Run run = new Run("login.json", "bag.json"))
         {
-            string screen = run.Play("Login", Login(Grid("00"), Sure, "wait 3", "show UI Root/RewardPanel(Clone)"));
+            string screen = run.PlayLoggedIn(InBag(Grid("00"), Sure, "wait 3", "show UI Root/RewardPanel(Clone)"));
             Assert.Contains("recv type=2 id=7501 {1: \"i4\", 2: 1}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: Pet Food 1x2]", screen);
         }
@@ -65,7 +62,7 @@ public class BagTests
     {
         using (Run run = new Run("login.json", "bag.json"))
         {
-            string screen = run.Play("Login", Login(Grid("03"), Sure, "wait 0.5", "click UI Root/PackSellPanel(Clone)/btn_max",
+            string screen = run.PlayLoggedIn(InBag(Grid("03"), Sure, "wait 0.5", "click UI Root/PackSellPanel(Clone)/btn_max",
                 "show UI Root/PackSellPanel(Clone)", "click UI Root/PackSellPanel(Clone)/btn_sell", "wait 3", "show UI Root"));
             Assert.Contains("recv type=2 id=7503 {1: \"i6\", 2: 2}", run.ServerLog);
             Assert.Contains("txt_money [UILabel: 售价:10]", screen);
@@ -78,7 +75,7 @@ public class BagTests
     {
         using (Run run = new Run("login.json", "bag.json"))
         {
-            string screen = run.Play("Login", Login("click " + Pack + "/Bottom/packNum/btn_add", "wait 0.5", "show UI Root/PackAddCountPanel(Clone)",
+            string screen = run.PlayLoggedIn(InBag("click " + Pack + "/Bottom/packNum/btn_add", "wait 0.5", "show UI Root/PackAddCountPanel(Clone)",
                 "click UI Root/PackAddCountPanel(Clone)/btn_buy", "wait 3", "show " + Pack + "/Bottom"));
             Assert.Contains("recv type=2 id=7509 {}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: 20]", screen);
@@ -92,7 +89,7 @@ public class BagTests
         using (Run run = new Run("login.json", "bag.json"))
         {
             string add = "click " + Pack + "/Bottom/packNum/btn_add", buy = "click UI Root/PackAddCountPanel(Clone)/btn_buy";
-            string screen = run.Play("Login", Login(add, "wait 0.5", buy, "wait 3", add, "wait 0.5", buy, "wait 0.3", "show UI Root/FeedBackPanel(Clone)"));
+            string screen = run.PlayLoggedIn(InBag(add, "wait 0.5", buy, "wait 3", add, "wait 0.5", buy, "wait 0.3", "show UI Root/FeedBackPanel(Clone)"));
             Assert.Single(Regex.Matches(run.ServerLog, "recv type=2 id=7509"));
             Assert.Contains("content [UILabel: 钻石不足！]", screen);
         }
@@ -103,8 +100,7 @@ public class BagTests
     {
         using (Run run = new Run("login.json", "bag.json"))
         {
-            string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 8",
-                "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/PetBtn", "wait 1", "click UI Root/PetManagerPanel(Clone)/btn_train", "wait 1",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/PetBtn", "wait 1", "click UI Root/PetManagerPanel(Clone)/btn_train", "wait 1",
                 "show UI Root/ItemOutputInfoPanel(Clone)", "click UI Root/ItemOutputInfoPanel(Clone)/Scroll View/ItemOutputSprite(Clone)/btn_go", "wait 1", "show UI Root");
             Assert.Contains("recv type=1 id=397", run.ServerLog);
             Assert.Contains("txt_itemName [UILabel: [e59bf5]Pet 3 Fragment[-]]", screen);

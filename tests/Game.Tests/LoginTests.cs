@@ -5,14 +5,6 @@ using Xunit;
 
 public class LoginTests
 {
-    static readonly string[] DeveloperLogin = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 8" };
-
-    /// <summary>The developer login as typed, then the commands given.</summary>
-    static string[] LoggedIn(params string[] commands)
-    {
-        return DeveloperLogin.Concat(commands).ToArray();
-    }
-
     static string Md5(string file)
     {
         using (MD5 md5 = MD5.Create())
@@ -43,7 +35,7 @@ public class LoginTests
     {
         using (Run run = new Run("login.json"))
         {
-            string screen = run.Play("Login", LoggedIn("show UI Root"));
+            string screen = run.PlayLoggedIn("show UI Root");
             Assert.Contains("recv type=1 id=397 hex=0006746573746572", run.ServerLog);
             Assert.Contains("MainPanel(Clone)", screen);
         }
@@ -78,7 +70,7 @@ public class LoginTests
     {
         using (Run run = new Run("login.json"))
         {
-            string screen = run.Play("Login", LoggedIn("show UI Root/MainPanel(Clone)/MenuBtn"));
+            string screen = run.PlayLoggedIn("show UI Root/MainPanel(Clone)/MenuBtn");
             Assert.Contains("sent type=2 id=1 SmPlayerRoleIntoGame", run.ServerLog);
             Assert.Contains("NickName [UILabel: Hero]", screen);
             Assert.Contains("Level [UILabel: 5]", screen);
@@ -92,8 +84,8 @@ public class LoginTests
     {
         using (Run run = new Run("login.json", "newrole.json"))
         {
-            string screen = run.Play("Login", LoggedIn("type UI Root/RoleCreatePanel(Clone)/Input Lina", "click UI Root/RoleCreatePanel(Clone)/btn_girl",
-                "click UI Root/RoleCreatePanel(Clone)/btn_sure", "wait 4", "show UI Root"));
+            string screen = run.PlayLoggedIn("type UI Root/RoleCreatePanel(Clone)/Input Lina", "click UI Root/RoleCreatePanel(Clone)/btn_girl",
+                "click UI Root/RoleCreatePanel(Clone)/btn_sure", "wait 4", "show UI Root");
             Assert.Contains("recv type=2 id=3 {1: \"Lina\", 2: 2}", run.ServerLog);
             Assert.Contains("NickName [UILabel: Lina]", screen);
             Assert.DoesNotContain("RoleCreatePanel(Clone)", screen);
@@ -105,7 +97,7 @@ public class LoginTests
     {
         using (Run run = new Run("login.json", "newrole.json"))
         {
-            string screen = run.Play("Login", LoggedIn("type UI Root/RoleCreatePanel(Clone)/Input", "click UI Root/RoleCreatePanel(Clone)/btn_sure", "wait 1", "show UI Root"));
+            string screen = run.PlayLoggedIn("type UI Root/RoleCreatePanel(Clone)/Input", "click UI Root/RoleCreatePanel(Clone)/btn_sure", "wait 1", "show UI Root");
             Assert.DoesNotContain("id=3 ", run.ServerLog);
             Assert.Contains("RoleCreatePanel(Clone)", screen);
             Assert.DoesNotContain("MainPanel(Clone)", screen);
@@ -130,8 +122,8 @@ public class LoginTests
     {
         using (Run run = new Run("login.json"))
         {
-            string screen = run.Play("Login", LoggedIn("key Escape", "wait 1", "show UI Root/DialogueTipsPanel(Clone)/content",
-                "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 1", "show UI Root"));
+            string screen = run.PlayLoggedIn("key Escape", "wait 1", "show UI Root/DialogueTipsPanel(Clone)/content",
+                "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 1", "show UI Root");
             Assert.Contains("content [UILabel: 你确定退出游戏吗?]", screen);
             Assert.DoesNotContain("MainPanel(Clone)", screen);
         }
@@ -142,7 +134,7 @@ public class LoginTests
     {
         using (Run run = new Run("login.json", "kicked.json"))
         {
-            string screen = run.Play("Login", LoggedIn("wait 8", "show UI Root/TipsPanel(Clone)/content", "click UI Root/TipsPanel(Clone)/btn_yes", "wait 1", "show UI Root"));
+            string screen = run.PlayLoggedIn("wait 8", "show UI Root/TipsPanel(Clone)/content", "click UI Root/TipsPanel(Clone)/btn_yes", "wait 1", "show UI Root");
             Assert.Contains("sent type=1 id=4 hex=00000008", run.ServerLog);
             Assert.Contains("content [UILabel: Logged in elsewhere]", screen);
             Assert.DoesNotContain("MainPanel(Clone)", screen);

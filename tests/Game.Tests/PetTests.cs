@@ -1,29 +1,17 @@
+using System.Linq;
 using Xunit;
 
 public class PetTests
 {
-    static readonly string[] Login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6" };
     const string Pets = "UI Root/PetManagerPanel(Clone)/";
     const string Grids = Pets + "GirdContent/Scroll View/0/PetInfoGrid(Clone)#";
     const string Right = "UI Root/PetPanel(Clone)/Right/";
     const string Team = "UI Root/TeamEditorPanel(Clone)/";
 
-    static string[] Commands(params string[] commands)
-    {
-        string[] all = new string[Login.Length + commands.Length];
-        Login.CopyTo(all, 0);
-        commands.CopyTo(all, Login.Length);
-        return all;
-    }
-
     static string[] PetPanel(params string[] commands)
     {
-        string[] open = { "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/PetBtn", "wait 1", "click " + Grids + "2",
-            "click " + Pets + "btn_train", "wait 0.5" };
-        string[] all = new string[open.Length + commands.Length];
-        open.CopyTo(all, 0);
-        commands.CopyTo(all, open.Length);
-        return Commands(all);
+        return new[] { "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/PetBtn", "wait 1", "click " + Grids + "2",
+            "click " + Pets + "btn_train", "wait 0.5" }.Concat(commands).ToArray();
     }
 
     [Fact]
@@ -31,9 +19,9 @@ public class PetTests
     {
         using (Run run = new Run("login.json", "pets.json"))
         {
-            string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/PetBtn", "wait 1",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/PetBtn", "wait 1",
                 "show " + Pets + "GirdContent/Scroll View", "click " + Grids + "2", "show " + Pets + "txt_petName",
-                "click " + Pets + "btn_train", "wait 1", "show " + Right + "PetProperty"));
+                "click " + Pets + "btn_train", "wait 1", "show " + Right + "PetProperty");
             Assert.Contains("sent type=2 id=5012 SmPetAdd", run.ServerLog);
             Assert.Contains("icon [UISpriteSelf: pet_head_2_1]", screen);
             Assert.Contains("txt_value [UILabel: 10/10]", screen);
@@ -48,8 +36,8 @@ public class PetTests
     {
         using (Run run = new Run("login.json", "pets.json"))
         {
-            string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/PetBtn", "wait 1",
-                "click " + Grids + "0", "wait 1", "show UI Root/PetIntroducePanel(Clone)", "show " + Grids + "2"));
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/PetBtn", "wait 1",
+                "click " + Grids + "0", "wait 1", "show UI Root/PetIntroducePanel(Clone)", "show " + Grids + "2");
             Assert.Contains("recv type=2 id=5010 {1: 3}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: Defender]", screen);
             Assert.Contains("icon [UISpriteSelf: pet_head_3_0]", screen);
@@ -62,7 +50,7 @@ public class PetTests
     {
         using (Run run = new Run("login.json", "pets.json"))
         {
-            string screen = run.Play("Login", PetPanel("click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 0.3",
+            string screen = run.PlayLoggedIn(PetPanel("click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 0.3",
                 "click UI Root/UpLevelPanel(Clone)/down/1/outline", "click UI Root/UpLevelPanel(Clone)/down/0/outline",
                 "click UI Root/UpLevelPanel(Clone)/down/0/outline", "click UI Root/UpLevelPanel(Clone)/down/0/outline",
                 "click UI Root/UpLevelPanel(Clone)/btn_UpLevel", "wait 1",
@@ -78,7 +66,7 @@ public class PetTests
     {
         using (Run run = new Run("login.json", "pets.json"))
         {
-            string screen = run.Play("Login", PetPanel("click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 0.3",
+            string screen = run.PlayLoggedIn(PetPanel("click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 0.3",
                 "click UI Root/UpLevelPanel(Clone)/btn_UpLevel", "wait 0.2", "show UI Root/FeedBackPanel(Clone)"));
             Assert.DoesNotContain("id=5002", run.ServerLog);
             Assert.Contains("content [UILabel: Not enough pet food]", screen);
@@ -90,7 +78,7 @@ public class PetTests
     {
         using (Run run = new Run("login.json", "pets.json"))
         {
-            string screen = run.Play("Login", PetPanel("click " + Right + "Tag/1", "click " + Right + "PetUpStart/down/0/outline",
+            string screen = run.PlayLoggedIn(PetPanel("click " + Right + "Tag/1", "click " + Right + "PetUpStart/down/0/outline",
                 "click " + Right + "PetUpStart/down/0/outline", "click " + Right + "PetUpStart/down/0/outline",
                 "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 1", "show " + Right + "PetUpStart", "show UI Root/FeedBackPanel(Clone)"));
             Assert.Contains("recv type=2 id=5004 {1: 1, 2: {1: 3003, 2: 3}}", run.ServerLog);
@@ -105,7 +93,7 @@ public class PetTests
     {
         using (Run run = new Run("login.json", "pets.json"))
         {
-            string screen = run.Play("Login", PetPanel("click " + Right + "Tag/1", "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 0.5",
+            string screen = run.PlayLoggedIn(PetPanel("click " + Right + "Tag/1", "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 0.5",
                 "show " + Right + "PetUpStart/ExpBar"));
             Assert.DoesNotContain("id=5004", run.ServerLog);
             Assert.Contains("txt_value [UILabel: 0/120]", screen);
@@ -117,7 +105,7 @@ public class PetTests
     {
         using (Run run = new Run("login.json", "pets.json"))
         {
-            string screen = run.Play("Login", PetPanel("click " + Right + "Tag/2", "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 1",
+            string screen = run.PlayLoggedIn(PetPanel("click " + Right + "Tag/2", "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 1",
                 "show " + Right + "PetEvolution/evolutionBar", "show UI Root/FeedBackPanel(Clone)", "wait 4", "show UI Root/ZhuanZhiPanel(Clone)"));
             Assert.Contains("recv type=2 id=5006 {1: 1}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: 3/3]", screen);
@@ -131,7 +119,7 @@ public class PetTests
     {
         using (Run run = new Run("login.json", "pets.json"))
         {
-            string screen = run.Play("Login", PetPanel("click " + Right + "Tag/2", "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 1",
+            string screen = run.PlayLoggedIn(PetPanel("click " + Right + "Tag/2", "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 1",
                 "click UI Root/PetPanel(Clone)/Left/btn_ok", "wait 0.2", "show UI Root/FeedBackPanel(Clone)"));
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.ServerLog, "recv type=2 id=5006 "));
             Assert.Contains("content [UILabel: Not enough materials]", screen);
@@ -143,10 +131,10 @@ public class PetTests
     {
         using (Run run = new Run("login.json", "pets.json"))
         {
-            string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/TeamBtn", "wait 1",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/TeamBtn", "wait 1",
                 "click " + Team + "UILayer/LeftContent/CardPack/0/TeamPetGrid(Clone)#0", "drag " + Team + "ModelLayer/2 " + Team + "ModelLayer/0",
                 "show " + Team + "ModelLayer/0", "click " + Team + "window/Top/btn_close", "wait 0.5",
-                "click UI Root/MainPanel(Clone)/BG/bgCenter/land/xunwo", "wait 1", "show UI Root/FightPanel(Clone)/leftUp/simplePanel/CardGrid0"));
+                "click UI Root/MainPanel(Clone)/BG/bgCenter/land/xunwo", "wait 1", "show UI Root/FightPanel(Clone)/leftUp/simplePanel/CardGrid0");
             Assert.Contains("recv type=2 id=5008 {1: {1: 0, 2: \"2\"}, 1: {1: 1, 2: \"1\"}, 1: {1: 2, 2: \"R1001\"}}", run.ServerLog);
             Assert.Contains("model_12(Clone)", screen);
             Assert.Contains("icon [UISprite: pet_head_2_1]", screen);
@@ -158,8 +146,8 @@ public class PetTests
     {
         using (Run run = new Run("login.json", "pets.json"))
         {
-            string screen = run.Play("Login", Commands("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/TeamBtn", "wait 1",
-                "click " + Team + "window/Top/btn_close", "wait 1", "show UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/TeamBtn"));
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/TeamBtn", "wait 1",
+                "click " + Team + "window/Top/btn_close", "wait 1", "show UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/TeamBtn");
             Assert.DoesNotContain("id=5008", run.ServerLog);
             Assert.Contains("TeamBtn", screen);
         }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -7,22 +8,9 @@ public class RoleTests
     const string Right = Role + "/RightWidget";
     const string Skills = Right + "/SkiAbContaine";
 
-    static string[] Login(params string[] commands)
-    {
-        string[] login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 8" };
-        string[] all = new string[login.Length + commands.Length];
-        login.CopyTo(all, 0);
-        commands.CopyTo(all, login.Length);
-        return all;
-    }
-
     static string[] OpenRole(params string[] commands)
     {
-        string[] open = { "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/RoleBtn", "wait 1" };
-        string[] all = new string[open.Length + commands.Length];
-        open.CopyTo(all, 0);
-        commands.CopyTo(all, open.Length);
-        return Login(all);
+        return new[] { "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/RoleBtn", "wait 1" }.Concat(commands).ToArray();
     }
 
     [Fact]
@@ -30,7 +18,7 @@ public class RoleTests
     {
         using (Run run = new Run("login.json", "role.json"))
         {
-            string screen = run.Play("Login", OpenRole("show " + Role));
+            string screen = run.PlayLoggedIn(OpenRole("show " + Role));
             Assert.Contains("recv type=1 id=397", run.ServerLog);
             Assert.Contains("icon [UISprite: item_icon_1001]", screen);
             Assert.Contains("Label [UILabel: Archer]", screen);
@@ -44,7 +32,7 @@ public class RoleTests
     {
         using (Run run = new Run("login.json", "role.json"))
         {
-            string screen = run.Play("Login", OpenRole("click " + Role + "/LeftWidget/Equips/1", "wait 1", "show UI Root/RoleEquipList(Clone)",
+            string screen = run.PlayLoggedIn(OpenRole("click " + Role + "/LeftWidget/Equips/1", "wait 1", "show UI Root/RoleEquipList(Clone)",
                 "click UI Root/RoleEquipList(Clone)/CurEquipExistSV/0/btn_change", "wait 3", "show " + Role));
             Assert.Contains("recv type=2 id=7505 {1: \"i11\"}", run.ServerLog);
             Assert.Contains("txt_name [UILabel: [8bd5ce]Bow 2[-]]", screen);
@@ -58,7 +46,7 @@ public class RoleTests
     {
         using (Run run = new Run("login.json", "role.json"))
         {
-            string screen = run.Play("Login", OpenRole("click " + Role + "/LeftWidget/Equips/2", "wait 1", "show UI Root"));
+            string screen = run.PlayLoggedIn(OpenRole("click " + Role + "/LeftWidget/Equips/2", "wait 1", "show UI Root"));
             Assert.DoesNotContain("recv type=2 id=7505", run.ServerLog);
             Assert.Contains("RolePanel(Clone)", screen);
             Assert.DoesNotContain("RoleEquipList(Clone)", screen);
@@ -70,8 +58,8 @@ public class RoleTests
     {
         using (Run run = new Run("login.json", "role.json"))
         {
-            string screen = run.Play("Login", Login("click UI Root/MainPanel(Clone)/BG/bgTop/btn_mail", "wait 1", "click UI Root/MailPanel(Clone)/btn_Get", "wait 3",
-                "show UI Root/FastEquipPanel(Clone)", "click UI Root/FastEquipPanel(Clone)/RoleEquipItem/btn_change", "wait 3", "show UI Root"));
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/BG/bgTop/btn_mail", "wait 1", "click UI Root/MailPanel(Clone)/btn_Get", "wait 3",
+                "show UI Root/FastEquipPanel(Clone)", "click UI Root/FastEquipPanel(Clone)/RoleEquipItem/btn_change", "wait 3", "show UI Root");
             Assert.Contains("recv type=2 id=7505 {1: \"i13\"}", run.ServerLog);
             Assert.Contains("txt_name [UILabel: [ffedd5]Armor 1[-]]", screen);
             Assert.DoesNotContain("FastEquipPanel(Clone)", screen.Substring(screen.LastIndexOf("UI Root")));
@@ -83,7 +71,7 @@ public class RoleTests
     {
         using (Run run = new Run("login.json", "role.json"))
         {
-            string screen = run.Play("Login", OpenRole("click " + Right + "/Tag/btn_middle", "wait 0.5", "click " + Skills + "/btn_lock", "wait 0.5",
+            string screen = run.PlayLoggedIn(OpenRole("click " + Right + "/Tag/btn_middle", "wait 0.5", "click " + Skills + "/btn_lock", "wait 0.5",
                 "click UI Root/RoleLockSkillPanel(Clone)/ScrollView/skill0/btn", "wait 3", "show UI Root/RoleLockSkillPanel(Clone)",
                 "click UI Root/RoleLockSkillPanel(Clone)/mask", "wait 0.5", "click " + Skills + "/grid/2", "wait 0.5", "show UI Root/RoleChangeSkillPanel(Clone)",
                 "click UI Root/RoleChangeSkillPanel(Clone)/ScrollView/skill0/btn", "wait 3", "click " + Skills + "/grid/1/btn", "wait 3", "show " + Skills));
@@ -103,7 +91,7 @@ public class RoleTests
     {
         using (Run run = new Run("login.json", "role.json"))
         {
-            string screen = run.Play("Login", OpenRole("click " + Right + "/Tag/btn_middle", "wait 0.5", "click " + Skills + "/grid/1/btn", "wait 3",
+            string screen = run.PlayLoggedIn(OpenRole("click " + Right + "/Tag/btn_middle", "wait 0.5", "click " + Skills + "/grid/1/btn", "wait 3",
                 "click " + Skills + "/grid/1/btn", "wait 1", "show " + Skills));
             Assert.Single(Regex.Matches(run.ServerLog, "recv type=2 id=1003"));
             Assert.Contains("txt_sp [UILabel: 3]", screen);
@@ -115,7 +103,7 @@ public class RoleTests
     {
         using (Run run = new Run("login.json", "role.json"))
         {
-            string screen = run.Play("Login", OpenRole("click " + Right + "/Tag/btn_down", "wait 0.5", "click " + Right + "/ProContainer/btn_sure", "wait 0.5",
+            string screen = run.PlayLoggedIn(OpenRole("click " + Right + "/Tag/btn_down", "wait 0.5", "click " + Right + "/ProContainer/btn_sure", "wait 0.5",
                 "show UI Root/FeedBackPanel(Clone)"));
             Assert.DoesNotContain("recv type=2 id=5 ", run.ServerLog);
             Assert.Contains("content [UILabel: Class tasks not done]", screen);
@@ -128,7 +116,7 @@ public class RoleTests
         using (Run run = new Run("login.json", "role.json"))
         {
             string task = Right + "/ProContainer/OccupationYes/container/RoleTaskItem(Clone)";
-            string screen = run.Play("Login", OpenRole("click " + Right + "/Tag/btn_down", "wait 0.5", "show " + Right + "/ProContainer", "click " + task + "/go", "wait 1",
+            string screen = run.PlayLoggedIn(OpenRole("click " + Right + "/Tag/btn_down", "wait 0.5", "show " + Right + "/ProContainer", "click " + task + "/go", "wait 1",
                 "click UI Root/SmeltPanel(Clone)/SmeltWidget/btn_smelt", "wait 4", "click UI Root/SmeltPanel(Clone)/window1/Top/btn_close", "wait 1",
                 "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/RoleBtn", "wait 1", "click " + Right + "/Tag/btn_down", "wait 0.5",
                 "click " + Right + "/ProContainer/btn_sure", "wait 6", "show UI Root/ZhuanZhiPanel(Clone)",

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -44,6 +45,15 @@ public sealed class Run : IDisposable
     public string ServerLog
     {
         get { lock (serverLog) { return serverLog.ToString(); } }
+    }
+
+    /// <summary>The developer login as a user types it.</summary>
+    public static readonly string[] DeveloperLogin = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 8" };
+
+    /// <summary>Runs the developer login scene: the login as typed, then the commands; returns the screen.</summary>
+    public string PlayLoggedIn(params string[] commands)
+    {
+        return Play("Login", DeveloperLogin.Concat(commands).ToArray());
     }
 
     /// <summary>Runs the start from a first scene with the commands typed one a line; returns the screen.</summary>

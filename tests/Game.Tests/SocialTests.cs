@@ -3,24 +3,16 @@ using Xunit;
 
 public class SocialTests
 {
-    static readonly string[] Login = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6" };
     const string Mail = "UI Root/MailPanel(Clone)/";
     const string Chat = "UI Root/ChatPanel(Clone)/OpenPanel/";
     const string Friend = "UI Root/FriendPanel(Clone)/";
     const string Row = Friend + "Middle/FriendSV/0/item0/";
     const string Strip = "wait 1\nshow UI Root/MainPanel(Clone)/MenuBtn/ChatHidePanel";
 
-    static string[] Then(params string[] commands)
-    {
-        string[] all = new string[Login.Length + commands.Length];
-        Login.CopyTo(all, 0);
-        commands.CopyTo(all, Login.Length);
-        return all;
-    }
 
     static string Play(Run run, params string[] commands)
     {
-        return run.Play("Login", Then(commands));
+        return run.PlayLoggedIn(commands);
     }
 
     [Fact]

@@ -2,7 +2,6 @@ using Xunit;
 
 public class TaskTests
 {
-    const string Login = "wait 1", Name = "type UI Root/LoginPanel/Input tester", Enter = "click UI Root/LoginPanel/LoginBtn";
     const string Tasks = "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/TaskBtn";
     const string Month = "click UI Root/MainPanel(Clone)/MenuBtn/btn_monthSign";
     const string Chests = "UI Root/TaskPanel(Clone)/DailyTaskContent/ActiveContainer/bg_bar/";
@@ -12,7 +11,7 @@ public class TaskTests
     {
         using (Run run = new Run("login.json", "tasks.json"))
         {
-            string screen = run.Play("Login", Login, Name, Enter, "wait 8", Tasks, "wait 1",
+            string screen = run.PlayLoggedIn(Tasks, "wait 1",
                 "click UI Root/TaskPanel(Clone)/DailyTaskContent/ScrollView/0/tips_get", "wait 4", "show UI Root",
                 "click UI Root/RewardPanel(Clone)/btn_ok", "click UI Root/TaskPanel(Clone)/Tag/btn_achivement", "wait 0.5",
                 "click UI Root/TaskPanel(Clone)/AchivementContent/ScrollView/1/button", "wait 1", "show UI Root");
@@ -28,7 +27,7 @@ public class TaskTests
     {
         using (Run run = new Run("login.json", "tasks.json"))
         {
-            string screen = run.Play("Login", Login, Name, Enter, "wait 8", Tasks, "wait 1",
+            string screen = run.PlayLoggedIn(Tasks, "wait 1",
                 "click " + Chests + "0", "wait 4", "show UI Root/RewardPanel(Clone)", "show " + Chests + "0");
             Assert.Contains("recv type=2 id=9503 {1: 30}", run.ServerLog);
             Assert.Contains("[UILabel: Jewelsx20]", screen);
@@ -41,7 +40,7 @@ public class TaskTests
     {
         using (Run run = new Run("login.json", "tasks.json"))
         {
-            string screen = run.Play("Login", Login, Name, Enter, "wait 8", Tasks, "wait 1",
+            string screen = run.PlayLoggedIn(Tasks, "wait 1",
                 "click " + Chests + "1", "wait 1", "show " + Chests + "1");
             Assert.DoesNotContain("id=9503", run.ServerLog);
             Assert.Contains("1 [UISprite: rwbaoxiang_b]", screen);
@@ -53,7 +52,7 @@ public class TaskTests
     {
         using (Run run = new Run("login.json", "tasks.json"))
         {
-            string screen = run.Play("Login", Login, Name, Enter, "wait 8", Month, "wait 1",
+            string screen = run.PlayLoggedIn(Month, "wait 1",
                 "click UI Root/MonthPanel(Clone)/content/left/Scroll View/SignGrid(Clone)#1", "wait 0.5",
                 "click UI Root/SignInfoPanel(Clone)/SkinPanel2/button", "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 4",
                 "show UI Root/RewardPanel(Clone)", "click UI Root/RewardPanel(Clone)/btn_ok", "wait 0.5",
@@ -72,7 +71,7 @@ public class TaskTests
     {
         using (Run run = new Run("login.json", "tasks.json"))
         {
-            string screen = run.Play("Login", Login, Name, Enter, "wait 8", Month, "wait 1",
+            string screen = run.PlayLoggedIn(Month, "wait 1",
                 "click UI Root/MonthPanel(Clone)/content/box2", "wait 0.5", "click UI Root/RewardPanel(Clone)/btn_ok", "wait 0.5",
                 "show UI Root/FeedBackPanel(Clone)");
             Assert.DoesNotContain("id=3517", run.ServerLog);
@@ -85,7 +84,7 @@ public class TaskTests
     {
         using (Run run = new Run("login.json", "tasks.json"))
         {
-            string screen = run.Play("Login", Login, Name, Enter, "wait 8", "click UI Root/MainPanel(Clone)/MenuBtn/btn_weekSign", "wait 1",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/btn_weekSign", "wait 1",
                 "click UI Root/WeekSignPanel(Clone)/content/right/Scroll View/0/resultBtn", "wait 4",
                 "show UI Root/RewardPanel(Clone)", "show UI Root/WeekSignPanel(Clone)/content/right",
                 "click UI Root/RewardPanel(Clone)/btn_ok", "click UI Root/WeekSignPanel(Clone)/top/day3", "wait 1",

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class TowerTests
@@ -6,22 +7,13 @@ public class TowerTests
 
     static string[] Enter(params string[] then)
     {
-        string[] first = { "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
-            "click " + Main, "wait 1", "show UI Root/TowerIntoPanel(Clone)/descBg/txt_num", "click UI Root/TowerIntoPanel(Clone)/tower/btn_space", "wait 1",
-            "show UI Root/TowerSpacePanel(Clone)/btn_into", "click UI Root/TowerSpacePanel(Clone)/btn_into", "wait 1" };
-        string[] all = new string[first.Length + then.Length];
-        first.CopyTo(all, 0);
-        then.CopyTo(all, first.Length);
-        return all;
+        return new[] { "click " + Main, "wait 1", "show UI Root/TowerIntoPanel(Clone)/descBg/txt_num", "click UI Root/TowerIntoPanel(Clone)/tower/btn_space", "wait 1",
+            "show UI Root/TowerSpacePanel(Clone)/btn_into", "click UI Root/TowerSpacePanel(Clone)/btn_into", "wait 1" }.Concat(then).ToArray();
     }
 
     static string[] Boss(params string[] then)
     {
-        string[] boss = { "click " + Tower + "btn_boss", "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 1" };
-        string[] all = new string[boss.Length + then.Length];
-        boss.CopyTo(all, 0);
-        then.CopyTo(all, boss.Length);
-        return Enter(all);
+        return Enter(new[] { "click " + Tower + "btn_boss", "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 1" }.Concat(then).ToArray());
     }
 
     [Fact]
@@ -29,7 +21,7 @@ public class TowerTests
     {
         using (Run run = new Run("login.json", "tower.json"))
         {
-            string screen = run.Play("Login", Enter("show " + Tower + "btn_return"));
+            string screen = run.PlayLoggedIn(Enter("show " + Tower + "btn_return"));
             Assert.Contains("recv type=2 id=3540 {1: 2}", run.ServerLog);
             Assert.Contains("txt_num [UILabel: Tries left: 3]", screen);
             Assert.Contains("txt_price [UILabel: 20]", screen);
@@ -42,8 +34,7 @@ public class TowerTests
     {
         using (Run run = new Run("login.json", "tower.json", "tower-spent.json"))
         {
-            string screen = run.Play("Login", "wait 1", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn", "wait 6",
-                "click " + Main, "wait 1", "click UI Root/TowerIntoPanel(Clone)/descBg/btn_challenge", "wait 0.3", "show UI Root");
+            string screen = run.PlayLoggedIn("click " + Main, "wait 1", "click UI Root/TowerIntoPanel(Clone)/descBg/btn_challenge", "wait 0.3", "show UI Root");
             Assert.DoesNotContain("id=3540", run.ServerLog);
             Assert.Contains("txt_num [UILabel: Tries left: 0]", screen);
             Assert.Contains("content [UILabel: No tries left]", screen);
@@ -56,7 +47,7 @@ public class TowerTests
     {
         using (Run run = new Run("login.json", "tower.json"))
         {
-            string screen = run.Play("Login", Boss("wait 55", "show UI Root/RewardPanel(Clone)", "click UI Root/RewardPanel(Clone)/btn_ok",
+            string screen = run.PlayLoggedIn(Boss("wait 55", "show UI Root/RewardPanel(Clone)", "click UI Root/RewardPanel(Clone)/btn_ok",
                 "click UI Root/FightPanel(Clone)/down/btn_back", "wait 0.5", "click " + Main, "wait 1", "show " + Tower + "txt_jifen",
                 "show " + Tower + "systemInfo", "click " + Tower + "btn_challge", "wait 0.5", "show UI Root/TowerRewardPanel(Clone)"));
             Assert.Contains("recv type=2 id=6501 {1: 3, 4: \"\"}", run.ServerLog);
@@ -74,7 +65,7 @@ public class TowerTests
     {
         using (Run run = new Run("login.json", "tower.json"))
         {
-            string screen = run.Play("Login", Boss("click UI Root/FightPanel(Clone)/down/btn_back", "wait 0.5", "click " + Main, "wait 1",
+            string screen = run.PlayLoggedIn(Boss("click UI Root/FightPanel(Clone)/down/btn_back", "wait 0.5", "click " + Main, "wait 1",
                 "click " + Tower + "btn_boss", "wait 0.5", "click UI Root/DialogueTipsPanel(Clone)/btn_yes", "wait 0.3", "show UI Root/FeedBackPanel(Clone)"));
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.ServerLog, "id=6501 "));
             Assert.Contains("content [UILabel: A battle is already under way]", screen);

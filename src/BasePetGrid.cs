@@ -69,6 +69,8 @@ public class BasePetGrid : MonoBehaviour
         if (!starParent.gameObject.activeSelf)
             starParent.gameObject.SetActive(true);
 
+        for (int i = 0; i < stars.Count; i++)
+            stars[i].gameObject.SetActive(i < pet.GetMaxStarByEvolution());
         // Draws up to the evolution maximum; if that maximum is larger than the number of star
         // sprites, the index wraps and later stars overwrite earlier ones.
         for (int i = 0; i < pet.GetMaxStarByEvolution(); i++)

@@ -232,7 +232,7 @@ public enum PanelType
     /// </summary>
     SkinPanel,
     /// <summary>
-    /// 弹出面板
+    /// UIManager's name for the function panels: showing one hides the one shown before
     /// </summary>
-    PopPanel
+    PopPanel = ModulesPanel
 }

@@ -26,6 +26,7 @@ public class DownLoadManager : MonoBehaviour {
 	private string templateFile;
 	private long fileSize;
 	private bool isDownLoadFinsh;
+	private bool isDownLoadFail;
 	private string currentDownLoad;
 	private bool isHasMD5File;
 	private string service_ver;
@@ -153,8 +154,10 @@ public class DownLoadManager : MonoBehaviour {
 			yield return StartCoroutine(DownLoad(downPath,FileDownFinish));
 		}
 		//重写本地MD5文件
-		ReplaceFile(localFilePath + local_ver, templateVersion);
-		ReplaceFile(localFilePath + localFileName, templateFile);
+		if(!isDownLoadFail){
+			ReplaceFile(localFilePath + local_ver, templateVersion);
+			ReplaceFile(localFilePath + localFileName, templateFile);
+		}
 		isDownLoadFinsh = true;
 		Debug.logger.Log("DownLoad....Finish....");
 		yield return LoadDLL.instance.Loading ();
@@ -248,6 +251,7 @@ public class DownLoadManager : MonoBehaviour {
 				File.Delete(path);
 			}
 			
+			isDownLoadFail = true;
 			return;
 		}
 
@@ -258,6 +262,7 @@ public class DownLoadManager : MonoBehaviour {
 				File.Delete(path);
 			}
 			
+			isDownLoadFail = true;
 			return;
 		}
 

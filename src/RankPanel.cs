@@ -246,6 +246,10 @@ public class RankPanel : BasePanel
 
 	private void OnRowUpdateByPk(GameObject go, object obj)
 	{
+		if(obj == null)
+		{
+			return;
+		}
 		var script = go.GetComponent<RankSprite> ();
 		var data = obj as ShowCompetitiveEntryData;
 		script.InitSprite (data,panelType);

@@ -203,10 +203,6 @@ public class RankSprite : MonoBehaviour
     /// <param name="info"></param>
     public void InitSprite(CompetitiveMessage.ShowCompetitiveEntryData info, RankPanelType panelType, bool isClick = true)
     {
-        if (info == null)
-        {
-            return;
-        }
         // 通过公用信息结构来初始化
         entryData = info;
         this.isClick = isClick;

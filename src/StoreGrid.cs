@@ -252,10 +252,10 @@ public class StoreGrid : MonoBehaviour
     /// <param name="obj"></param>
     private void OnRefreshGrid(object obj)
     {
-        int[] arr = (int[])obj;
+        int[] arr = obj as int[];
         // Only limited goods (frequency above zero) show the counter; the -1 "no limit" value
         // never does.
-        if (data.id == arr[0] && data.frequency > 0)
+        if (arr != null && data.id == arr[0] && data.frequency > 0)
         {
             frequencyBg.gameObject.SetActive(true);
             txt_frequency.text = StringUtil.replaceString(StringUtil.readClientLanguage(1423), arr[1]);

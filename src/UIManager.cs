@@ -110,7 +110,7 @@ public class UIManager:MonoBehaviour{
 	}
 	private IEnumerator showPanel(BasePanel basePanel,PanelName panel,PanelType pType,PanelLayer layer ){
 		basePanel.isInitFinsh = true;
-		if(basePanel.panelType == PanelType.ModulesPanel){
+		if(basePanel.panelType == PanelType.PopPanel){
 			hideCurrentPanel();
 		}
 		basePanel.show(pType,layer);
@@ -191,7 +191,7 @@ public class UIManager:MonoBehaviour{
 		for(int i=0;i<currentPanels.Count;i++){
 			if(containsKey(currentPanels[i])){
 				BasePanel panel = getPanel(currentPanels[i]);
-				if(panel.panelType == PanelType.ModulesPanel){
+				if(panel.panelType == PanelType.PopPanel){
 					panel.hide();
 					currentPanels.Remove(currentPanels[i]);
 					break;

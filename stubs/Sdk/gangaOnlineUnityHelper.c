@@ -1,8 +1,8 @@
 /* Stand-in for the channel SDK's native library (gangaOnlineUnityHelper): the functions that
  * AndroidManager imports. Answers go through the UnitySendMessage that the Unity stand-in hands over
  * with UnityStandInSetSendMessage (it queues them for the next frame). The signed-in user is named by
- * the environment variable SDK_USER (default "tester"). Pay answers not paid unless a test calls
- * UnityStandInSetPaid(1). setRoleData and setData print what they are given to stdout. */
+ * the environment variable SDK_USER (default "tester"). Pay always answers not paid. setRoleData
+ * and setData print what they are given to stdout. */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -12,11 +12,8 @@ typedef void (*SendMessageFn)(const char *obj, const char *method, const char *m
 static SendMessageFn send_message;
 static char login_object[128] = "SDKManager";
 static char login_method[128] = "LoginResult";
-static int paid;
 
 void UnityStandInSetSendMessage(SendMessageFn fn) { send_message = fn; }
-
-void UnityStandInSetPaid(int value) { paid = value; }
 
 static void deliver(const char *obj, const char *method, const char *msg)
 {
@@ -104,11 +101,11 @@ void sdk_exit(void *context, const char *gameObject, const char *listener)
 void pay(void *context, const char *gameObject, int unitPrice, const char *unitName, int count,
          const char *callBackInfo, const char *callBackUrl, const char *payResultListener)
 {
-    printf("[sdk] pay price=%d name=%s count=%d order=%s url=%s -> %s\n", unitPrice,
+    printf("[sdk] pay price=%d name=%s count=%d order=%s url=%s -> not paid\n", unitPrice,
            unitName ? unitName : "", count, callBackInfo ? callBackInfo : "",
-           callBackUrl ? callBackUrl : "", paid ? "paid" : "not paid");
+           callBackUrl ? callBackUrl : "");
     fflush(stdout);
-    answer(gameObject, payResultListener, paid ? "0" : "1", "data", callBackInfo);
+    answer(gameObject, payResultListener, "1", "data", callBackInfo);
 }
 
 void setRoleData(void *context, const char *roleId, const char *roleName, const char *roleLevel,

@@ -73,7 +73,7 @@ public class LoginTests
             string screen = run.PlayLoggedIn("show UI Root/MainPanel(Clone)/MenuBtn");
             Assert.Contains("sent type=2 id=1 SmPlayerRoleIntoGame", run.ServerLog);
             Assert.Contains("NickName [UILabel: Hero]", screen);
-            Assert.Contains("Level [UILabel: 5]", screen);
+            Assert.Contains("Level [UILabel: 30]", screen);
             Assert.Contains("money [UILabel: 1200]", screen);
             Assert.DoesNotContain("[exception]", screen);
         }

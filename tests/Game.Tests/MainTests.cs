@@ -7,11 +7,11 @@ public class MainTests
     const string Main = "UI Root/MainPanel(Clone)";
     const string Icon = "click " + Main + "/MenuBtn/playerInfo/IconBorder";
 
-    /// <summary>Logs in, then the commands given; each "watch" becomes ten shows of the screen half
-    /// a second apart, so tips that close themselves are seen while open.</summary>
+    /// <summary>The commands given, each "watch" made ten shows of the screen half a second apart, so
+    /// tips that close themselves are seen while open.</summary>
     static string[] Commands(params string[] commands)
     {
-        List<string> all = new List<string> { "wait 4", "type UI Root/LoginPanel/Input tester", "click UI Root/LoginPanel/LoginBtn" };
+        List<string> all = new List<string>();
         foreach (string command in commands)
         {
             if (command != "watch")
@@ -33,7 +33,8 @@ public class MainTests
     {
         using (Run run = new Run("login.json", "main.json"))
         {
-            string screen = run.Play("Login", Commands("watch", "watch", "click " + Main + "/BG/bgTop/btn_mail", "wait 0.5", "show UI Root"));
+            // The offline reward tip has closed by the end of the login; shown by its path, it keeps its text.
+            string screen = run.PlayLoggedIn("show UI Root", "show UI Root/AtkChangePanel(Clone)", "click " + Main + "/BG/bgTop/btn_mail", "wait 0.5", "show UI Root");
             Assert.Contains("recv type=1 id=397 hex=0006746573746572", run.ServerLog);
             Assert.Contains("NickName [UILabel: Hero]", screen);
             Assert.Contains("money [UILabel: 1200]", screen);
@@ -53,10 +54,10 @@ public class MainTests
         {
             string muted = @"btn_music \[UISpriteSelf: \]\r?\n\s+state";
             string setting = "UI Root/SettingPanel(Clone)";
-            string first = run.Play("Login", Commands("wait 6", Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_setting", "wait 0.5",
+            string first = run.PlayLoggedIn(Commands(Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_setting", "wait 0.5",
                 "show " + setting, "click " + setting + "/content/btn_music", "show " + setting, "click " + setting + "/mask", "wait 0.5"));
             Assert.Single(Regex.Matches(first, muted));
-            string second = run.Play("Login", Commands("wait 6", Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_setting", "wait 0.5", "show " + setting));
+            string second = run.PlayLoggedIn(Commands(Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_setting", "wait 0.5", "show " + setting));
             Assert.Matches(muted, second);
             Assert.Matches(@"btn_sound \[UISpriteSelf: \]\r?\n\s+mask", second);
         }
@@ -67,7 +68,7 @@ public class MainTests
     {
         using (Run run = new Run("login.json", "main.json"))
         {
-            string screen = run.Play("Login", Commands("wait 6", Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_code", "wait 0.5",
+            string screen = run.PlayLoggedIn(Commands(Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_code", "wait 0.5",
                 "type UI Root/CDKeyPanel(Clone)/content/inp_code GIFT2024", "click UI Root/CDKeyPanel(Clone)/btn_ok", "wait 3", "show UI Root"));
             Assert.Contains("recv type=2 id=10501 {1: \"GIFT2024\"}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: Goldx500]", screen);
@@ -79,7 +80,7 @@ public class MainTests
     {
         using (Run run = new Run("login.json", "main.json", "main-refused.json"))
         {
-            string screen = run.Play("Login", Commands("wait 6", Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_code", "wait 0.5",
+            string screen = run.PlayLoggedIn(Commands(Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_code", "wait 0.5",
                 "click UI Root/CDKeyPanel(Clone)/btn_ok", "watch"));
             Assert.Contains("recv type=2 id=10501 {1: \"\"}", run.ServerLog);
             Assert.Contains("content [UILabel: Enter a valid gift code]", screen);
@@ -93,7 +94,7 @@ public class MainTests
         using (Run run = new Run("login.json", "main.json"))
         {
             string egg = Main + "/NewPetPackagePanel(Clone)";
-            string screen = run.Play("Login", Commands("wait 6", "click " + egg + "/RewardEgg/img", "wait 0.3", "show " + egg,
+            string screen = run.PlayLoggedIn(Commands("click " + egg + "/RewardEgg/img", "wait 0.3", "show " + egg,
                 "click " + egg + "/RewardPanel/btn", "wait 3", "show UI Root"));
             Assert.Contains("recv type=2 id=9 {}", run.ServerLog);
             Assert.Contains("txt_timer [UILabel: 00:00:00]", screen);
@@ -109,7 +110,7 @@ public class MainTests
         using (Run run = new Run("login.json", "main.json", "main-refused.json"))
         {
             string egg = Main + "/NewPetPackagePanel(Clone)";
-            string screen = run.Play("Login", Commands("wait 6", "click " + egg + "/RewardEgg/img", "wait 0.3", "click " + egg + "/RewardPanel/btn", "watch"));
+            string screen = run.PlayLoggedIn(Commands("click " + egg + "/RewardEgg/img", "wait 0.3", "click " + egg + "/RewardPanel/btn", "watch"));
             Assert.Contains("recv type=2 id=9 {}", run.ServerLog);
             Assert.Contains("content [UILabel: Already claimed]", screen);
             Assert.Matches(@"NewPetPackagePanel\(Clone\)\r?\n\s+RewardPanel", screen);
@@ -122,7 +123,7 @@ public class MainTests
     {
         using (Run run = new Run("login.json", "main.json", "main-online.json"))
         {
-            string screen = run.Play("Login", Commands("wait 2", "watch", "watch", "watch"));
+            string screen = run.PlayLoggedIn(Commands("wait 2", "watch", "watch", "watch"));
             Assert.Contains("sent type=2 id=6011", run.ServerLog);
             Assert.Contains("content [UILabel: 获得经验*60  金币*40]", screen);
         }
@@ -134,7 +135,7 @@ public class MainTests
         using (Run run = new Run("login.json", "main-guide.json"))
         {
             string guide = "UI Root/GuidePanel(Clone)";
-            string screen = run.Play("Login", Commands("wait 10", "show UI Root/FirstIntroducePanel(Clone)",
+            string screen = run.PlayLoggedIn(Commands("wait 10", "show UI Root/FirstIntroducePanel(Clone)",
                 "click UI Root/FirstIntroducePanel(Clone)/StartTip", "wait 0.5", "show " + guide,
                 "click " + guide + "/clickWidget", "wait 0.5", "show " + guide,
                 "click " + guide + "/clickWidget", "wait 1", "show " + guide, "show UI Root"));

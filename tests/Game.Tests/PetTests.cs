@@ -40,7 +40,7 @@ public class PetTests
                 "click " + Grids + "0", "wait 1", "show UI Root/PetIntroducePanel(Clone)", "show " + Grids + "2");
             Assert.Contains("recv type=2 id=5010 {1: 3}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: Defender]", screen);
-            Assert.Contains("icon [UISpriteSelf: pet_head_3_0]", screen);
+            Assert.Matches(@"2 \[UISprite: xingxing_f\]\r?\n\s+icon \[UISpriteSelf: pet_head_3_0\]", screen);
             Assert.DoesNotContain("10/10", screen);
         }
     }

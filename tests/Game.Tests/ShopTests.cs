@@ -114,6 +114,8 @@ public class ShopTests
             Assert.Contains("[sdk] pay price=600 name=Jewel Pack 1 count=1 order=", screen);
             Assert.Contains("-> not paid", screen);
             Assert.Contains("diamond [UILabel: 300]", screen);
+            Assert.Contains("sent type=2 id=11400", run.ServerLog);
+            Assert.DoesNotContain("[exception]", screen);
         }
     }
 

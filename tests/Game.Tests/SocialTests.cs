@@ -9,18 +9,12 @@ public class SocialTests
     const string Row = Friend + "Middle/FriendSV/0/item0/";
     const string Strip = "wait 1\nshow UI Root/MainPanel(Clone)/MenuBtn/ChatHidePanel";
 
-
-    static string Play(Run run, params string[] commands)
-    {
-        return run.PlayLoggedIn(commands);
-    }
-
     [Fact]
     public void MailListFollowsThePushAndReadingShowsTheContent()
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/BG/bgTop/btn_mail", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/BG/bgTop/btn_mail", "wait 3",
                 "click " + Mail + "content/Scroll View/1", "wait 0.5", "show " + Mail.TrimEnd('/'));
             Assert.Contains("recv type=2 id=9001 {1: \"m1\"}", run.ServerLog);
             Assert.Contains("txt_mailTitle [UILabel: Arena reward]", screen);
@@ -35,7 +29,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/BG/bgTop/btn_mail", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/BG/bgTop/btn_mail", "wait 3",
                 "click " + Mail + "content/Scroll View/1", "wait 0.3", "click " + Mail + "btn_Get", "wait 3", "show " + Mail + "mailContent");
             Assert.Contains("recv type=2 id=9002 {1: \"m3\", 1: \"m1\"}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: Claimed]", screen);
@@ -48,7 +42,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/BG/bgTop/btn_mail", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/BG/bgTop/btn_mail", "wait 3",
                 "click " + Mail + "btn_Get", "wait 3", "click " + Mail + "btn_Get", "wait 0.3", "show");
             Assert.Single(Regex.Matches(run.ServerLog, "recv type=2 id=9002"));
             Assert.Contains("content [UILabel: No attachments to claim]", screen);
@@ -60,7 +54,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/MenuBtn/ChatHidePanel/btn_open", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/ChatHidePanel/btn_open", "wait 3",
                 "type " + Chat + "bottom/Input Hello world", "click " + Chat + "bottom/btn_send", "wait 2", "show " + Chat + "World",
                 "click " + Chat + "window1/Top/btn_close", "wait 1",
                 Strip, Strip, Strip, Strip, Strip, Strip, Strip, Strip, Strip, Strip, Strip, Strip, Strip, Strip);
@@ -78,7 +72,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/MenuBtn/ChatHidePanel/btn_open", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/ChatHidePanel/btn_open", "wait 3",
                 "click " + Chat + "bottom/btn_send", "wait 0.3", "show");
             Assert.DoesNotContain("id=1501", run.ServerLog);
             Assert.Contains("content [UILabel: 发送内容为空！]", screen);
@@ -90,7 +84,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
                 "show " + Friend + "Middle", "click " + Friend + "Tag/btn_middle", "wait 0.5", "click " + Row + "btn_recommend", "wait 3",
                 "show " + Friend + "Middle");
             Assert.Contains("recv type=2 id=8513 {}", run.ServerLog);
@@ -106,7 +100,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
                 "click " + Friend + "Tag/btn_down", "wait 0.5", "show " + Friend + "Middle", "click " + Row + "askfor/btn_right", "wait 3",
                 "click " + Friend + "Tag/btn_up", "wait 0.5", "show " + Friend + "bottom");
             Assert.Contains("recv type=2 id=8503 {1: \"2002\"}", run.ServerLog);
@@ -120,7 +114,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
                 "click " + Friend + "Tag/btn_down", "wait 0.5", "click " + Row + "askfor/btn_left", "wait 3", "show " + Friend.TrimEnd('/'));
             Assert.Contains("recv type=2 id=8505 {1: \"2002\"}", run.ServerLog);
             Assert.Contains("txt_count [UILabel: 申请数量：1/50]", screen);
@@ -133,7 +127,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
                 "click " + Row + "icon", "wait 3", "show UI Root/SerachRolePanel(Clone)", "click UI Root/SerachRolePanel(Clone)/btn_remove", "wait 3",
                 "show " + Friend + "bottom");
             Assert.Contains("recv type=2 id=7 {1: 1, 2: \"Alice\"}", run.ServerLog);
@@ -148,7 +142,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
                 "click " + Friend + "Tag/btn_middle", "wait 0.5", "click " + Friend + "Middle/Recommend/btn_find", "wait 0.3", "show");
             Assert.DoesNotContain("id=7 ", run.ServerLog);
             Assert.Contains("content [UILabel: 请输入角色名]", screen);
@@ -160,7 +154,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
                 "click " + Row + "btn_send", "wait 0.5", "click UI Root/FriendSendGiftPanel(Clone)/middle/giftItemML/btn_send", "wait 3",
                 "show UI Root/FriendSendGiftPanel(Clone)/top");
             Assert.Contains("recv type=2 id=8509 {1: \"2001\", 2: 1}", run.ServerLog);
@@ -173,7 +167,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
                 "click " + Row + "btn_send", "wait 0.5", "click UI Root/FriendSendGiftPanel(Clone)/bottom/giftItemBB/btn_send", "wait 0.3", "show");
             Assert.DoesNotContain("id=8509", run.ServerLog);
             Assert.Contains("content [UILabel: 金币不足]", screen);
@@ -185,7 +179,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
                 "click " + Friend + "bottom/record", "wait 3", "show UI Root/FriendFlowerLogPanel(Clone)");
             Assert.Contains("recv type=2 id=8511 {}", run.ServerLog);
             Assert.Contains("[548F14FF]Alice[-]  [8C3623FF]赠与[-]  [548F14FF]我[-]  [FF675BFF]9[-]", screen);
@@ -198,7 +192,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/BG/bgTop/btn_rank", "wait 3", "show UI Root/RankPanel(Clone)",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/BG/bgTop/btn_rank", "wait 3", "show UI Root/RankPanel(Clone)",
                 "click UI Root/RankPanel(Clone)/tag/tag2", "wait 0.5", "show UI Root/RankPanel(Clone)/ScrollView");
             Assert.Single(Regex.Matches(run.ServerLog, "recv type=2 id=7001 \\{\\}"));
             Assert.Contains("txt_roleName [UILabel: Dave]", screen);
@@ -212,7 +206,7 @@ public class SocialTests
     {
         using (Run run = new Run("login.json", "social.json"))
         {
-            string screen = Play(run, "click UI Root/MainPanel(Clone)/BG/bgBottom/btn_union", "wait 3",
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/BG/bgBottom/btn_union", "wait 3",
                 "click UI Root/CompetitivePanel(Clone)/LeftWidget/Btn_Rank", "wait 3", "show UI Root/RankPanel(Clone)");
             Assert.Contains("recv type=2 id=11501 {}", run.ServerLog);
             Assert.Contains("txt_roleName [UILabel: Dave]", screen);

@@ -134,8 +134,9 @@ public class MainTests
         using (Run run = new Run("login.json", "main-guide.json"))
         {
             string guide = "UI Root/GuidePanel(Clone)";
+            string pack = Main + "/MenuBtn/Horizontal/Container/PackBtn";
             string screen = run.Play("Login", Commands("wait 10", "show UI Root/FirstIntroducePanel(Clone)",
-                "click UI Root/FirstIntroducePanel(Clone)/StartTip", "wait 0.5", "show " + guide,
+                "click UI Root/FirstIntroducePanel(Clone)/StartTip", "wait 0.5", "show " + guide, "click " + pack, "wait 0.5",
                 "click " + guide + "/clickWidget", "wait 0.5", "show " + guide,
                 "click " + guide + "/clickWidget", "wait 1", "show " + guide, "show UI Root"));
             Assert.Contains("recv type=2 id=11 {1: \"8_0#9_0#1_3\"}", run.ServerLog);
@@ -145,6 +146,8 @@ public class MainTests
             Assert.Matches(@"clickWidget\r?\n\s+arrow", screen);
             Assert.Contains("FightPanel(Clone)", screen);
             Assert.Contains("content [UILabel: Story 2: fight the boss when its button shows.]", screen);
+            Assert.Contains("[player] not in the event mask: " + pack, screen);
+            Assert.DoesNotContain("PackPanel", screen);
         }
     }
 }

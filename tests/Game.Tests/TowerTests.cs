@@ -4,11 +4,12 @@ using Xunit;
 public class TowerTests
 {
     const string Main = "UI Root/MainPanel(Clone)/BG/bgTop/btn_fengmo", Tower = "UI Root/TowerMainPanel(Clone)/";
+    const string Rows = "UI Root/TowerSpacePanel(Clone)/Choose/Scroll View/";
 
     static string[] Enter(params string[] then)
     {
         return new[] { "click " + Main, "wait 1", "show UI Root/TowerIntoPanel(Clone)/descBg/txt_num", "click UI Root/TowerIntoPanel(Clone)/tower/btn_space", "wait 1",
-            "show UI Root/TowerSpacePanel(Clone)/btn_into", "click UI Root/TowerSpacePanel(Clone)/btn_into", "wait 1" }.Concat(then).ToArray();
+            "drag " + Rows + "1 " + Rows + "0", "wait 0.5", "show UI Root/TowerSpacePanel(Clone)/btn_into", "click UI Root/TowerSpacePanel(Clone)/btn_into", "wait 1" }.Concat(then).ToArray();
     }
 
     static string[] Boss(params string[] then)
@@ -22,10 +23,10 @@ public class TowerTests
         using (Run run = new Run("login.json", "tower.json"))
         {
             string screen = run.PlayLoggedIn(Enter("show " + Tower + "btn_return"));
-            Assert.Contains("recv type=2 id=3540 {1: 2}", run.ServerLog);
+            Assert.Contains("recv type=2 id=3540 {1: 3}", run.ServerLog);
             Assert.Contains("txt_num [UILabel: Tries left: 3]", screen);
             Assert.Contains("txt_price [UILabel: 20]", screen);
-            Assert.Contains("txt_Desc [UILabel: Floor 2]", screen);
+            Assert.Contains("txt_Desc [UILabel: Floor 3]", screen);
         }
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for NGUI: events and input (EventDelegate, UICamera, UIEventListener, UIButton, UIToggle, UIToggledObjects,
-// UIInput, UIPopupList, UIProgressBar, UISlider) and NGUITools. The player's click is NGUI's OnClick message; a drag
-// sends OnDragStart, OnDrag and OnDragEnd as UICamera does.
+// UIInput, UIPopupList, UIProgressBar, UISlider) and NGUITools. The player's click is NGUI's OnClick message, for objects
+// on a layer in the event mask; a drag sends OnDragStart, OnDrag and OnDragEnd as UICamera does.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -67,8 +67,15 @@ public class UICamera : MonoBehaviour
         }
     }
 
-    void OnEnable() { list.Add(this); }
+    void OnEnable() { list.Add(this); StandInPlayer.touchable = Reaches; }
     void OnDisable() { list.Remove(this); }
+
+    // NGUI's raycast of a touch finds only objects on a layer in a UI camera's eventReceiverMask.
+    static bool Reaches(GameObject go)
+    {
+        list.RemoveAll(c => !c);
+        return list.Exists(c => (c.eventReceiverMask & (1 << go.layer)) != 0);
+    }
 
     // A disabled collider or button takes no touches.
     internal static bool IsClickable(GameObject go)

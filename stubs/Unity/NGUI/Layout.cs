@@ -252,13 +252,36 @@ public class UICenterOnChild : MonoBehaviour
     {
         UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
         if (panel == null || target == null) return;
-        Vector3 offset = panel.transform.InverseTransformPoint(target.position) - (Vector3)panel.ViewCenter;
+        Vector3 offset = Along(panel, panel.transform.InverseTransformPoint(target.position) - (Vector3)panel.ViewCenter);
+        SpringPanel.Begin(panel.gameObject, panel.transform.localPosition - offset, 8f);
+        if (onCenter != null) onCenter(target.gameObject);
+    }
+
+    // The player's drag of one row onto another (NGUI's drag through the row's UIDragScrollView, which the placeholder
+    // art lacks): the view moves by the distance between them along its movement, and when the drag ends it recentres.
+    internal static bool Drag(Transform row, GameObject onto)
+    {
+        UICenterOnChild center = row.parent == null ? null : (UICenterOnChild)row.parent.gameObject.FindComponent(typeof(UICenterOnChild));
+        UIPanel panel = center == null ? null : NGUITools.FindInParents<UIPanel>(center.gameObject);
+        if (panel == null || !center.enabled || onto.transform.parent != row.parent) return false;
+        SpringPanel spring = (SpringPanel)panel.gameObject.FindComponent(typeof(SpringPanel));
+        if (spring != null) spring.enabled = false;
+        Vector3 delta = Along(panel, panel.transform.InverseTransformPoint(onto.transform.position) - panel.transform.InverseTransformPoint(row.position));
+        panel.transform.localPosition += delta;
+        panel.clipOffset -= (Vector2)delta;
+        if (panel.onClipMove != null) panel.onClipMove(panel);
+        center.Recenter();
+        return true;
+    }
+
+    // Only the scroll view's axis of movement counts.
+    static Vector3 Along(UIPanel panel, Vector3 offset)
+    {
         UIScrollView view = (UIScrollView)panel.gameObject.FindComponent(typeof(UIScrollView));
         if (view != null && view.movement == UIScrollView.Movement.Horizontal) offset.y = 0f;
         if (view != null && view.movement == UIScrollView.Movement.Vertical) offset.x = 0f;
         offset.z = 0f;
-        SpringPanel.Begin(panel.gameObject, panel.transform.localPosition - offset, 8f);
-        if (onCenter != null) onCenter(target.gameObject);
+        return offset;
     }
 }
 

@@ -25,6 +25,9 @@ public class UIWidget : UIRect
     public override float alpha { get { return color.a; } set { color.a = value; } }
     public bool isVisible { get { return gameObject.activeInHierarchy && enabled && alpha > 0.001f; } }
     public virtual void MakePixelPerfect() { }
+
+    // The player's drag of a row of a scroll view that centres on its rows.
+    internal override bool StandInDrag(GameObject onto) { return UICenterOnChild.Drag(transform, onto); }
 }
 
 public class UIBasicSprite : UIWidget

@@ -20,6 +20,8 @@ namespace UnityEngine
 
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static string pendingScene;
+        // Whether a touch can reach an object: the UI plug-in's event cameras set this (null: every object).
+        internal static Predicate<GameObject> touchable;
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
         public static GameObject Placeholder(string name, Transform parent = null) { return Runtime.NewPlaceholder(name, parent); }
@@ -119,6 +121,7 @@ namespace UnityEngine
                 case "click":
                     if ((go = Lookup(rest)) == null) return;
                     if (!go.activeInHierarchy) Runtime.Print("[player] not active: " + rest);
+                    else if (touchable != null && !touchable(go)) Runtime.Print("[player] not in the event mask: " + rest);
                     else go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
                     return;
                 case "type":

@@ -48,10 +48,12 @@ namespace UnityEngine
             return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters && t != typeof(Transform)
                 && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour);
         }
-        internal static GameObject NewPlaceholder(string name, Transform parent)
+        // Placeholder art is on the project's UI layer (its prefabs are not here; its code names the layer "NGUI"), a grown
+        // child on its parent's.
+        internal static GameObject NewPlaceholder(string name, Transform parent, bool asset = false)
         {
-            var go = new GameObject(name) { isPlaceholder = true };
-            if (parent != null) { go.layer = parent.gameObject.layer; go.transform.SetParent(parent, false); }
+            var go = new GameObject(name, asset) { isPlaceholder = true, layer = parent != null ? parent.gameObject.layer : LayerMask.NameToLayer("NGUI") };
+            if (parent != null) go.transform.SetParent(parent, false);
             return go;
         }
 

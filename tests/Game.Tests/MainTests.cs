@@ -54,10 +54,10 @@ public class MainTests
         {
             string muted = @"btn_music \[UISpriteSelf: \]\r?\n\s+state";
             string setting = "UI Root/SettingPanel(Clone)";
-            string first = run.PlayLoggedIn(Commands(Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_setting", "wait 0.5",
-                "show " + setting, "click " + setting + "/content/btn_music", "show " + setting, "click " + setting + "/mask", "wait 0.5"));
+            string first = run.PlayLoggedIn(Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_setting", "wait 0.5",
+                "show " + setting, "click " + setting + "/content/btn_music", "show " + setting, "click " + setting + "/mask", "wait 0.5");
             Assert.Single(Regex.Matches(first, muted));
-            string second = run.PlayLoggedIn(Commands(Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_setting", "wait 0.5", "show " + setting));
+            string second = run.PlayLoggedIn(Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_setting", "wait 0.5", "show " + setting);
             Assert.Matches(muted, second);
             Assert.Matches(@"btn_sound \[UISpriteSelf: \]\r?\n\s+mask", second);
         }
@@ -68,8 +68,8 @@ public class MainTests
     {
         using (Run run = new Run("login.json", "main.json"))
         {
-            string screen = run.PlayLoggedIn(Commands(Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_code", "wait 0.5",
-                "type UI Root/CDKeyPanel(Clone)/content/inp_code GIFT2024", "click UI Root/CDKeyPanel(Clone)/btn_ok", "wait 3", "show UI Root"));
+            string screen = run.PlayLoggedIn(Icon, "wait 0.5", "click UI Root/GameSettingPanel(Clone)/btn_code", "wait 0.5",
+                "type UI Root/CDKeyPanel(Clone)/content/inp_code GIFT2024", "click UI Root/CDKeyPanel(Clone)/btn_ok", "wait 3", "show UI Root");
             Assert.Contains("recv type=2 id=10501 {1: \"GIFT2024\"}", run.ServerLog);
             Assert.Contains("txt_value [UILabel: Goldx500]", screen);
         }
@@ -94,8 +94,8 @@ public class MainTests
         using (Run run = new Run("login.json", "main.json"))
         {
             string egg = Main + "/NewPetPackagePanel(Clone)";
-            string screen = run.PlayLoggedIn(Commands("click " + egg + "/RewardEgg/img", "wait 0.3", "show " + egg,
-                "click " + egg + "/RewardPanel/btn", "wait 3", "show UI Root"));
+            string screen = run.PlayLoggedIn("click " + egg + "/RewardEgg/img", "wait 0.3", "show " + egg,
+                "click " + egg + "/RewardPanel/btn", "wait 3", "show UI Root");
             Assert.Contains("recv type=2 id=9 {}", run.ServerLog);
             Assert.Contains("txt_timer [UILabel: 00:00:00]", screen);
             Assert.Contains("txt_value [UILabel: Pet 2x1]", screen);
@@ -136,10 +136,10 @@ public class MainTests
         {
             string guide = "UI Root/GuidePanel(Clone)";
             string pack = Main + "/MenuBtn/Horizontal/Container/PackBtn";
-            string screen = run.PlayLoggedIn(Commands("wait 2", "show UI Root/FirstIntroducePanel(Clone)",
+            string screen = run.PlayLoggedIn("wait 2", "show UI Root/FirstIntroducePanel(Clone)",
                 "click UI Root/FirstIntroducePanel(Clone)/StartTip", "wait 0.5", "show " + guide, "click " + pack, "wait 0.5",
                 "click " + guide + "/clickWidget", "wait 0.5", "show " + guide,
-                "click " + guide + "/clickWidget", "wait 1", "show " + guide, "show UI Root"));
+                "click " + guide + "/clickWidget", "wait 1", "show " + guide, "show UI Root");
             Assert.Contains("recv type=2 id=11 {1: \"8_0#9_0#1_3\"}", run.ServerLog);
             Assert.Contains("recv type=2 id=11 {1: \"8_0#9_0#1_4\"}", run.ServerLog);
             Assert.Contains("tipLabel1 [UILabel: Intro line 1]", screen);

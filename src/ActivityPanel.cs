@@ -108,6 +108,7 @@ public class ActivityPanel : BasePanel
                 case ActivityData.type_newAdd:
                     addIcon(pair.Key);
                     addContent(pair.Value);
+                    pair.Value.updateType = ActivityData.type_normal;
                     hasUpdate = true;
                     break;
 
@@ -138,7 +139,10 @@ public class ActivityPanel : BasePanel
         if (destoryIcons.Count > 0) {
 
             //打开第一个
-            onClickIcon(icons[GlobalDataManager.activityData.getFirstActivity()]);
+            GameObject firstIcon;
+            if (icons.TryGetValue(GlobalDataManager.activityData.getFirstActivity(), out firstIcon)) {
+                onClickIcon(firstIcon);
+            }
 
         }
 

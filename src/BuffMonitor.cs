@@ -49,7 +49,7 @@ public class BuffMonitor : MonoBehaviour
                 addBuff((BuffStruct)addBuffIds.Dequeue());
             }
         }
-        if (buffList.Count <= 0)
+        if (buffList.Count <= 0 && buffEffects.Count <= 0)
         {
             return;
         }
@@ -60,6 +60,10 @@ public class BuffMonitor : MonoBehaviour
         {
             for (int i = 0; i < buffList.Count; i++)
             {
+                if (buffList[i].shouldBeDelete)
+                {
+                    continue;
+                }
                 buffList[i].executeTime(c, maxCheckInterval);
                 if (buffList[i].totalTime <= 0)
                 {
@@ -274,7 +278,7 @@ public class BuffMonitor : MonoBehaviour
     {
         for (int i =0; i < buffList.Count; i++)
         {
-            if ((int)buffList[i].type == type && buffList[i].buffType == buffType && buffList[i].valueType == valueType && buffList[i].script == script)
+            if (!buffList[i].shouldBeDelete && (int)buffList[i].type == type && buffList[i].buffType == buffType && buffList[i].valueType == valueType && buffList[i].script == script)
             {
                 return buffList[i];
             }
@@ -415,7 +419,7 @@ public class BuffMonitor : MonoBehaviour
         int buffType = int.Parse(ConfigDataHelper.GetInstance().GetValue("buff", buffId, "作用脚本"));
         for (int i = 0; i < buffList.Count; i++)
         {
-            if (buffList[i].buffType== buffType)
+            if (buffList[i].buffType== buffType && !buffList[i].shouldBeDelete)
             {
                 // The buff is only flagged here, and it is purged on the next check tick.
                 removeBuff(buffList[i]);

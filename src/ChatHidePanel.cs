@@ -99,6 +99,10 @@ public class ChatHidePanel : MonoBehaviour {
             {
                 float length = 0;
                 int index = text.IndexOf(code);
+                string prefix = text.Substring(0, index);
+                foreach (Face f in GlobalDataManager.chatData.facePool)
+                    prefix = prefix.Replace(f._code, "　");
+                index = prefix.Length;
                 for (int i = 0; i < index; i++)
                 {
                     CharacterInfo info = new CharacterInfo();
@@ -110,10 +114,9 @@ public class ChatHidePanel : MonoBehaviour {
                         length += info.advance * 0.1f;
                     }
                 }
-                Regex reg = new Regex(code);
+                Regex reg = new Regex(Regex.Escape(code));
                 // Replaces only the first match, so the while loop finds each occurrence in turn.
-                // The code is used as a regex pattern, so metacharacters in a face code are
-                // interpreted.
+                // The code is escaped, so it is matched literally.
                 text = reg.Replace(text, "　", 1);
                 Face _face = new Face();
                 _face._resName = face._resName;

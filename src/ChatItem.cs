@@ -132,6 +132,12 @@ public class ChatItem : MonoBehaviour {
             {
                 float length = 0;
                 int index = text.IndexOf(code);
+                string prefix = text.Substring(0, index);
+                foreach (Face other in GlobalDataManager.chatData.facePool)
+                {
+                    prefix = prefix.Replace(other._code, "　");
+                }
+                index = prefix.Length;
                 for (int i = 0; i < index; i++)
                 {
                     CharacterInfo info = new CharacterInfo();
@@ -140,7 +146,7 @@ public class ChatItem : MonoBehaviour {
                         length += info.advance * 0.1f;
                     }
                 }
-                Regex reg = new Regex(code);
+                Regex reg = new Regex(Regex.Escape(code));
                 text = reg.Replace(text, "　", 1);
                 Face _face = new Face();
                 _face._resName = face._resName;

@@ -75,6 +75,8 @@ public class ChatPanel : BasePanel
         UIEventListener.Get(close).onClick = ClosePanel;
         MessageCenter.GetInstance().AddEventListener("UpdateWorldChatInfo", UpdateWorldCannel);
         MessageCenter.GetInstance().AddEventListener("UpdateSystemChatInfo", UpdateSystemCannel);
+        UpdateWorldCannel(null);
+        UpdateSystemCannel(null);
         // TouchTags runs before curChannel is set, so the world tab is always active when the
         // panel opens.
         TouchTags(tags[0].go);

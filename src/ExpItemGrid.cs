@@ -88,9 +88,9 @@ public class ExpItemGrid : BaseItemGrid
             Num.cachedGameObject.SetActive(true);
         }
 
-        // Compares the count from before this call, not the new one; when it equals the owned
+        // Compares the new count from this call; when it equals the owned
         // total, the minus button is hidden.
-        if (num == GlobalDataManager.packData.GetPackItemCount(itemID))
+        if (count == GlobalDataManager.packData.GetPackItemCount(itemID))
         {
             btn_minus.SetActive(false);
         }

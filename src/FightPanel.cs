@@ -330,8 +330,8 @@ public class FightPanel : BasePanel
     void checkWaitBossTime(object o)
     {
         // The button stays hidden until the wait completes. A true flag restarts the wait from
-        // zero. Otherwise the real time elapsed since the last reading is added: with the last
-        // reading at 100 s, now at 130 s and 12 s stored, the wait becomes 42 s.
+        // zero. Otherwise, when no timer is running, the real time elapsed since the last reading
+        // is added: with the last reading at 100 s, now at 130 s and 12 s stored, the wait becomes 42 s.
         bool flag = (bool)o;
         btn_challengeBoss.SetActive(false);
         string temp = ConfigDataHelper.GetInstance().GetValue("checkpointTemplate",
@@ -343,7 +343,7 @@ public class FightPanel : BasePanel
                 if (getWaitBossReadTime == 0 || flag) {
                     this.waitBossTime = 0;
                     getWaitBossReadTime = Time.realtimeSinceStartup;
-                } else {
+                } else if (!IsInvoking("waitBossCountDown")) {
                     this.waitBossTime += (Time.realtimeSinceStartup - getWaitBossReadTime);
                     getWaitBossReadTime = Time.realtimeSinceStartup;
                 }
@@ -365,6 +365,7 @@ public class FightPanel : BasePanel
         // Each tick adds 0.2 s to match the invoke interval. With a 60 s maximum that is 300
         // ticks, and at 30 s the label reads "50%".
         waitBossTime += 0.2f;
+        getWaitBossReadTime = Time.realtimeSinceStartup;
         bar.value = waitBossTime / waitBossMaxTime;
         process.text = Mathf.RoundToInt((bar.value * 100)) + "%";
         if (bar.value >= 1f)

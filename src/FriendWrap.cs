@@ -23,9 +23,9 @@ public class FriendWrap : UIWrapContent
 	public void ShowFriendList(List<FriendItem> _items)
 	{
 		items = _items;
-		// minIndex takes the positive count here while indices are made positive with Mathf.Abs in
-		// MyOnInitializeItem, so scrolling downward yields negative realIndex values.
-		minIndex = _items.Count;
+		// minIndex takes the negated last row index here because scrolling downward yields negative
+		// realIndex values, which are made positive with Mathf.Abs in MyOnInitializeItem.
+		minIndex = -_items.Count + 1;
 		onInitializeItem = MyOnInitializeItem;
 		SortAlphabetically();
 	}

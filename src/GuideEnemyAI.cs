@@ -58,9 +58,9 @@ public class GuideEnemyAI : BaseEnemyAI
 
         string skillstr = ConfigDataHelper.GetInstance().GetValue("guideBattle", AIid.ToString(), "技能列表");
 
-        // The skill list is "id,x#id,x". Each entry needs a comma, or ss[1] throws. An empty
-        // string still gives one entry with no comma, so this overload has no empty-list guard.
-        string[] strings = skillstr.Split('#');
+        // The skill list is "id,x#id,x". Each entry needs a comma, or ss[1] throws. Empty
+        // entries, including an empty string, are skipped and give no skills.
+        string[] strings = skillstr.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries);
 
         foreach (string s in strings)
         {

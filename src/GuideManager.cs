@@ -137,6 +137,7 @@ public class GuideManager : MonoBehaviour
             if (endPanelName[i] == panelName.ToString())
             {
                 saveGroupEnd(int.Parse(groupId));
+                currentStep = endStep;
                 triggerGuide(null);
                 break;
             }

@@ -621,7 +621,7 @@ public class Item//物品信息（仓库信息）
             // with no ids.
             string outputString = ConfigDataHelper.GetInstance().GetValue("itemTemplate", itemData.templateId.ToString(), "物品产出信息");
             List<int> intOutput = new List<int>();
-            if (outputString.IndexOf(",") >= 0)
+            if (outputString.IndexOf(",") >= 0 || outputString.IndexOf(":") >= 0)
             {
                 string[] outputStr = outputString.Split(',');
 

@@ -57,7 +57,7 @@ public class ItemOutputInfoPanel : BasePanel {
 
 		// Rows are hidden rather than destroyed and reused by index on the next InitPanel. If the
 		// panel is disabled before any InitPanel, sprites is still null.
-		for( int i = 0; i < sprites.Count; ++i )
+		for( int i = 0; sprites != null && i < sprites.Count; ++i )
 		{
 			sprites[i].gameObject.SetActive( false );
 		}
@@ -111,8 +111,7 @@ public class ItemOutputInfoPanel : BasePanel {
 	}
 
 	/// <summary>
-	/// Opened before unopened. Two unopened entries, or an opened one against an unopened one, both
-	/// return -1, so ties are not symmetric.
+	/// Opened before unopened. Entries with the same open state compare equal.
 	/// </summary>
 	int sortOutputInfo( ItemOutputInfo info1, ItemOutputInfo info2)
 	{
@@ -120,7 +119,7 @@ public class ItemOutputInfoPanel : BasePanel {
 		{
 			return 1;
 		}
-		else if( info1.IsOpen() == true && info2.IsOpen() == true )
+		else if( info1.IsOpen() == info2.IsOpen() )
 		{
 			return 0;
 		}

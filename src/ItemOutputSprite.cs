@@ -111,6 +111,7 @@ public class ItemOutputSprite : MonoBehaviour {
             case ItemOutputType.PKStore:
                 txt_spritePath = StringUtil.readClientLanguage(1121);
                 txt_desSpritePath = StringUtil.readClientLanguage(1127);
+                this.isClick = true;
                 break;
 
             case ItemOutputType.BlackMarket:

@@ -112,6 +112,7 @@ public class LoginSDKPanel : MonoBehaviour
         if (result == false)
         {
             Debug.Log("登陆失败,编码" + buffer.ReadInt());
+            UIEventListener.Get(btn_enterGame).onClick = connectGame;
         }
         else
         {

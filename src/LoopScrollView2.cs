@@ -154,11 +154,11 @@ public class LoopScrollView2 : MonoBehaviour {
         // Slot positions are recalculated from the view size and are laid out from the view's
         // top-left. Each slot steps +width on a horizontal view or -height on a vertical view.
         // With neither movement, every slot shares one spot.
-        spritePositions = new Vector3[m_content.Count];
+        spritePositions = new Vector3[transform.childCount];
 
         int m_spx = 0, m_spy = 0;//初始位置因子
 
-        float m_x = viewSize.x / 2 - width/2 ;
+        float m_x = -viewSize.x / 2 + width/2 ;
         float m_y = viewSize.y / 2 - height/2 ;
 
         
@@ -195,9 +195,9 @@ public class LoopScrollView2 : MonoBehaviour {
 
         dataSources.RemoveAt(rowIndex);
         m_rowNum = dataSources.Count;
-        // When more rows remain than widgets exist, no widget is removed. Otherwise the last
+        // When at least as many rows remain as widgets exist, no widget is removed. Otherwise the last
         // widget is disabled and dropped so there is one widget per remaining row.
-        if (dataSources.Count - 1 >= m_content.Count)        //保留的数据数量>可见的子物体数量
+        if (dataSources.Count >= m_content.Count)        //保留的数据数量>可见的子物体数量
         {
             if (onHideRow != null) {
                 onHideRow(obj);

@@ -232,8 +232,8 @@ public class MailPanel : BasePanel
 
     #region <READ_MAIL>
     /// <summary>
-    /// Grid widgets are only ever added, never removed, so a mail with fewer attachments than the
-    /// last one still shows the extra grids.
+    /// Grid widgets are only ever added, never removed; grids beyond the current mail's attachment
+    /// count are hidden.
     /// </summary>
     public void ReadMail(EmailMessage.Mail mail)
     {
@@ -247,9 +247,8 @@ public class MailPanel : BasePanel
             txt_mailContent.gameObject.SetActive(true);
         }
         bool isHasAnnex = mail.annex.annexElement.Count > 0;
-        ResetReadContentSize(isHasAnnex);
-
         txt_mailContent.text = mail.content;
+        ResetReadContentSize(isHasAnnex);
         if (isHasAnnex)
         {
             if (grids == null)
@@ -273,8 +272,13 @@ public class MailPanel : BasePanel
                 }
                 else
                 {
+                    grids[i].gameObject.SetActive(true);
                     grids[i].InitGrid(mail.annex.annexElement[i], true, false, false);
                 }
+            }
+            for (int i = mail.annex.annexElement.Count; i < grids.Count; i++)
+            {
+                grids[i].gameObject.SetActive(false);
             }
 
             // annexState 1 means claimable, so the button stays clickable; any other value grays

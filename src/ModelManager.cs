@@ -241,6 +241,10 @@ public class ModelManager:MonoBehaviour
 		if (!modelDic.ContainsKey(modelId))
 		{
 			this.addModel(modelId);
+			if (!modelDic.ContainsKey(modelId))
+			{
+				return null;
+			}
 		}
 
 		if (!modelInstances.ContainsKey(modelId))
@@ -608,6 +612,12 @@ public class ModelManager:MonoBehaviour
 				yield return pc;
 
 				AssetBundle pcab = pc.assetBundle;
+				if (pcab == null)
+				{
+					Debug.LogError("特效不存在：" + res);
+					this.effectDic.Add(effectIds[i], res);
+					continue;
+				}
 				AssetBundleRequest pcabr = pcab.LoadAssetAsync<GameObject>(res);
 				yield return pcabr;
 				// Dictionary.Add throws on a duplicate effect id. Callers other than preloadEffect

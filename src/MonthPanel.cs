@@ -129,6 +129,7 @@ public class MonthPanel : BasePanel {
 		// day stays 0.
 		for (int i = 0; i < boxList.Count; i++) {
 			if(boxList[i].gameObject==go){
+				if(i>=dayList.Count) return;
 				day=dayList[i];
 			}
 		}

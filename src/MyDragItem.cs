@@ -299,6 +299,7 @@ public class MyDragItem : UIDragDropItem
         }
         if ((dragToPlace != null) && !dragToPlace(this, target))
         {
+            current.ResetDragPosition();
             return;
         }
         // An occupied target first sends its current item home and turns that source icon white

@@ -154,7 +154,7 @@ public class NewPetPackagePanel : MonoBehaviour
     {
         // The countdown arrives in milliseconds; dividing by 1000 gives seconds, e.g. 1800000
         // becomes 1800 (30 minutes).
-        timer = GlobalDataManager.roleData.newPetPackageCountdown / 1000;
+        timer = (GlobalDataManager.roleData.newPetPackageCountdown / 1000) - (Time.realtimeSinceStartup - GlobalDataManager.roleData.inTime);
         // Never restarts once TimeOver has set enough.
         if (!IsInvoking("CalculateTime") && !enough)
         {

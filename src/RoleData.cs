@@ -98,7 +98,7 @@ public class RoleData {
 		gender = role.gender;
 		occupation = role.occupation;
 		newPetPackage = role.newPetPackage;
-		newPetPackageCountdown = role.newPetPackageCountdown;
+		UpdateInTime(role.newPetPackageCountdown);
 		newRoleData = role.newRoleData;
 		msgPlayerStatData = role.msgPlayerStatData;
 
@@ -157,7 +157,7 @@ public class RoleData {
 					newPetPackage = role.newPetPackage;
 					break;
 				case 10:
-					newPetPackageCountdown = role.newPetPackageCountdown;
+					UpdateInTime(role.newPetPackageCountdown);
 					break;
 				case 11:
 					newRoleData = role.newRoleData;

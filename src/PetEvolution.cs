@@ -165,8 +165,19 @@ public class PetEvolution : MonoBehaviour {
             info.evolutionGrade = pet.evolutionGrade + 1>=pet.GetEvolutionMax()?pet.evolutionGrade:pet.evolutionGrade + 1;
             info.starLevel = pet.starLevel;
             info.starLevelExp = pet.starLevelExp;
-            // A label is rewritten only when the preview stat rises. Stats that do not grow keep
-            // whatever text they were last given, possibly from another pet.
+            MineUtil.SetValue(txt_attack.cachedTransform, "[643537]" + pet.attack.ToString() + "[-]");
+            MineUtil.SetValue(txt_magicAtt.cachedTransform, "[643537]" + pet.magicAttack.ToString() + "[-]");
+            MineUtil.SetValue(txt_defense.cachedTransform, "[643537]" + pet.defense.ToString() + "[-]");
+            MineUtil.SetValue(txt_magicDefense.cachedTransform, "[643537]" + pet.magicDefense.ToString() + "[-]");
+            MineUtil.SetValue(txt_blood.cachedTransform, "[643537]" + pet.hp.ToString() + "[-]");
+            MineUtil.SetValue(txt_mana.cachedTransform, "[643537]" + pet.mp.ToString() + "[-]");
+            MineUtil.SetValue(txt_crit.cachedTransform, "[643537]" + pet.crit.ToString() + "[-]");
+            MineUtil.SetValue(txt_shooting.cachedTransform, "[643537]" + pet.shooting.ToString() + "[-]");
+            MineUtil.SetValue(txt_antiknock.cachedTransform, "[643537]" + pet.antiknock.ToString() + "[-]");
+            MineUtil.SetValue(txt_speed.cachedTransform, "[643537]" + pet.speed.ToString() + "[-]");
+            MineUtil.SetValue(txt_dodge.cachedTransform, "[643537]" + pet.dodge.ToString() + "[-]");
+            // Every label first shows its plain value; it gets the "+delta" text only when the
+            // preview stat rises.
             if (info.attack - pet.attack > 0)
             {
                 MineUtil.SetValue(txt_attack.cachedTransform, SetPreviewProperty((pet.attack).ToString(), (info.attack - pet.attack).ToString()));

@@ -299,6 +299,7 @@ public class PetPanel : BasePanel {
         {
             FeedBackPanel.instance.ShowPanel(StringUtil.readClientLanguage(1505), 1f);
             this.petUpStart.RefreshPanel();
+            data = GlobalDataManager.petData.FindPetByID(data.id);
             this.InitPanel();
         }
         else {

@@ -252,9 +252,9 @@ public class PetUpStart : MonoBehaviour
         if (type == 2)
         {
             long maxStarLevelNeedExp = GetMaxStarLevelExp() - pet.starLevelExp;
-            // nowAddExp is shared by all grids, so this check does not stop the amount for one
-            // grid from going above its pack count. The SetNull branch below handles that case.
-            if (nowAddExp > 0)
+            // nowAddExp is shared by all grids, so the grid's own count is also checked to keep
+            // it from going above its pack count.
+            if (nowAddExp > 0 && exp.num < packNum)
             {
                 nowAddExp -= exp.itemExp;
                 exp.num++;

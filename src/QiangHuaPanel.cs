@@ -235,13 +235,13 @@ public class QiangHuaPanel : BasePanel
     private IEnumerator IETagRedPoint()
     {
         List<EquipItem> grids = GlobalDataManager.packData.equipGrids;
-        // The tabs are checked in order 0, 1, 2, and each can add or remove the same slot's point.
-        // A slot's final point therefore comes from the last tab whose check passed. When a tab
-        // has nothing to do, slot points are cleared only if that tab is the selected one.
+        // The tabs are checked in order 0, 1, 2, and only the selected tab sets the slot points.
+        // When a tab has nothing to do, slot points are cleared only if that tab is the selected
+        // one.
         if (FennovoRedPoint.CheckSqzyRedPoint())
         {
             ResouceHelper.AddPoint(tags[0].go, new Vector2(10, 50));
-            for (int i = 0; i < grids.Count; i++)
+            for (int i = 0; selectTag == tags[0].go && i < grids.Count; i++)
             {
                 if (!grids[i].CheckSqzyIsMax() && grids[i].CheckSqzyMoneyIsEnough() && grids[i].CheckSqzykItemIsEnough())
                 {
@@ -269,7 +269,7 @@ public class QiangHuaPanel : BasePanel
         if (FennovoRedPoint.CheckZfRedPoint())
         {
             ResouceHelper.AddPoint(tags[1].go, new Vector2(10, 50));
-            for (int i = 0; i < grids.Count; i++)
+            for (int i = 0; selectTag == tags[1].go && i < grids.Count; i++)
             {
                 if (!grids[i].CheckZfIsMax() && grids[i].CheckZfMomeyIsEnough() && grids[i].ChecZfItemIsEnough())
                 {
@@ -295,7 +295,7 @@ public class QiangHuaPanel : BasePanel
         if (FennovoRedPoint.CheckSjRedPoint())
         {
             ResouceHelper.AddPoint(tags[2].go, new Vector2(10, 50));
-            for (int i = 0; i < grids.Count; i++)
+            for (int i = 0; selectTag == tags[2].go && i < grids.Count; i++)
             {
                 if (grids[i].CheckSjCanOpen() || grids[i].CheckSjCanUse())
                 {

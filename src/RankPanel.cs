@@ -186,9 +186,12 @@ public class RankPanel : BasePanel
 	{
 		//ScrollView
 		data = GlobalDataManager.rankData.GetDataByRankType(rankType);
+		// data is null if the sync had no entry for this rankType, or no reply has arrived yet.
+		if (data == null) {
+			return;
+		}
 		loop.height = 60;
 		loop.width = 680;
-		// data is null if the sync had no entry for this rankType, and this line then throws.
 		loop.Init(data.commonRankingEntryInfo, OnRowUpdate);
 		//背景
 		string att=string.Empty;

@@ -64,12 +64,13 @@ public class ResourceManager : MonoBehaviour {
 	//移除assetbundle
 	public static void RemoveAssetBundleFromDic(string assetbundleName)
 	{
-		// This unloads the bundle but leaves its key in the cache, so AssetBundleIsLoad still
-		// reports true afterwards.
+		// This unloads the bundle and drops its key from the cache, so AssetBundleIsLoad reports
+		// false afterwards.
 		assetbundleName += ".unity3d";
 		if(allAssetBundles.ContainsKey(assetbundleName))
 		{
 			allAssetBundles[assetbundleName].Unload(false);
+			allAssetBundles.Remove(assetbundleName);
 		}
 	}
 	//是否已经加载

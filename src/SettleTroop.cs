@@ -23,7 +23,7 @@ public class SettleTroop : MonoBehaviour
 		MessageCenter.GetInstance().AddEventListener("ChangePetModel",onUpdateChangePetModel);
 	}
 
-	void Destroy()
+	void OnDestroy()
 	{
 		MessageCenter.GetInstance().RemoveEventListener("UpdateRole",onUpdateRole);
 		MessageCenter.GetInstance().RemoveEventListener("UpdatePet",onUpdatePet);

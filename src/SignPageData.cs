@@ -65,9 +65,7 @@ public class SignPageData
             return 1;
         }
         if ((task1.isRevice && task2.isRevice) ||
-            (task1.state && !task2.state) ||
             (!task1.state && !task2.state) ||
-            (task1.state && task1.isRevice && !task2.state) ||
             (task1.state && !task1.isRevice && task2.state && !task2.isRevice)
             )
         {

@@ -235,6 +235,7 @@ using DG.Tweening;
             else
             {
                 FeedBackPanel.instance.ShowPanel(this.smSmeltEquip.info, 1);
+                mask.gameObject.SetActive(false);
             }
         }
     }

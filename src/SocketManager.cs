@@ -159,15 +159,16 @@ using ProtoBuf;
 			this.clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 			IPAddress iPAddress = IPAddress.Parse(this._currIP);
 			IPEndPoint ipEndPoint = new IPEndPoint(iPAddress, this._currPORT);
-			IAsyncResult ar = this.clientSocket.BeginConnect(ipEndPoint,new AsyncCallback(ConnectCallback), clientSocket);
             // Moves the id away from -1 so ShowLockScreen is not skipped. ConnectCallback's
             // HideLockScreen sets it back to -1.
             this.waitServerMsgId = 0;
             ShowLockScreen();
+			IAsyncResult ar = this.clientSocket.BeginConnect(ipEndPoint,new AsyncCallback(ConnectCallback), clientSocket);
 		} 
 		catch(Exception e)
 		{
 			Debug.Log("建立连接失败"+e.StackTrace);
+            HideLockScreen();
             MessageCenter.GetInstance().PostEvent("Socket_ConnectFail", null);
         }
 
@@ -266,6 +267,11 @@ using ProtoBuf;
                             }
                         }
                     } while (temp != null && temp.Length > 0);
+                }
+                else
+                {
+                    DisConnect();
+                    break;
                 }
             }
             catch (Exception ex)

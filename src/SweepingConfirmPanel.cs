@@ -164,8 +164,9 @@ public class SweepingConfirmPanel : BasePanel
     public void OnTextChange()
     {
         int totalNum = 0;
-        // int.Parse throws on empty or non-numeric input.
-        int lastCount = int.Parse(inp_count.value);
+        // Empty or non-numeric input counts as 0.
+        int lastCount;
+        int.TryParse(inp_count.value, out lastCount);
         int remain = 0;
         long itemCostNum = 0;
         bool isGoldCost = false;
@@ -205,7 +206,7 @@ public class SweepingConfirmPanel : BasePanel
                 {
                     inp_count.value = remain.ToString();
                 }
-                else if ((lastCount * itemCostNum) > GlobalDataManager.roleData.moneyJewel)
+                if ((lastCount * itemCostNum) > GlobalDataManager.roleData.moneyJewel)
                 {
                     FeedBackPanel.instance.ShowPanel(StringUtil.readClientLanguage(1114));
                     // The count is cut to what the gems can buy. For example, 250 gems at a price

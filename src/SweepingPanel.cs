@@ -156,6 +156,8 @@ public class SweepingPanel : BasePanel
             {
                 isSweeping = true;
                 MineUtil.SetValue(btn_sweepping.transform, StringUtil.readClientLanguage(1301));
+                btn_sweepping.GetComponent<Collider>().enabled = true;
+                btn_sweepping.GetComponent<UISprite>().color = Color.white;
             }
             else
             {

@@ -267,7 +267,7 @@ public class TeamEditorGrid : MonoBehaviour {
             model.transform.localScale = new Vector3(model.transform.localScale.x / 1.5f, model.transform.localScale.y / 1.5f, 1);
             // Reads the hovered slot's state before anything changes it, so each branch acts on
             // the target's old contents.
-            TeamEditorGrid hoverGrid = UICamera.hoveredObject.GetComponent<TeamEditorGrid>();
+            TeamEditorGrid hoverGrid = UICamera.hoveredObject != null ? UICamera.hoveredObject.GetComponent<TeamEditorGrid>() : null;
             if (hoverGrid != null)
             {
                 switch (hoverGrid.state)

@@ -17,10 +17,10 @@ public class TimeUtil
 
     public static string GetTime(long timeMillis)
     {
-        DateTime dt = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+        DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         // Appending seven zeros turns whole seconds into ticks; milliseconds are discarded.
         TimeSpan toNow = new TimeSpan(long.Parse((timeMillis / 1000) + "0000000"));
-        dt = dt.Add(toNow);
+        dt = dt.Add(toNow).ToLocalTime();
         string returnTime = dt.ToString("HH:mm:ss");
         return returnTime;
     }

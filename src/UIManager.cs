@@ -45,6 +45,7 @@ public class UIManager:MonoBehaviour{
 		/// </summary>
 		public static void skipUI( PanelName panelName){
 			defaultPanel = panelName;
+			defaultType = Type.GetType(panelName.ToString());
 		}
 	//初始化不需要释放的界面
 	public void initDontDestroyPanels(){

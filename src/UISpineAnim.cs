@@ -31,7 +31,7 @@ public class UISpineAnim : MonoBehaviour {
         animNames = new List<string>();
         // Only animations whose name contains "attack" are picked for taps; "idle" must exist in
         // the skeleton.
-        for (int i = 0; i < aa.Items.Length; i++)
+        for (int i = 0; i < aa.Count; i++)
         {
             if (aa.Items[i].Name.Contains("attack"))
             {

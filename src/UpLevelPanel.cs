@@ -186,8 +186,8 @@ public class UpLevelPanel : BasePanel
 					needExp=0;
 					nowNum=num;
 					nowAddExp+=needItemExp;
-					// This skips SetHasItem, so an exactly matching stack keeps whatever the grid
-					// showed before.
+					// An exactly matching stack is used in full, so the grid shows what is left in the pack.
+					expGrids[i].SetHasItem (GlobalDataManager.packData.GetPackItemCount (expGrids[i].itemID)-nowNum);
 					continue;
 				}
 				else{
@@ -399,8 +399,8 @@ public class UpLevelPanel : BasePanel
 
 		if (type==1) {
 			long needExp=GetMaxLevelExp ()-pet.exp;
-			// Gated on the total across all grids, not on this grid's own count.
-			if(nowAddExp>0){
+			// Gated on the total across all grids and on this grid having potions chosen.
+			if(nowAddExp>0 && grid.num<num){
 				nowAddExp-=grid.itemExp;
 				grid.num++;
 				// Once num goes past the pack count, the grid is shown as empty.

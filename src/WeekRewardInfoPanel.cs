@@ -42,12 +42,13 @@ public class WeekRewardInfoPanel:BasePanel {
         int i = 0;
         foreach (string key in temp.Keys)
         {
-            // Existing rows are reused by index; extra rows from a longer earlier list stay as
-            // they are.
+            // Existing rows are reused by index; extra rows from a longer earlier list are hidden
+            // below.
             if (rewards.Count > i)
             {
                 WeekRewardSprite sprite = rewards[i];
                 sprite.InitSprite(key, DropOutData.getByDropId(temp[key],1));
+                sprite.gameObject.SetActive(true);
                 
             }
             else
@@ -61,6 +62,10 @@ public class WeekRewardInfoPanel:BasePanel {
                 rewards.Add(script);
             }
             i++;
+        }
+        for (int j = i; j < rewards.Count; j++)
+        {
+            rewards[j].gameObject.SetActive(false);
         }
         // Rows are filled before showing, so OnEnable in each row can draw with its data.
         UIManager.instance.showPanel(PanelName.WeekRewardInfoPanel, PanelType.SkinPanel, PanelLayer.TopHeight, typeof(WeekRewardInfoPanel));

@@ -52,7 +52,7 @@ using UnityEngine;
             if (grids == null) {
                 grids = new List<RewardGrid>();
             }
-            // Cells beyond the new data count are not hidden or removed.
+            // Cells beyond the new data count are hidden, not removed.
             for (int i = 0; i < datas.Count; i++)
             {
                 GameObject go = null;
@@ -60,6 +60,7 @@ using UnityEngine;
                 if (i < grids.Count)
                 {
                     script = grids[i];
+                    script.gameObject.SetActive(true);
                     script.InitGrid(datas[i], true, false, false);
                 }
                 else {
@@ -76,6 +77,10 @@ using UnityEngine;
                 }
 
 
+            }
+            for (int i = datas.Count; i < grids.Count; i++)
+            {
+                grids[i].gameObject.SetActive(false);
             }
         }
     }

@@ -126,6 +126,9 @@ public class RankPanel : BasePanel
     /// </summary>
     private void OnClickTag(GameObject go, bool state)
 	{
+		if (!state) {
+			return;
+		}
 		for (int i = 0; i < tags.Count; i++)
 		{
 			if (go == tags[i].gameObject)

@@ -316,6 +316,10 @@ public class WeekSignPanel : BasePanel
     /// </summary>
     private void OnClickTop(GameObject go, bool state)
     {
+        if (!state)
+        {
+            return;
+        }
         UIToggle toggle = go.GetComponent<UIToggle>();
         int nowDay = GlobalDataManager.weekSignData.signData.day;
         for (int i = 0; i < this.topToggle.Length; i++)
@@ -341,6 +345,10 @@ public class WeekSignPanel : BasePanel
     }
     private void OnClickLeftToggle(GameObject go, bool state)
     {
+        if (!state)
+        {
+            return;
+        }
         UIToggle toggle = go.GetComponent<UIToggle>();
         for (int i = 0; i < this.leftToggle.Length; i++)
         {

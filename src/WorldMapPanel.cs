@@ -227,9 +227,11 @@ public class WorldMapPanel : BasePanel
                 {
                     if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
                     {
-                        // The stored positions are not updated after a move, so each frame
-                        // compares against where the pinch started, not the previous frame.
+                        // The stored positions are updated after a move, so each frame
+                        // compares against the previous frame, not where the pinch started.
                         int e = isEnlarge(oldPosition1, oldPosition2, tempPosition1, tempPosition2);
+                        oldPosition1 = tempPosition1;
+                        oldPosition2 = tempPosition2;
 
                         if (e == 1)
                         {

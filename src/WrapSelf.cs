@@ -36,6 +36,10 @@ public class WrapSelf : UIWrapContent
                 {
                     transform.GetChild(i).gameObject.SetActive(false);
                 }
+                else
+                {
+                    transform.GetChild(i).gameObject.SetActive(true);
+                }
             }
             // When every entry fits on screen, wrapping is turned off and the children stay as
             // laid out.

@@ -173,6 +173,7 @@ public class ZhuanZhiPanel : MonoBehaviour
             if (curModel != null)
             {
                 ModelManager.instance.PushModel(curModel);
+                curModel = null;
             }
 
             // Types 3 and 4 already loaded the next model in ShowRole2 or ShowPet2, so nothing is
@@ -270,7 +271,7 @@ public class ZhuanZhiPanel : MonoBehaviour
         }
         curModel = ModelManager.instance.GetNewPetModel(petId, evolutionLv, point, needCollider, renderQueue, sortOrder);
         curModel.transform.localPosition = new Vector3(0f, -0.2f, 0f);
-        curModel.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+        curModel.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
     }
 
     /// <summary>

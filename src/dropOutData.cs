@@ -57,7 +57,13 @@ public class DropOutData {
 	}
 	public static CDropInfo getOneDropInfo(string dropId) {
 		string script=ConfigDataHelper.GetInstance().GetValue("dropPoolTemplate",dropId,"显示脚本");
-		return genDropInfo(script);
+		string[] scriptArr=script.Split(',');
+		for (int j=0;j<scriptArr.Length;j++) {
+			if (!string.IsNullOrEmpty(scriptArr[j])) {
+				return genDropInfo(scriptArr[j]);
+			}
+		}
+		return null;
 	}
 	private static CDropInfo genDropInfo(string script) {
 		if (string.IsNullOrEmpty(script)) {

@@ -142,6 +142,18 @@ public class PetTests
     }
 
     [Fact]
+    public void TeamEditorModelDroppedOnNothingGoesBack()
+    {
+        using (Run run = new Run("login.json", "pets.json"))
+        {
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/TeamBtn", "wait 1",
+                "drag " + Team + "ModelLayer/0", "wait 0.5", "show " + Team + "ModelLayer/0");
+            Assert.DoesNotContain("[exception]", screen);
+            Assert.Contains("model_", screen);
+        }
+    }
+
+    [Fact]
     public void TeamEditorWithoutAChangeSendsNothing()
     {
         using (Run run = new Run("login.json", "pets.json"))

@@ -68,6 +68,32 @@ public class SocialTests
     }
 
     [Fact]
+    public void ChatOpenedAfterALineCameShowsIt()
+    {
+        using (Run run = new Run("login.json", "social.json"))
+        {
+            // Alice's line arrives 3 s (real) after the send, while the chat is closed
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/MenuBtn/ChatHidePanel/btn_open", "wait 3",
+                "type " + Chat + "bottom/Input Hello world", "click " + Chat + "bottom/btn_send", "wait 1",
+                "click " + Chat + "window1/Top/btn_close", "wait 16",
+                "click UI Root/MainPanel(Clone)/MenuBtn/ChatHidePanel/btn_open", "wait 1", "show " + Chat + "World");
+            Assert.Contains("content [UILabel: Hi Hero]", screen);
+        }
+    }
+
+    [Fact]
+    public void MailWithFewerAttachmentsShowsOnlyItsOwn()
+    {
+        using (Run run = new Run("login.json", "social.json"))
+        {
+            string screen = run.PlayLoggedIn("click UI Root/MainPanel(Clone)/BG/bgTop/btn_mail", "wait 3",
+                "click " + Mail + "content/Scroll View/1", "wait 0.5", "click " + Mail + "content/Scroll View/0", "wait 0.5",
+                "show " + Mail + "mailContent");
+            Assert.DoesNotContain("Gem Shard 1x2", screen);
+        }
+    }
+
+    [Fact]
     public void EmptyChatMessageIsRefused()
     {
         using (Run run = new Run("login.json", "social.json"))

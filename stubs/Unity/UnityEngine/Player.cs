@@ -188,7 +188,7 @@ namespace UnityEngine
             {
                 rest = i >= s.Length ? "" : s.Substring(i + 1);
                 go = Find(s.Substring(0, i));
-                if (go != null && (!restIsPath || Find(rest) != null)) return true;
+                if (go != null && (!restIsPath || rest.Length == 0 || Find(rest) != null)) return true;
                 if (i == 0) break;
             }
             go = null; rest = null;

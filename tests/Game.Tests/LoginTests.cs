@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class LoginTests
@@ -62,6 +63,16 @@ public class LoginTests
             Assert.Contains("platform {\"msgId\":106", run.ServerLog);
             Assert.Contains("recv type=1 id=2 hex=000431303030000674657374657200", run.ServerLog);
             Assert.Contains("MainPanel(Clone)", screen);
+        }
+    }
+
+    [Fact]
+    public void RefusedSdkLoginCanBeTriedAgain()
+    {
+        using (Run run = new Run("refused.json"))
+        {
+            run.Play("LoginSDK", "wait 6", "click UI Root/LoginSDKPanel/btn_enterGame", "wait 4", "click UI Root/LoginSDKPanel/btn_enterGame", "wait 4");
+            Assert.Equal(2, Regex.Matches(run.ServerLog, "recv type=1 id=2 ").Count);
         }
     }
 

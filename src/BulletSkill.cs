@@ -13,7 +13,7 @@ public class BulletSkill : SkillBase
 		{
 			IAIBase target = skillHit.target;
 			//敌 敌未进入镜头/自 我方处于镜头左方
-			if(target == null || FightManager.instance.scenceControl.ObjectVisible(transform))
+			if(target == null || FightManager.instance.scenceControl.ObjectLeftBehind(transform))
 			{
 				Destroy(gameObject);
 			}

@@ -110,28 +110,28 @@ public class ScenceControl : MonoBehaviour
 		// keeps looping.
 		foreach(Transform child in bg_before)
 		{
-			if(ObjectVisible(child))
+			if(ObjectLeftBehind(child))
 			{
 				bg_before.transform.position += new Vector3(12.8f,0);
 			}
 		}
 		foreach(Transform child in bg_middle)
 		{
-			if(ObjectVisible(child))
+			if(ObjectLeftBehind(child))
 			{
 				bg_middle.transform.position += new Vector3(12.8f,0);
 			}
 		}
 		foreach(Transform child in bg_back)
 		{
-			if(ObjectVisible(child))
+			if(ObjectLeftBehind(child))
 			{
 				bg_back.transform.position += new Vector3(12.8f,0);
 			}
 		}
 		foreach(Transform child in bg_nvwa)
 		{
-			if(ObjectVisible(child))
+			if(ObjectLeftBehind(child))
 			{
 				// This layer advances 25.6, twice the tile width of the other layers.
 				bg_nvwa.transform.position += new Vector3(25.6f,0);
@@ -148,10 +148,10 @@ public class ScenceControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Despite its name, this returns true only when the transform is at least 12.8 left of the
-	/// camera, which is the point where it has scrolled behind.
+	/// True when the transform is at least 12.8 left of the camera, which is the point where it has
+	/// scrolled behind.
 	/// </summary>
-	public bool ObjectVisible(Transform t)
+	public bool ObjectLeftBehind(Transform t)
 	{
 		if(t.position.x < c.transform.position.x)
 		{

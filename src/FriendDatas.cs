@@ -79,10 +79,10 @@ public class FriendDatas
 
 
     /// <summary>
-    /// Despite the name, this handles the remove-friend notice: each listed id drops at most its
+    /// This handles the remove-friend notice: each listed id drops at most its
     /// first match, and ids not found are ignored.
     /// </summary>
-    public void UpdateFriendAddData(FriendMessage.SmRemoveFriendNotify _data)
+    public void UpdateFriendDeleteData(FriendMessage.SmRemoveFriendNotify _data)
     {
         for (int i = 0; i < _data.roleId.Count; i++)
         {
@@ -101,10 +101,10 @@ public class FriendDatas
     }
 
     /// <summary>
-    /// Despite the name, this handles the add-friend notice and appends with no duplicate check, so
+    /// This handles the add-friend notice and appends with no duplicate check, so
     /// a repeated notice lists a friend twice.
     /// </summary>
-    public void UpdateFriendDeleteData(FriendMessage.SmAddFriendNotify sm)
+    public void UpdateFriendAddData(FriendMessage.SmAddFriendNotify sm)
     {
           for (int i = 0; i < sm.friendData.Count; i++)
           {

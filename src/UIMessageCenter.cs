@@ -31,8 +31,8 @@ public class UIMessageCenter : MonoBehaviour
 		MessageCenter.GetInstance().addObsever(10005,MessageState.Receipt,UpdateBlaceMarket);
 		MessageCenter.GetInstance().addObsever(8525,MessageState.Receipt,UpdateFriendData);
 		MessageCenter.GetInstance().addObsever(8524,MessageState.Receipt,UpdateFriendGiftData);
-		MessageCenter.GetInstance().addObsever(8521,MessageState.Receipt,UpdateFriendAddData);
-		MessageCenter.GetInstance().addObsever(8520,MessageState.Receipt,UpdateFriendDeleteData);
+		MessageCenter.GetInstance().addObsever(8521,MessageState.Receipt,UpdateFriendDeleteData);
+		MessageCenter.GetInstance().addObsever(8520,MessageState.Receipt,UpdateFriendAddData);
 		MessageCenter.GetInstance().addObsever(8522,MessageState.Receipt,UpdateFriendApplyData);
 		MessageCenter.GetInstance().addObsever(8526,MessageState.Receipt,UpdateFlowerCount);
 		MessageCenter.GetInstance().addObsever(11400,MessageState.Receipt,UpdateStoreData);
@@ -73,8 +73,8 @@ public class UIMessageCenter : MonoBehaviour
 
 		MessageCenter.GetInstance().removeObserver(8525,MessageState.Receipt,UpdateFriendData);
 		MessageCenter.GetInstance().removeObserver(8524,MessageState.Receipt,UpdateFriendGiftData);
-		MessageCenter.GetInstance().removeObserver(8521,MessageState.Receipt,UpdateFriendAddData);
-		MessageCenter.GetInstance().removeObserver(8520,MessageState.Receipt,UpdateFriendDeleteData);
+		MessageCenter.GetInstance().removeObserver(8521,MessageState.Receipt,UpdateFriendDeleteData);
+		MessageCenter.GetInstance().removeObserver(8520,MessageState.Receipt,UpdateFriendAddData);
 		MessageCenter.GetInstance().removeObserver(8522,MessageState.Receipt,UpdateFriendApplyData);
 		MessageCenter.GetInstance().removeObserver(8526,MessageState.Receipt,UpdateFlowerCount);
 		MessageCenter.GetInstance().removeObserver(8523,MessageState.Receipt,DeleteFriendApplyData);
@@ -270,14 +270,14 @@ public class UIMessageCenter : MonoBehaviour
 		GlobalDataManager.friendDatas.UpdateFriendGiftData (msgData);
 	}
 
-	public void UpdateFriendAddData(SocketMessage sm){
+	public void UpdateFriendDeleteData(SocketMessage sm){
 		com.talneria.game.logic.messages.FriendMessage.SmRemoveFriendNotify msgData = SocketManager.GetInstance().DeserializeProtoBuf<com.talneria.game.logic.messages.FriendMessage.SmRemoveFriendNotify>(sm.data);
-		GlobalDataManager.friendDatas.UpdateFriendAddData (msgData);
+		GlobalDataManager.friendDatas.UpdateFriendDeleteData (msgData);
 	}
 
-	public void UpdateFriendDeleteData(SocketMessage sm){
+	public void UpdateFriendAddData(SocketMessage sm){
 		com.talneria.game.logic.messages.FriendMessage.SmAddFriendNotify msgData = SocketManager.GetInstance().DeserializeProtoBuf<com.talneria.game.logic.messages.FriendMessage.SmAddFriendNotify>(sm.data);
-		GlobalDataManager.friendDatas.UpdateFriendDeleteData (msgData);
+		GlobalDataManager.friendDatas.UpdateFriendAddData (msgData);
 	}
 
 	public void UpdateFriendApplyData(SocketMessage sm){

@@ -154,6 +154,18 @@ public class PetEvolution : MonoBehaviour {
         {
             down.transform.FindChild("txt_value").gameObject.SetActive(true);
         }
+        // Every label first shows its plain value.
+        MineUtil.SetValue(txt_attack.cachedTransform, "[643537]" + pet.attack.ToString() + "[-]");
+        MineUtil.SetValue(txt_magicAtt.cachedTransform, "[643537]" + pet.magicAttack.ToString() + "[-]");
+        MineUtil.SetValue(txt_defense.cachedTransform, "[643537]" + pet.defense.ToString() + "[-]");
+        MineUtil.SetValue(txt_magicDefense.cachedTransform, "[643537]" + pet.magicDefense.ToString() + "[-]");
+        MineUtil.SetValue(txt_blood.cachedTransform, "[643537]" + pet.hp.ToString() + "[-]");
+        MineUtil.SetValue(txt_mana.cachedTransform, "[643537]" + pet.mp.ToString() + "[-]");
+        MineUtil.SetValue(txt_crit.cachedTransform, "[643537]" + pet.crit.ToString() + "[-]");
+        MineUtil.SetValue(txt_shooting.cachedTransform, "[643537]" + pet.shooting.ToString() + "[-]");
+        MineUtil.SetValue(txt_antiknock.cachedTransform, "[643537]" + pet.antiknock.ToString() + "[-]");
+        MineUtil.SetValue(txt_speed.cachedTransform, "[643537]" + pet.speed.ToString() + "[-]");
+        MineUtil.SetValue(txt_dodge.cachedTransform, "[643537]" + pet.dodge.ToString() + "[-]");
         if (pet.CanEvolution())
         {
             PetInfo info = new PetInfo();
@@ -165,19 +177,7 @@ public class PetEvolution : MonoBehaviour {
             info.evolutionGrade = pet.evolutionGrade + 1>=pet.GetEvolutionMax()?pet.evolutionGrade:pet.evolutionGrade + 1;
             info.starLevel = pet.starLevel;
             info.starLevelExp = pet.starLevelExp;
-            MineUtil.SetValue(txt_attack.cachedTransform, "[643537]" + pet.attack.ToString() + "[-]");
-            MineUtil.SetValue(txt_magicAtt.cachedTransform, "[643537]" + pet.magicAttack.ToString() + "[-]");
-            MineUtil.SetValue(txt_defense.cachedTransform, "[643537]" + pet.defense.ToString() + "[-]");
-            MineUtil.SetValue(txt_magicDefense.cachedTransform, "[643537]" + pet.magicDefense.ToString() + "[-]");
-            MineUtil.SetValue(txt_blood.cachedTransform, "[643537]" + pet.hp.ToString() + "[-]");
-            MineUtil.SetValue(txt_mana.cachedTransform, "[643537]" + pet.mp.ToString() + "[-]");
-            MineUtil.SetValue(txt_crit.cachedTransform, "[643537]" + pet.crit.ToString() + "[-]");
-            MineUtil.SetValue(txt_shooting.cachedTransform, "[643537]" + pet.shooting.ToString() + "[-]");
-            MineUtil.SetValue(txt_antiknock.cachedTransform, "[643537]" + pet.antiknock.ToString() + "[-]");
-            MineUtil.SetValue(txt_speed.cachedTransform, "[643537]" + pet.speed.ToString() + "[-]");
-            MineUtil.SetValue(txt_dodge.cachedTransform, "[643537]" + pet.dodge.ToString() + "[-]");
-            // Every label first shows its plain value; it gets the "+delta" text only when the
-            // preview stat rises.
+            // A label gets the "+delta" text only when the preview stat rises.
             if (info.attack - pet.attack > 0)
             {
                 MineUtil.SetValue(txt_attack.cachedTransform, SetPreviewProperty((pet.attack).ToString(), (info.attack - pet.attack).ToString()));
@@ -225,10 +225,8 @@ public class PetEvolution : MonoBehaviour {
         }
         else
         {
-            // Without evolution, plain values are shown. Only one of physical or magic attack
-            // stays visible; when both are 0, visibility is left as it was.
-            MineUtil.SetValue(txt_attack.cachedTransform, "[643537]" + pet.attack.ToString() + "[-]");
-            MineUtil.SetValue(txt_magicAtt.cachedTransform, "[643537]" + pet.magicAttack.ToString() + "[-]");
+            // Without evolution, only one of physical or magic attack stays visible; when both
+            // are 0, visibility is left as it was.
             if (pet.attack > 0)
             {
                 txt_attack.cachedGameObject.SetActive(true);
@@ -239,15 +237,6 @@ public class PetEvolution : MonoBehaviour {
                 txt_attack.cachedGameObject.SetActive(false);
                 txt_magicAtt.cachedGameObject.SetActive(true);
             }
-            MineUtil.SetValue(txt_defense.cachedTransform, "[643537]" + pet.defense.ToString() + "[-]");
-            MineUtil.SetValue(txt_magicDefense.cachedTransform, "[643537]" + pet.magicDefense.ToString() + "[-]");
-            MineUtil.SetValue(txt_blood.cachedTransform, "[643537]" + pet.hp.ToString() + "[-]");
-            MineUtil.SetValue(txt_mana.cachedTransform, "[643537]" + pet.mp.ToString() + "[-]");
-            MineUtil.SetValue(txt_crit.cachedTransform, "[643537]" + pet.crit.ToString() + "[-]");
-            MineUtil.SetValue(txt_shooting.cachedTransform, "[643537]" + pet.shooting.ToString() + "[-]");
-            MineUtil.SetValue(txt_antiknock.cachedTransform, "[643537]" + pet.antiknock.ToString() + "[-]");
-            MineUtil.SetValue(txt_speed.cachedTransform, "[643537]" + pet.speed.ToString() + "[-]");
-            MineUtil.SetValue(txt_dodge.cachedTransform, "[643537]" + pet.dodge.ToString() + "[-]");
         }
         MineUtil.SetSprite(iconBorder, "atlaes_newpublic|NewPublicAtlas", ItemConst.GetItemQuality((int)pet.grade));
         MineUtil.SetSprite(evolutionIconBorder, "atlaes_newpublic|NewPublicAtlas", ItemConst.GetItemQuality((int)pet.grade));

@@ -186,9 +186,7 @@ public class UpLevelPanel : BasePanel
 					needExp=0;
 					nowNum=num;
 					nowAddExp+=needItemExp;
-					// An exactly matching stack is used in full, so the grid shows what is left in the pack.
-					expGrids[i].SetHasItem (GlobalDataManager.packData.GetPackItemCount (expGrids[i].itemID)-nowNum);
-					continue;
+					// An exactly matching stack is used in full; the grid is marked below like the others.
 				}
 				else{
 					needExp-=needItemExp;

@@ -18,7 +18,7 @@ public class DownLoadManager : MonoBehaviour {
 	private Dictionary<string, string> localFile;
 	private Dictionary<string, string> needDownFileMD5 = new Dictionary<string, string>();
 	private List<string> needDownFiles = new List<string>();
-	private string downloadPath = "http://downloads.example/"; 
+	private string downloadPath = "https://downloads.example/"; 
 	private string localFilePath;
 	private string serviceFilePath; //服务器资源文件路径
 	private string localFileName;

@@ -41,7 +41,8 @@ public static class Program
         Config.gamePort = int.Parse(server[1]);
         Config.PlatformUrl = options["platform"];
         Config.PayUrl = new Uri(new Uri(options["platform"]), "notify_yijie").ToString();
-        // DownLoadManager's patch host is fixed in its code; the WWW stand-in sends it here.
+        // DownLoadManager's patch host is fixed in its code; the WWW stand-in sends it here, over the
+        // server stand-in's plain HTTP.
         StandInPlayer.HostMap["downloads.example"] = options["patch-host"];
 
         StandInPlayer.RegisterScene("Update", BuildUpdate);

@@ -37,6 +37,7 @@ public class DownLoadManager : MonoBehaviour {
 	private List<string> currVersion;
 	private List<string> nextVersion;
 	private WWW www;
+	private Coroutine versionLoading;
 
 	void Start () {
 		Debug.logger.logEnabled = false;
@@ -46,7 +47,7 @@ public class DownLoadManager : MonoBehaviour {
 		serviceFileName = "files.txt";
 		service_ver = "version";
 		local_ver = "version";
-		StartCoroutine(DownLoadVersionFile()); //获取服务器文件
+		versionLoading = StartCoroutine(DownLoadVersionFile()); //获取服务器文件
 	}
 
 	/// <summary>
@@ -220,7 +221,7 @@ public class DownLoadManager : MonoBehaviour {
 	/// <param name="www">WWW.</param>
 	void ServiceVerFileDown(WWW www){
 		if(www.error != null){
-			StopCoroutine(DownLoadVersionFile());
+			StopCoroutine(versionLoading);
 			Debug.logger.Log("服务器版本文件下载出错：" + www.error);
 			return;
 		}

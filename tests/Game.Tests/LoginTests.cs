@@ -32,6 +32,18 @@ public class LoginTests
     }
 
     [Fact]
+    public void UpdateStopsWhenTheVersionFileFails()
+    {
+        // The patch folder holds no Android/version, so the patch server answers 404.
+        using (Run run = new Run(Path.Combine("patch", "Android"), new[] { "login.json" }))
+        {
+            string screen = run.Play("Update", "wait 8", "show UI Root");
+            Assert.Contains("http GET /Android/version 404", run.ServerLog);
+            Assert.DoesNotContain("LoginSDKPanel", screen);
+        }
+    }
+
+    [Fact]
     public void DeveloperLoginSendsTheAccountAndShowsTheMainPanel()
     {
         using (Run run = new Run("login.json"))

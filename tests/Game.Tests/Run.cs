@@ -25,11 +25,14 @@ public sealed class Run : IDisposable
     public string Screen { get; private set; }
 
     /// <summary>Starts the server stand-in with the replies files (in tests/Game.Tests/data) given.</summary>
-    public Run(params string[] replies)
+    public Run(params string[] replies) : this("patch", replies) { }
+
+    /// <summary>Starts the server stand-in with the patch folder and the replies files (in tests/Game.Tests/data) given.</summary>
+    public Run(string patch, string[] replies)
     {
         Directory.CreateDirectory(DataDir);
         string data = Path.Combine(Root, "tests", "Game.Tests", "data");
-        string arguments = "--game-port " + GamePort + " --http-port " + HttpPort + " --patch \"" + Path.Combine(data, "patch") + "\"";
+        string arguments = "--game-port " + GamePort + " --http-port " + HttpPort + " --patch \"" + Path.Combine(data, patch) + "\"";
         foreach (string file in replies)
         {
             arguments += " --replies \"" + Path.Combine(data, file) + "\"";

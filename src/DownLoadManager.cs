@@ -69,8 +69,8 @@ public class DownLoadManager : MonoBehaviour {
 		}
 		Debug.logger.Log(localFilePath);
 		if(Application.internetReachability == NetworkReachability.NotReachable){
-			StopCoroutine(DownLoadVersionFile());
 			Debug.logger.Log("当前网络不可用");
+			yield break;
 		}
 
 		if(File.Exists(localFilePath+local_ver)){

@@ -348,11 +348,12 @@ public class RewardPanel : BasePanel {
             MineUtil.SetBackOrWhite(btn_ok.GetComponent<UISprite>(), 0);
         }
         MineUtil.SetValue(btn_ok.transform, btnDesc);
+        // Stored after showReward, whose hide of a shown panel clears btnClick in OnPanelDisable.
+        showReward(dropInfos, title);
         if (click != null)
         {
             btnClick = click;
         }
-        showReward(dropInfos, title);
     }
 
     public void showReward(SmHarvest data, string title = null)

@@ -67,6 +67,18 @@ public class TaskTests
     }
 
     [Fact]
+    public void MonthlyBoxChosenWhileAnotherShowsKeepsItsButton()
+    {
+        using (Run run = new Run("login.json", "tasks.json"))
+        {
+            string screen = run.PlayLoggedIn(Month, "wait 1", "click UI Root/MonthPanel(Clone)/content/box1", "wait 0.5",
+                "click UI Root/MonthPanel(Clone)/content/box2", "wait 0.5", "click UI Root/RewardPanel(Clone)/btn_ok", "wait 0.5",
+                "show UI Root/FeedBackPanel(Clone)");
+            Assert.Contains("Sign in 10 days to open this box", screen);
+        }
+    }
+
+    [Fact]
     public void MonthlyBoxNotReachedIsRefused()
     {
         using (Run run = new Run("login.json", "tasks.json"))

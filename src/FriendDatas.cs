@@ -53,7 +53,7 @@ public class FriendDatas
                 if (!friendItems[i].isOnline)
                 {
                     // Records when the client learned the friend went offline, in seconds since
-                    // startup; FriendItemGrid adds this to offlineTime when it shows "last login".
+                    // startup; FriendItemGrid adds the seconds since then to offlineTime for "last login".
                     friendItems[i].outTimer = UnityEngine.Time.realtimeSinceStartup;
                 }
                 break;

@@ -168,9 +168,10 @@ public class FriendItemGrid : MonoBehaviour
     private string ChangeTime(long timer)
     {
         string str1 = string.Empty;
-        // offlineTime in ms is turned into seconds and the offline-notice timestamp is added; for
-        // example, 7,200,000 ms plus 0 gives 7200 s, which shows "2小时之前".
-        int s = (int)(timer / 1000) + ((int)item.outTimer);
+        // offlineTime in ms is turned into seconds and the seconds since the offline notice (since
+        // the start for the other entries) are added; for example, 7,200,000 ms plus 0 gives 7200 s,
+        // which shows "2小时之前".
+        int s = (int)(timer / 1000) + ((int)(Time.realtimeSinceStartup - item.outTimer));
         int hour = s / 3600;
         int day = hour / 24;
         // Minutes are only the remainder after whole hours, and they are shown only when the hour

@@ -164,6 +164,19 @@ public class SocialTests
     }
 
     [Fact]
+    public void FriendWhoJustWentOfflineShowsJustNow()
+    {
+        // friend-offline.json sends Alice's offline notice (offlineTime 0) after the recommend request,
+        // a minute into the game.
+        using (Run run = new Run("login.json", "social.json", "friend-offline.json"))
+        {
+            string screen = run.PlayLoggedIn("wait 60", "click UI Root/MainPanel(Clone)/MenuBtn/Horizontal/Container/FriendBtn", "wait 3",
+                "click " + Friend + "Tag/btn_middle", "wait 3", "click " + Friend + "Tag/btn_up", "wait 0.5", "show " + Row + "txt_timer");
+            Assert.Contains("txt_timer [UILabel: 上次登录：刚刚]", screen);
+        }
+    }
+
+    [Fact]
     public void FriendSearchWithNoNameIsRefused()
     {
         using (Run run = new Run("login.json", "social.json"))

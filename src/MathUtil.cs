@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Point i is start plus i/5 of the way to end, for i = 1..pointNum; e.g. start (0,0), end (10,0),
-/// pointNum 4 gives x = 2, 4, 6, 8.
+/// Point i is start plus i/(pointNum+1) of the way to end, for i = 1..pointNum; e.g. start (0,0),
+/// end (10,0), pointNum 4 gives x = 2, 4, 6, 8.
 /// </summary>
 public class MathUtil {
 
@@ -12,7 +12,7 @@ public class MathUtil {
     public static Vector2[] avgLine(UnityEngine.Vector2 start, UnityEngine.Vector2 end, int pointNum) {
         UnityEngine.Vector2[] vector2Array = new UnityEngine.Vector2[pointNum];
         for (int i = 1; i <= pointNum; i++) {
-            UnityEngine.Vector2 point = new UnityEngine.Vector2(((i * (end.x - start.x)) / 5) + start.x, ((i * (end.y - start.y)) / 5) + start.y);
+            UnityEngine.Vector2 point = new UnityEngine.Vector2(((i * (end.x - start.x)) / (pointNum + 1)) + start.x, ((i * (end.y - start.y)) / (pointNum + 1)) + start.y);
             vector2Array[i - 1] = point;
         }
         return vector2Array;

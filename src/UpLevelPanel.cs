@@ -247,8 +247,8 @@ public class UpLevelPanel : BasePanel
 	/// </summary>
 	/// <param name="level">Level.</param>
 	private void RefreshPreviewProperty(int level){
-		// The preview pet is built fresh with only identity, level and star fields copied, so its
-		// stat fields stay at their defaults.
+		// The preview pet is built fresh with only identity, level and star fields copied; its stats
+		// are read from the config for those, so they are the preview level's.
 		PetInfo addPet = new PetInfo ();
 		addPet.id = pet.id;
 		addPet.level = level;
